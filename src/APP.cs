@@ -8,7 +8,7 @@ using calvaLio.VR;
 using System.IO;
 using System.Reflection;
 using System.Web.Hosting;
-using NJson;
+using Newtonsoft.Json;
 using System.Net;
 using System.Net.NetworkInformation;
 

@@ -57,6 +57,12 @@ namespace calvaLio
         [System.Runtime.InteropServices.DllImport("user32")]
         static extern int GetComboBoxInfo(IntPtr hwnd, out COMBOBOXINFO comboInfo);
 
+        [System.Runtime.InteropServices.DllImport("user32")]
+        static extern bool ReleaseCapture();
+
+        [System.Runtime.InteropServices.DllImport("user32")]
+        static extern int SendMessage(IntPtr hwnd, int wMsg, int wParam, int lParam);
+
         /// <summary>
         ///  拖动窗体
         /// </summary>
@@ -260,7 +266,7 @@ namespace calvaLio
                             lbMsg.Text = "登陆成功!";
                         }, null);
 
-                        model = NJson.JsonConvert.DeserializeObject<Model.User>(s.ToString());
+                        model = Newtonsoft.Json.JsonConvert.DeserializeObject<Model.User>(s.ToString());
                         model.isSave = ckbSave.Checked;
                         model.isAuto = ckbAuto.Checked;
                         Newtonsoft.Json.Linq.JObject _json = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.JsonConvert.DeserializeObject(s.ToString());

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CSFunction.NetConnect; //网络通信
-using NJson.Linq;
-using NJson;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
 using System.Windows.Forms; //消息框
 using System.Threading;
 using System.Drawing;

@@ -1,6 +1,6 @@
 using CSFunction;
 using Newtonsoft.Json.Linq;
-using NJson;
+using Newtonsoft.Json;
 
 namespace calvaLio.ChildFrm.V2Live
 {
