@@ -90,5 +90,36 @@ namespace calvaLio.VR
                 return reader.ReadToEnd();
         }
         #endregion
+
+        #region 直播
+        /// <summary>
+        /// 拼接与推流程序所在目录，config.dat、setting.ini 写在这里
+        /// </summary>
+        public static string PHTH_CALLED_STITCH_EXE = PHTH_APP_FILE;
+        /// <summary>
+        /// 推流程序（进程名 BRASATO_STREAMER）
+        /// </summary>
+        public static string NAME_VIDEO_LIVE = "BRASATO_STREAMER.exe";
+        /// <summary>
+        /// 直播录制目录，位于用户数据目录下
+        /// </summary>
+        public static string PHTH_LOCAL_LIVE_SAVE = "LiveVideo\\";
+        /// <summary>
+        /// 录制所在磁盘（取首字母为盘符）
+        /// </summary>
+        public static string PHTH_DISK { get { return PHTH_APP_DATA; } }
+        /// <summary>
+        /// 直播接口
+        /// </summary>
+        public static string API_LIVE = "http://www.vrclient.example/?c=liveApi";
+        /// <summary>
+        /// 直播认证页，后接 V2LiveWebAPI.erroe_url
+        /// </summary>
+        public static string API_LIVE_REGISTER = API_LIVE + "&a=register";
+        /// <summary>
+        /// 相机地址；Config.ini [Camera] 下 端口=主机:端口 可改指向
+        /// </summary>
+        public static string CAMERA_IP = "192.168.16.1";
+        #endregion
     }
 }
