@@ -87,7 +87,6 @@ namespace calvaLio
         /// </summary>
         private void logout()
         {
-            Loginer.user = null;
             Program.mainFrmResult = true;
             Close();
         }
