@@ -53,6 +53,15 @@ namespace calvaLio.VR
         public static string SYSTEM_INFO = "";
 
         /// <summary>
+        /// 7-Zip 命令行程序（由 cmd.exe 在其目录与 PATH 中查找）
+        /// </summary>
+        public static string zipPath = "7z.exe";
+        /// <summary>
+        /// 打包分享组件：内含 share\ 目录的压缩包
+        /// </summary>
+        public static string SHARE_ZIP = PHTH_APP_FILE + "share.zip";
+
+        /// <summary>
         /// 初始化数据目录
         /// </summary>
         public static void initializationPath()
@@ -62,7 +71,46 @@ namespace calvaLio.VR
         }
         #endregion
 
+        #region 系统
+        /// <summary>
+        /// Windows XP（NT 5.x）
+        /// </summary>
+        public static bool isXP
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major == 5; }
+        }
+
+        /// <summary>
+        /// 是否显示相机窗体
+        /// </summary>
+        public static bool isOpenCamearForm { get; set; }
+
+        /// <summary>
+        /// 经 cmd.exe 执行一条命令，等待其结束
+        /// </summary>
+        public static void doCmd(string cmd)
+        {
+            System.Diagnostics.Process p = new System.Diagnostics.Process();
+            p.StartInfo.FileName = "cmd.exe";
+            p.StartInfo.UseShellExecute = false;
+            p.StartInfo.RedirectStandardInput = true;
+            p.StartInfo.RedirectStandardOutput = true;
+            p.StartInfo.CreateNoWindow = true;
+            p.Start();
+            p.StandardInput.WriteLine(cmd + "&exit");
+            p.StandardInput.AutoFlush = true;
+            p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            p.Close();
+        }
+        #endregion
+
         #region 网络
+        /// <summary>
+        /// 本地服务地址（以 / 结尾），由 MainFrm 启动本地服务时设置
+        /// </summary>
+        public static string LOCALHOST = "";
+
         /// <summary>
         /// 站点是否可以访问
         /// </summary>
