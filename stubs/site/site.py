@@ -18,22 +18,31 @@
 #                  POST /__test/account changes them, in memory, for the life of the process.
 #   settings.json  {"isSelectCpu": false}   (missing file or key: false)
 #   logo.jpg       served at /upload/TopLogo/logo.jpg
+#   quanjing/<sid>/quanjing.json  a tour's record (title, k, version, intro, ...)
+#   quanjing/<sid>/tour/          the tour's files, zipped on request as its archive
+#   quanjing/<sid>/thumb.png      the tour's thumbnail
 #
 # Calls (parameters from the query string and/or an x-www-form-urlencoded body):
 #   ?c=PcClientApi&a=getMD5&str=..              -> text: md5 hex of str
 #   index.php c=clientApi&a=getlogininfo&user=&pass=&device=m
 #                                               -> JSON {"status":1|0,"results":..,"info":..}
 #   ?c=clientApi&a=isSelectCpu                  -> text: true | false
+#   index.php c=app&a=get_quanjing&sid=..       -> JSON {"status":1,"results":{record + sid,
+#                                                  thumbnail, archive URLs}} | status 0
 #   GET /upload/TopLogo/logo.jpg                -> data/logo.jpg
+#   GET /upload/quanjing/<sid>.zip              -> zip of data/quanjing/<sid>/tour/
+#   GET /upload/quanjing/<sid>/thumb.png        -> data/quanjing/<sid>/thumb.png
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
 # Anything else: 404. One line per request goes to stderr: method, url, status.
 
 import argparse
 import hashlib
+import io
 import json
 import os
 import sys
 import threading
+import zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlsplit
 
@@ -108,10 +117,32 @@ def api_is_select_cpu(data, params):
     return text("true" if data.settings.get("isSelectCpu") else "false")
 
 
+QUANJING_URL = "http://i.brasato.example/upload/quanjing/"
+
+
+def quanjing_dir(data, sid):
+    """Folder of one tour in the data folder, or None for an unknown or malformed id."""
+    path = os.path.join(data.folder, "quanjing", sid)
+    return path if sid.isalnum() and os.path.isdir(path) else None
+
+
+def api_get_quanjing(data, params):
+    sid = params.get("sid", "")
+    folder = quanjing_dir(data, sid)
+    if folder is None:
+        return as_json({"status": 0, "results": [], "info": "全景不存在"})
+    with open(os.path.join(folder, "quanjing.json"), encoding="utf-8") as f:
+        record = json.load(f)
+    record.update({"sid": sid, "thumbnail": QUANJING_URL + sid + "/thumb.png",
+                   "archive": QUANJING_URL + sid + ".zip"})
+    return as_json({"status": 1, "results": record, "info": ""})
+
+
 API = {
     ("PcClientApi", "getMD5"): api_get_md5,
     ("clientApi", "getlogininfo"): api_getlogininfo,
     ("clientApi", "isSelectCpu"): api_is_select_cpu,
+    ("app", "get_quanjing"): api_get_quanjing,
 }
 
 
@@ -148,6 +179,23 @@ def page_test_account(data, method, body):
         if "groupid" in req:
             acct["groupid"] = str(req["groupid"])
         return as_json(dict(acct))
+
+
+def page_quanjing(data, method, path):
+    """A tour's archive (its tour/ folder, zipped now) or its thumbnail."""
+    name = path[len("/upload/quanjing/"):]
+    if name.endswith(".zip") and quanjing_dir(data, name[:-4]):
+        tour = os.path.join(quanjing_dir(data, name[:-4]), "tour")
+        buf = io.BytesIO()
+        with zipfile.ZipFile(buf, "w", zipfile.ZIP_DEFLATED) as z:
+            for root, dirs, files in os.walk(tour):
+                for n in sorted(files):
+                    z.write(os.path.join(root, n), os.path.relpath(os.path.join(root, n), tour))
+        return 200, "application/zip", buf.getvalue()
+    if name.endswith("/thumb.png") and quanjing_dir(data, name[:-10]):
+        with open(os.path.join(quanjing_dir(data, name[:-10]), "thumb.png"), "rb") as f:
+            return 200, "image/png", f.read()
+    return not_found(path)
 
 
 PAGES = {
@@ -201,6 +249,8 @@ class Handler(BaseHTTPRequestHandler):
         data = self.server.data
         if path in PAGES:
             return PAGES[path](data, method, body)
+        if path.startswith("/upload/quanjing/") and method == "GET":
+            return page_quanjing(data, method, path)
         if path in API_PATHS:
             params = {k: v[0] for k, v in parse_qs(query, keep_blank_values=True).items()}
             ctype = self.headers.get("Content-Type", "")
