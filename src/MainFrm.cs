@@ -83,6 +83,27 @@ namespace calvaLio
         }
 
         /// <summary>
+        /// 打开全景展示页
+        /// </summary>
+        public void doShow(string path)
+        {
+            new NewBrowserFrm(path).Show();
+        }
+
+        /// <summary>
+        /// 打开全景设计页
+        /// </summary>
+        public void doDesign(string url)
+        {
+            new NewBrowserFrm(url).Show();
+        }
+
+        public void openUrl(string url)
+        {
+            new NewBrowserFrm(url).Show();
+        }
+
+        /// <summary>
         /// 退出登录，回到登录窗体
         /// </summary>
         private void logout()

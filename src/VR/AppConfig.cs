@@ -90,5 +90,43 @@ namespace calvaLio.VR
                 return reader.ReadToEnd();
         }
         #endregion
+
+        #region 上传接口
+        public static string API_URL = "http://i.panotour.example/index.php?c=clientApi";
+        public static string API_GET_PANOLIST = "&a=getpanolist";
+        public static string API_CREAT = "&a=creatpano";
+        public static string API_UPLOAD = "&a=upload";
+        /// <summary>
+        /// 设计页，后接项目编号
+        /// </summary>
+        public static string API_LOGIN_URL = "http://i.panotour.example/index.php?c=member&a=design&extend=show&quanjingid=";
+        /// <summary>
+        /// 上传凭证：{0} 项目编号 {1} 文件名 {2} 用户 {3} 密码
+        /// </summary>
+        public static string API_OSS_KEY = "http://i.panotour.example/index.php?c=clientApi&a=getosskey&quanjingid={0}&filename={1}&user={2}&pass={3}";
+        public static string API_OSS_UPLOAD = "http://panotour-oss.example/";
+
+        /// <summary>
+        /// 去掉名称中不能用的字符
+        /// </summary>
+        public static string strReplace(string str)
+        {
+            foreach (char c in "\\/:*?\"<>|'\r\n\t") str = str.Replace(c.ToString(), "");
+            return str.Trim();
+        }
+
+        public static string UrlEncode(string str)
+        {
+            return System.Web.HttpUtility.UrlEncode(str, Encoding.UTF8);
+        }
+
+        /// <summary>
+        /// Unix 时间戳（秒，UTC）转时间
+        /// </summary>
+        public static DateTime StampToDateTime(string stamp)
+        {
+            return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(long.Parse(stamp));
+        }
+        #endregion
     }
 }
