@@ -32,6 +32,12 @@
 #   GET /upload/TopLogo/logo.jpg                -> data/logo.jpg
 #   GET /upload/quanjing/<sid>.zip              -> zip of data/quanjing/<sid>/tour/
 #   GET /upload/quanjing/<sid>/thumb.png        -> data/quanjing/<sid>/thumb.png
+#   ?c=liveApi&a=getLiveInfo&user=&pass=       -> JSON {"status":1,"results":{room_name, stream_id,
+#                                                  stream_address, qrcode}} | {"status":0,
+#                                                  "error_code","info","error_url"} (no live check yet)
+#   ?c=liveApi&a=register&user=&pass=[&confirm=1]
+#                                               -> the live check page; its link (confirm=1) opens
+#                                                  the account's live room, in memory
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
 # Anything else: 404. One line per request goes to stderr: method, url, status.
 
@@ -43,8 +49,9 @@ import os
 import sys
 import threading
 import zipfile
+from html import escape
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, urlsplit
+from urllib.parse import parse_qs, urlencode, urlsplit
 
 DEFAULT_ENDTIME = 1483228800  # 2017-01-01 00:00:00 UTC: in the past, so "expired"
 DEFAULT_GROUPID = "1"         # the client treats groupid "6" specially (AppConfig.UnPay)
@@ -138,11 +145,53 @@ def api_get_quanjing(data, params):
     return as_json({"status": 1, "results": record, "info": ""})
 
 
+# ---- live (V2LiveWebAPI): an account gets a live room once it has passed the live check ----
+
+LIVE_ROOMS = {}  # username -> room, for the life of the process
+
+
+def live_account(data, params):
+    acct = data.accounts.get(params.get("user", ""))
+    return acct if acct and acct["password"] == params.get("pass", "").lower() else None
+
+
+def api_live_info(data, params):
+    with data.lock:
+        acct = live_account(data, params)
+        room = acct and LIVE_ROOMS.get(acct["username"])
+    if acct is None:
+        return as_json({"status": 0, "error_code": "LOGIN_ERROR", "info": "用户名或密码错误", "error_url": ""})
+    if room is None:
+        who = urlencode({"user": params["user"], "pass": params["pass"]})
+        return as_json({"status": 0, "error_code": "NOT_REGISTER", "info": "未进行直播认证", "error_url": "&" + who})
+    return as_json({"status": 1, "results": room, "info": ""})
+
+
+def api_live_register(data, params):
+    with data.lock:
+        acct = live_account(data, params)
+        if acct is None:
+            return text("<html><body><p>用户名或密码错误</p></body></html>", 403)
+        name = acct["username"]
+        if params.get("confirm") == "1" and name not in LIVE_ROOMS:
+            sid = md5_hex("live:" + name)[:16]
+            LIVE_ROOMS[name] = {"room_name": (acct["company"] or name) + "的直播间", "stream_id": sid,
+                                "stream_address": "rtmp://live.brasato.example/live/" + sid,
+                                "qrcode": "http://i.brasato.example/live/" + sid}
+        room = LIVE_ROOMS.get(name)
+    if room:
+        return text("<html><body><p>%s 已通过直播认证：%s</p></body></html>" % (escape(name), escape(room["room_name"])))
+    link = "?c=liveApi&a=register&confirm=1&" + urlencode({"user": params["user"], "pass": params["pass"]})
+    return text("<html><body><p>直播认证：%s</p><a href=\"%s\">确认认证</a></body></html>" % (escape(name), escape(link)))
+
+
 API = {
     ("PcClientApi", "getMD5"): api_get_md5,
     ("clientApi", "getlogininfo"): api_getlogininfo,
     ("clientApi", "isSelectCpu"): api_is_select_cpu,
     ("app", "get_quanjing"): api_get_quanjing,
+    ("liveApi", "getLiveInfo"): api_live_info,
+    ("liveApi", "register"): api_live_register,
 }
 
 
