@@ -4,15 +4,22 @@
  * in dllmap.config.txt point "kernel32"/"user32" at libwin32stub.so.
  *
  * kernel32 GetPrivateProfileString / WritePrivateProfileString really read and
- * write INI files.  Everything else is a do-nothing stand-in that returns a
- * neutral value (0, NULL, FALSE).
+ * write INI files.  user32 FindWindow / PostMessage reach the "windows" of
+ * stand-in programs (stubs/streamer), see below.  Everything else is a
+ * do-nothing stand-in that returns a neutral value (0, NULL, FALSE).
  *
  * Strings: the C# declarations use no CharSet or CharSet.Ansi, and Mono on
  * Linux then passes string / StringBuilder as UTF-8 char *.  Sizes are
  * therefore byte counts.  Return types follow the C# declarations (for
  * example WritePrivateProfileString is declared as returning Int64).
  */
+#include <arpa/inet.h>
+#include <dirent.h>
 #include <errno.h>
+#include <netinet/in.h>
+#include <signal.h>
+#include <sys/socket.h>
+#include <unistd.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -500,12 +507,53 @@ void *FindWindowEx(void *parent, void *after, const char *cls, const char *title
     return NULL;
 }
 
-/* C#: int FindWindow(string lpClassName, string lpWindowName) */
+/* Windows of stand-in programs: each is a file $HOME/.win32stub/windows/<hwnd>
+ * holding "class\ntitle\npid\n"; hwnd is the loopback UDP port on which the
+ * program takes posted messages as text "msg wparam lparam".  A file whose
+ * process is gone is removed. */
+static int read_window(long hwnd, char *cls, char *title, size_t n)
+{
+    char path[4096], pid[32];
+    const char *home = getenv("HOME");
+    FILE *f;
+    int ok;
+
+    snprintf(path, sizeof path, "%s/.win32stub/windows/%ld", home ? home : "/tmp", hwnd);
+    if (!(f = fopen(path, "r")))
+        return 0;
+    ok = fgets(cls, (int)n, f) && fgets(title, (int)n, f) && fgets(pid, sizeof pid, f);
+    fclose(f);
+    if (!ok)
+        return 0;
+    cls[strcspn(cls, "\n")] = title[strcspn(title, "\n")] = '\0';
+    if (kill(atoi(pid), 0) != 0 && errno == ESRCH) {
+        unlink(path);
+        return 0;
+    }
+    return 1;
+}
+
+/* C#: IntPtr FindWindow(string lpClassName, string lpWindowName) */
 void *FindWindow(const char *cls, const char *title)
 {
-    (void)cls;
-    (void)title;
-    return NULL;
+    char dir[4096], c[256], t[256], *end;
+    const char *home = getenv("HOME");
+    struct dirent *e;
+    DIR *d;
+    long hwnd;
+    void *found = NULL;
+
+    snprintf(dir, sizeof dir, "%s/.win32stub/windows", home ? home : "/tmp");
+    if (!(d = opendir(dir)))
+        return NULL;
+    while (!found && (e = readdir(d))) {
+        hwnd = strtol(e->d_name, &end, 10);
+        if (hwnd > 0 && hwnd < 65536 && !*end && read_window(hwnd, c, t, sizeof c) &&
+            (!cls || !strcmp(cls, c)) && (!title || !strcmp(title, t)))
+            found = (void *)(intptr_t)hwnd;
+    }
+    closedir(d);
+    return found;
 }
 
 /* C#: int SystemParametersInfo(int uAction, int uParam, ref Rectangle lpvParam, int fuWinIni)
@@ -544,17 +592,30 @@ int SendMessage(void *hwnd, int msg, int wparam, int lparam)
     return 0;
 }
 
-/* Win32API.PostMessage/SetParent/SetWindowLong/MoveWindow are called in
- * V2PanoLive.cs but not declared in the source yet; here so that a user32
- * declaration of them resolves too. */
-int PostMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam)
+/* C#: bool PostMessage(IntPtr hWnd, uint Msg, uint wParam, uint lParam)
+ * Sends the message to a stand-in program's window (see FindWindow). */
+int PostMessage(void *hwnd, unsigned int msg, unsigned int wparam, unsigned int lparam)
 {
-    (void)hwnd;
-    (void)msg;
-    (void)wparam;
-    (void)lparam;
-    return 0;
+    char c[256], t[256], text[64];
+    struct sockaddr_in to;
+    int s, ok;
+
+    if (!read_window((long)(intptr_t)hwnd, c, t, sizeof c))
+        return 0;
+    memset(&to, 0, sizeof to);
+    to.sin_family = AF_INET;
+    to.sin_port = htons((unsigned short)(intptr_t)hwnd);
+    to.sin_addr.s_addr = htonl(INADDR_LOOPBACK);
+    snprintf(text, sizeof text, "%u %u %u", msg, wparam, lparam);
+    if ((s = socket(AF_INET, SOCK_DGRAM, 0)) < 0)
+        return 0;
+    ok = sendto(s, text, strlen(text), 0, (struct sockaddr *)&to, sizeof to) >= 0;
+    close(s);
+    return ok;
 }
+
+/* Win32API.SetParent/SetWindowLong/MoveWindow (V2PanoLive.cs): no window can be
+ * embedded here. */
 
 void *SetParent(void *child, void *parent)
 {
