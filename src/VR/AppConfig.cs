@@ -179,10 +179,6 @@ namespace calvaLio.VR
 
         #region 直播
         /// <summary>
-        /// 拼接与推流程序所在目录，config.dat、setting.ini 写在这里
-        /// </summary>
-        public static string PHTH_CALLED_STITCH_EXE = PHTH_APP_FILE;
-        /// <summary>
         /// 推流程序（进程名 BRASATO_STREAMER）
         /// </summary>
         public static string NAME_VIDEO_LIVE = "BRASATO_STREAMER.exe";

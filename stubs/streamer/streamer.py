@@ -1,8 +1,8 @@
 #!/usr/bin/env python3
 # Stand-in for the live streamer BRASATO_STREAMER.exe, the outside program that stitches the
 # camera's four lens streams with its template and pushes the panorama live. It is NOT the real
-# streamer: it renders and pushes nothing. The build installs it as BRASATO_STREAMER.exe next to
-# Brasato.exe (AppConfig.PHTH_CALLED_STITCH_EXE), where V2PanoLive starts it:
+# streamer: it renders and pushes nothing. The build installs it as Plugins/Stitch/BRASATO_STREAMER.exe
+# beside Brasato.exe (AppConfig.PHTH_CALLED_STITCH_EXE), where V2PanoLive starts it:
 #
 #   BRASATO_STREAMER.exe <template .zip>      (working folder: the one holding the files below)
 #
