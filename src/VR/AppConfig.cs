@@ -185,7 +185,7 @@ namespace calvaLio.VR
         /// <summary>
         /// 直播录制目录，位于用户数据目录下
         /// </summary>
-        public static string PHTH_LOCAL_LIVE_SAVE = "LiveVideo\\";
+        public static string PHTH_LOCAL_LIVE_SAVE = "LiveVideo";
         /// <summary>
         /// 录制所在磁盘（取首字母为盘符）
         /// </summary>

@@ -4,7 +4,8 @@
 # streamer: it renders and pushes nothing. The build installs it as Plugins/Stitch/BRASATO_STREAMER.exe
 # beside Brasato.exe (AppConfig.PHTH_CALLED_STITCH_EXE), where V2PanoLive starts it:
 #
-#   BRASATO_STREAMER.exe <template .zip>      (working folder: the one holding the files below)
+#   BRASATO_STREAMER.exe <template .zip>      (working folder: the one holding the files below;
+#                                              \\ in the path is taken as /)
 #
 # It reads config.dat (the encoded lens/template config; it must be there and not empty) and
 # setting.ini ([network] address, [encoder] res/fps/bitrate, [Video_Save] save_path/save_enabled),
@@ -31,8 +32,9 @@ def fail(msg):
 
 
 def main():
-    if len(sys.argv) < 2 or not os.path.isfile(sys.argv[1]):
-        fail("template archive not found: %s" % sys.argv[1:])
+    template = sys.argv[1].replace("\\", "/") if len(sys.argv) > 1 else ""
+    if not os.path.isfile(template):
+        fail("template archive not found: %s" % template)
     if not os.path.isfile("config.dat") or os.path.getsize("config.dat") == 0:
         fail("config.dat missing or empty")
     ini = configparser.ConfigParser(interpolation=None)
@@ -53,7 +55,7 @@ def main():
     with open(window, "w") as f:
         f.write("CombinePicture\nCombinePicture\n%d\n" % os.getpid())
     print("streamer: window %s, template %s, address %s, encoder %s"
-          % (sock.getsockname()[1], sys.argv[1], address, encoder), flush=True)
+          % (sock.getsockname()[1], template, address, encoder), flush=True)
 
     record = None
     try:
