@@ -3,8 +3,6 @@ using NAudio;
 using System.IO;
 using System.Windows;
 using NAudio.Wave;
-using AForge.Video;
-using AForge.Video.FFMPEG;
 using System.Drawing.Imaging;
 using CSFunction;
 
