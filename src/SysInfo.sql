@@ -1,3 +1,6 @@
 -- Schema of the local database SysInfo.dll (SQLite), built next to Brasato.exe.
 create table users(u_id text primary key, u_username text, u_pwd text, u_isSave text, u_isAuto text, u_time text);
 create table nosql(k text primary key, v text);
+-- V2 library: folders (id, name, type 图片|视频) and the scenes filed in them (path: scene folder).
+create table v2list(id text primary key, name text, type text);
+create table v2scene(id text primary key, list_id text, path text, type text);

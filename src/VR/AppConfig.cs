@@ -52,6 +52,42 @@ namespace calvaLio.VR
         /// </summary>
         public static string SYSTEM_INFO = "";
 
+        #region V2
+        /// <summary>
+        /// V2 场景目录（每个场景一个编号子目录）
+        /// </summary>
+        public static string PHTH_APP_SCENE_V2 = "";
+        /// <summary>
+        /// 按相机 mac 存放的 V2 模板目录
+        /// </summary>
+        public static string PATH_TEMPLATES_V2 = "";
+        /// <summary>
+        /// 拼接模板目录（*.pts）
+        /// </summary>
+        public static string PATH_TEMPLATES = "";
+        /// <summary>
+        /// 拼接程序目录（config.dat、log.txt 所在）
+        /// </summary>
+        public static string PHTH_CALLED_STITCH_EXE = PHTH_APP_FILE + "Plugins\\Stitch\\";
+        /// <summary>
+        /// 64 位图片编辑与视频拼接工具
+        /// </summary>
+        public static string BrasatoTool64_PATH = PHTH_APP_FILE + "Plugins\\BrasatoTool64\\";
+        public static string NAME_PIC_MODIFY_EXE = "BRASATO_PICTURE.exe";
+        /// <summary>
+        /// 场景目录中的文件名
+        /// </summary>
+        public static string CREAT_TIME = "CREAT_TIME";
+        public static string NAME_PROJECT = "NAME_PROJECT";
+        public static string HDR = "HDR";
+        public static string MAC = "MAC";
+        /// <summary>
+        /// 相机存储卡根目录中的 mac 文件（内容为 mac + SPLITV2 + 相机号 2..5）
+        /// </summary>
+        public static string MAC_2 = "MAC_V2";
+        public static string SPLITV2 = "_";
+        #endregion
+
         /// <summary>
         /// 初始化数据目录
         /// </summary>
@@ -59,6 +95,12 @@ namespace calvaLio.VR
         {
             PHTH_APP_DATA = SysApi.docPath + "\\";
             SYSTEM_INFO = PHTH_APP_DATA + "SystemInfo.txt";
+            PHTH_APP_SCENE_V2 = PHTH_APP_DATA + "SceneV2\\";
+            PATH_TEMPLATES_V2 = PHTH_APP_DATA + "TemplatesV2\\";
+            PATH_TEMPLATES = PHTH_APP_DATA + "Templates\\";
+            Directory.CreateDirectory(PHTH_APP_SCENE_V2);
+            Directory.CreateDirectory(PATH_TEMPLATES_V2);
+            Directory.CreateDirectory(PATH_TEMPLATES);
         }
         #endregion
 

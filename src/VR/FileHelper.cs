@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Text;
 
 namespace calvaLio.VR
 {
@@ -9,11 +11,79 @@ namespace calvaLio.VR
     public static class FileHelper
     {
         /// <summary>
-        /// 文件不存在或为空
+        /// 文件不存在或为空；目录不存在或其中没有任何文件、子目录
         /// </summary>
         public static bool empty(string path)
         {
+            if (Directory.Exists(path)) return Directory.GetFileSystemEntries(path).Length == 0;
             return !File.Exists(path) || new FileInfo(path).Length == 0;
+        }
+
+        /// <summary>
+        /// 读取文本文件（系统默认编码），文件不存在时为 null
+        /// </summary>
+        public static string read(string path)
+        {
+            if (!File.Exists(path)) return null;
+            return File.ReadAllText(path, Encoding.Default);
+        }
+
+        public static string readUtf8(string path)
+        {
+            if (!File.Exists(path)) return null;
+            return File.ReadAllText(path, Encoding.UTF8);
+        }
+
+        public static string fileGetContent(string path)
+        {
+            return File.ReadAllText(path, Encoding.Default);
+        }
+
+        public static void filePutContet(string path, string content)
+        {
+            File.WriteAllText(path, content ?? "", Encoding.Default);
+        }
+
+        public static void creat(string dir)
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        /// <summary>
+        /// 移动文件（目标已存在时覆盖）
+        /// </summary>
+        public static void cut(string src, string dest)
+        {
+            if (File.Exists(dest)) File.Delete(dest);
+            File.Move(src, dest);
+        }
+
+        public static void delectDir(string dir)
+        {
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>
+        /// 启动 dir 目录中的程序 exe，参数以空格相连；hide 为 true 时不显示窗口
+        /// </summary>
+        public static Process CallProcessLocalEXE(string dir, string exe, string[] args, bool hide)
+        {
+            Process process = new Process();
+            process.StartInfo.FileName = dir + exe;
+            process.StartInfo.WorkingDirectory = dir;
+            process.StartInfo.Arguments = string.Join(" ", args);
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.CreateNoWindow = hide;
+            process.Start();
+            return process;
+        }
+
+        /// <summary>
+        /// 是否有名为 name（可带 .exe）的进程在运行
+        /// </summary>
+        public static bool checkProcess(string name)
+        {
+            return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(name)).Length > 0;
         }
 
         public static void del(string path)

@@ -26,6 +26,13 @@
 #   ?c=clientApi&a=isSelectCpu                  -> text: true | false
 #   GET /upload/TopLogo/logo.jpg                -> data/logo.jpg
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
+#   GET /iclient/ptsName.txt                    -> data/ptsName.txt: stitch template names, ';'
+#   ?c=V2Template&a=template&mac=&ext=pts|mp4|zip
+#                                               -> the camera's template: data/templatesV2/<mac>.<ext>,
+#                                                  else data/templatesV2/default.<ext>
+#   ?c=V2Template&a=enCode  mac=&txt= (POST)    -> text: a token for this stitch config
+#   ?c=V2Template&a=download&mac=&data=<token>  -> the config file for the token (NOT encrypted
+#                                                  here: the config text itself); 404 if unknown
 # Anything else: 404. One line per request goes to stderr: method, url, status.
 
 import argparse
@@ -66,6 +73,7 @@ class SiteData:
                     "groupid": DEFAULT_GROUPID,
                     "endtime": DEFAULT_ENDTIME,
                 }
+        self.configs = {}  # V2Template token -> (mac, config text)
         self.settings = {}
         path = os.path.join(folder, "settings.json")
         if os.path.exists(path):
@@ -108,10 +116,43 @@ def api_is_select_cpu(data, params):
     return text("true" if data.settings.get("isSelectCpu") else "false")
 
 
+def api_v2_template(data, params):
+    mac, ext = params.get("mac", ""), params.get("ext", "")
+    if ext not in ("pts", "mp4", "zip"):
+        return not_found("ext=" + ext)
+    folder = os.path.join(data.folder, "templatesV2")
+    path = os.path.join(folder, os.path.basename(mac) + "." + ext)
+    if not mac or not os.path.exists(path):
+        path = os.path.join(folder, "default." + ext)
+    with open(path, "rb") as f:
+        return 200, "application/octet-stream", f.read()
+
+
+def api_v2_encode(data, params):
+    mac, txt = params.get("mac", ""), params.get("txt", "")
+    if not mac or not txt:
+        return text("")
+    token = md5_hex(mac + "\n" + txt)
+    with data.lock:
+        data.configs[token] = (mac, txt)
+    return text(token)
+
+
+def api_v2_download(data, params):
+    with data.lock:
+        entry = data.configs.get(params.get("data", ""))
+    if entry is None or entry[0] != params.get("mac", ""):
+        return not_found("config " + params.get("data", ""))
+    return 200, "application/octet-stream", entry[1].encode("utf-8")
+
+
 API = {
     ("PcClientApi", "getMD5"): api_get_md5,
     ("clientApi", "getlogininfo"): api_getlogininfo,
     ("clientApi", "isSelectCpu"): api_is_select_cpu,
+    ("V2Template", "template"): api_v2_template,
+    ("V2Template", "enCode"): api_v2_encode,
+    ("V2Template", "download"): api_v2_download,
 }
 
 
@@ -150,7 +191,13 @@ def page_test_account(data, method, body):
         return as_json(dict(acct))
 
 
+def page_pts_names(data, method, body):
+    with open(os.path.join(data.folder, "ptsName.txt"), "rb") as f:
+        return 200, "text/plain; charset=utf-8", f.read()
+
+
 PAGES = {
+    "/iclient/ptsName.txt": page_pts_names,
     "/upload/TopLogo/logo.jpg": page_logo,
     "/__test/account": page_test_account,
 }
