@@ -89,6 +89,15 @@ namespace calvaLio.VR
         #endregion
 
         /// <summary>
+        /// 7-Zip 命令行程序（由 cmd.exe 在其目录与 PATH 中查找）
+        /// </summary>
+        public static string zipPath = "7z.exe";
+        /// <summary>
+        /// 打包分享组件：内含 share\ 目录的压缩包
+        /// </summary>
+        public static string SHARE_ZIP = PHTH_APP_FILE + "share.zip";
+
+        /// <summary>
         /// 初始化数据目录
         /// </summary>
         public static void initializationPath()
@@ -104,7 +113,46 @@ namespace calvaLio.VR
         }
         #endregion
 
+        #region 系统
+        /// <summary>
+        /// Windows XP（NT 5.x）
+        /// </summary>
+        public static bool isXP
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major == 5; }
+        }
+
+        /// <summary>
+        /// 是否显示相机窗体
+        /// </summary>
+        public static bool isOpenCamearForm { get; set; }
+
+        /// <summary>
+        /// 经 cmd.exe 执行一条命令，等待其结束
+        /// </summary>
+        public static void doCmd(string cmd)
+        {
+            System.Diagnostics.Process p = new System.Diagnostics.Process();
+            p.StartInfo.FileName = "cmd.exe";
+            p.StartInfo.UseShellExecute = false;
+            p.StartInfo.RedirectStandardInput = true;
+            p.StartInfo.RedirectStandardOutput = true;
+            p.StartInfo.CreateNoWindow = true;
+            p.Start();
+            p.StandardInput.WriteLine(cmd + "&exit");
+            p.StandardInput.AutoFlush = true;
+            p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            p.Close();
+        }
+        #endregion
+
         #region 网络
+        /// <summary>
+        /// 本地服务地址（以 / 结尾），由 MainFrm 启动本地服务时设置
+        /// </summary>
+        public static string LOCALHOST = "";
+
         /// <summary>
         /// 站点是否可以访问
         /// </summary>
@@ -130,6 +178,44 @@ namespace calvaLio.VR
             using (WebResponse response = request.GetResponse())
             using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 return reader.ReadToEnd();
+        }
+        #endregion
+
+        #region 上传接口
+        public static string API_URL = "http://i.panotour.example/index.php?c=clientApi";
+        public static string API_GET_PANOLIST = "&a=getpanolist";
+        public static string API_CREAT = "&a=creatpano";
+        public static string API_UPLOAD = "&a=upload";
+        /// <summary>
+        /// 设计页，后接项目编号
+        /// </summary>
+        public static string API_LOGIN_URL = "http://i.panotour.example/index.php?c=member&a=design&extend=show&quanjingid=";
+        /// <summary>
+        /// 上传凭证：{0} 项目编号 {1} 文件名 {2} 用户 {3} 密码
+        /// </summary>
+        public static string API_OSS_KEY = "http://i.panotour.example/index.php?c=clientApi&a=getosskey&quanjingid={0}&filename={1}&user={2}&pass={3}";
+        public static string API_OSS_UPLOAD = "http://panotour-oss.example/";
+
+        /// <summary>
+        /// 去掉名称中不能用的字符
+        /// </summary>
+        public static string strReplace(string str)
+        {
+            foreach (char c in "\\/:*?\"<>|'\r\n\t") str = str.Replace(c.ToString(), "");
+            return str.Trim();
+        }
+
+        public static string UrlEncode(string str)
+        {
+            return System.Web.HttpUtility.UrlEncode(str, Encoding.UTF8);
+        }
+
+        /// <summary>
+        /// Unix 时间戳（秒，UTC）转时间
+        /// </summary>
+        public static DateTime StampToDateTime(string stamp)
+        {
+            return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(long.Parse(stamp));
         }
         #endregion
     }

@@ -34,16 +34,6 @@ namespace calvaLio.VR
             return File.ReadAllText(path, Encoding.UTF8);
         }
 
-        public static string fileGetContent(string path)
-        {
-            return File.ReadAllText(path, Encoding.Default);
-        }
-
-        public static void filePutContet(string path, string content)
-        {
-            File.WriteAllText(path, content ?? "", Encoding.Default);
-        }
-
         public static void creat(string dir)
         {
             Directory.CreateDirectory(dir);
@@ -56,11 +46,6 @@ namespace calvaLio.VR
         {
             if (File.Exists(dest)) File.Delete(dest);
             File.Move(src, dest);
-        }
-
-        public static void delectDir(string dir)
-        {
-            Directory.Delete(dir, true);
         }
 
         /// <summary>
@@ -84,6 +69,44 @@ namespace calvaLio.VR
         public static bool checkProcess(string name)
         {
             return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(name)).Length > 0;
+        }
+
+        /// <summary>
+        /// 删除目录及其内容，失败时抛出异常
+        /// </summary>
+        public static void delectDir(string dir)
+        {
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        }
+
+        /// <summary>
+        /// 把目录 from 中的文件与子目录复制到目录 to
+        /// </summary>
+        public static void CopyFolder(string from, string to)
+        {
+            creat(to);
+            foreach (string f in Directory.GetFiles(from))
+                File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
+            foreach (string d in Directory.GetDirectories(from))
+                CopyFolder(d, Path.Combine(to, Path.GetFileName(d)));
+        }
+
+        public static string fileGetContent(string path)
+        {
+            return File.ReadAllText(path);
+        }
+
+        public static void filePutContet(string path, string text)
+        {
+            File.WriteAllText(path, text);
+        }
+
+        /// <summary>
+        /// 在资源管理器中显示并选中文件
+        /// </summary>
+        public static void openFileInExplorer(string path)
+        {
+            System.Diagnostics.Process.Start("explorer.exe", "/select," + path);
         }
 
         public static void del(string path)

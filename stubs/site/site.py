@@ -18,13 +18,20 @@
 #                  POST /__test/account changes them, in memory, for the life of the process.
 #   settings.json  {"isSelectCpu": false}   (missing file or key: false)
 #   logo.jpg       served at /upload/TopLogo/logo.jpg
+#   quanjing/<sid>/quanjing.json  a tour's record (title, k, version, intro, ...)
+#   quanjing/<sid>/tour/          the tour's files, zipped on request as its archive
+#   quanjing/<sid>/thumb.png      the tour's thumbnail
 #
 # Calls (parameters from the query string and/or an x-www-form-urlencoded body):
 #   ?c=PcClientApi&a=getMD5&str=..              -> text: md5 hex of str
 #   index.php c=clientApi&a=getlogininfo&user=&pass=&device=m
 #                                               -> JSON {"status":1|0,"results":..,"info":..}
 #   ?c=clientApi&a=isSelectCpu                  -> text: true | false
+#   index.php c=app&a=get_quanjing&sid=..       -> JSON {"status":1,"results":{record + sid,
+#                                                  thumbnail, archive URLs}} | status 0
 #   GET /upload/TopLogo/logo.jpg                -> data/logo.jpg
+#   GET /upload/quanjing/<sid>.zip              -> zip of data/quanjing/<sid>/tour/
+#   GET /upload/quanjing/<sid>/thumb.png        -> data/quanjing/<sid>/thumb.png
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
 #   GET /iclient/ptsName.txt                    -> data/ptsName.txt: stitch template names, ';'
 #   ?c=V2Template&a=template&mac=&ext=pts|mp4|zip
@@ -37,10 +44,12 @@
 
 import argparse
 import hashlib
+import io
 import json
 import os
 import sys
 import threading
+import zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlsplit
 
@@ -144,6 +153,25 @@ def api_v2_download(data, params):
     if entry is None or entry[0] != params.get("mac", ""):
         return not_found("config " + params.get("data", ""))
     return 200, "application/octet-stream", entry[1].encode("utf-8")
+QUANJING_URL = "http://i.brasato.example/upload/quanjing/"
+
+
+def quanjing_dir(data, sid):
+    """Folder of one tour in the data folder, or None for an unknown or malformed id."""
+    path = os.path.join(data.folder, "quanjing", sid)
+    return path if sid.isalnum() and os.path.isdir(path) else None
+
+
+def api_get_quanjing(data, params):
+    sid = params.get("sid", "")
+    folder = quanjing_dir(data, sid)
+    if folder is None:
+        return as_json({"status": 0, "results": [], "info": "全景不存在"})
+    with open(os.path.join(folder, "quanjing.json"), encoding="utf-8") as f:
+        record = json.load(f)
+    record.update({"sid": sid, "thumbnail": QUANJING_URL + sid + "/thumb.png",
+                   "archive": QUANJING_URL + sid + ".zip"})
+    return as_json({"status": 1, "results": record, "info": ""})
 
 
 API = {
@@ -153,6 +181,7 @@ API = {
     ("V2Template", "template"): api_v2_template,
     ("V2Template", "enCode"): api_v2_encode,
     ("V2Template", "download"): api_v2_download,
+    ("app", "get_quanjing"): api_get_quanjing,
 }
 
 
@@ -194,6 +223,21 @@ def page_test_account(data, method, body):
 def page_pts_names(data, method, body):
     with open(os.path.join(data.folder, "ptsName.txt"), "rb") as f:
         return 200, "text/plain; charset=utf-8", f.read()
+def page_quanjing(data, method, path):
+    """A tour's archive (its tour/ folder, zipped now) or its thumbnail."""
+    name = path[len("/upload/quanjing/"):]
+    if name.endswith(".zip") and quanjing_dir(data, name[:-4]):
+        tour = os.path.join(quanjing_dir(data, name[:-4]), "tour")
+        buf = io.BytesIO()
+        with zipfile.ZipFile(buf, "w", zipfile.ZIP_DEFLATED) as z:
+            for root, dirs, files in os.walk(tour):
+                for n in sorted(files):
+                    z.write(os.path.join(root, n), os.path.relpath(os.path.join(root, n), tour))
+        return 200, "application/zip", buf.getvalue()
+    if name.endswith("/thumb.png") and quanjing_dir(data, name[:-10]):
+        with open(os.path.join(quanjing_dir(data, name[:-10]), "thumb.png"), "rb") as f:
+            return 200, "image/png", f.read()
+    return not_found(path)
 
 
 PAGES = {
@@ -248,6 +292,8 @@ class Handler(BaseHTTPRequestHandler):
         data = self.server.data
         if path in PAGES:
             return PAGES[path](data, method, body)
+        if path.startswith("/upload/quanjing/") and method == "GET":
+            return page_quanjing(data, method, path)
         if path in API_PATHS:
             params = {k: v[0] for k, v in parse_qs(query, keep_blank_values=True).items()}
             ctype = self.headers.get("Content-Type", "")
