@@ -8,7 +8,7 @@ namespace calvaLio
     /// <summary>
     /// 主窗体：登录后打开，顶部为导航，下方显示各功能窗体
     /// </summary>
-    public class MainFrm : C_Form
+    public partial class MainFrm : C_Form
     {
         private static MainFrm instance;
 
@@ -40,6 +40,7 @@ namespace calvaLio
             Controls.Add(plContent);
             Controls.Add(plTop);
 
+            addV2Nav();
             addNav("退出登录", (s, e) => logout());
 
             if (Loginer.user != null) lbUser.Text = Loginer.user.username + "  ";
@@ -48,6 +49,11 @@ namespace calvaLio
             Resize += (s, e) => placeChild();
             FormClosed += (s, e) => instance = null;
         }
+
+        /// <summary>
+        /// V2相机的导航（MainFrm.V2.cs）
+        /// </summary>
+        partial void addV2Nav();
 
         private Button addNav(string text, EventHandler click)
         {

@@ -1,11 +1,9 @@
-using Client.UI.stopPanel;
 using CSFunction;
 using calvaLio.ChildFrm.V2FrmAll;
 using calvaLio.ChildFrm.V2Live;
 using calvaLio.Contrals;
 using calvaLio.Model;
 using calvaLio.Model.DscardDetect;
-using calvaLio.Model.V2Model;
 using calvaLio.VR;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Linq;
 
 using Newtonsoft.Json.Linq;
 using calvaLio.Model;
-using CSFunction.PublicInstance;
 
 namespace calvaLio.ChildFrm.V2BaseFrm
 {

@@ -1,4 +1,3 @@
-using CSFunction.PublicInstance;
 using calvaLio.Model;
 using System;
 using System.Collections.Generic;
