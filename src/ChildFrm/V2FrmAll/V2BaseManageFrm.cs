@@ -574,8 +574,8 @@ namespace calvaLio.ChildFrm.V2FrmAll
                         }));
                     }
                 }
-                isShowDataing = false;
             }
+            isShowDataing = false;
         }
 
         #endregion
