@@ -66,9 +66,9 @@ namespace calvaLio.VR
         /// </summary>
         public static string PATH_TEMPLATES = "";
         /// <summary>
-        /// 拼接程序目录（config.dat、log.txt 所在）
+        /// 拼接程序目录（config.dat、log.txt 所在）；也是所启动程序的工作目录，故用本机路径分隔符
         /// </summary>
-        public static string PHTH_CALLED_STITCH_EXE = PHTH_APP_FILE + "Plugins\\Stitch\\";
+        public static string PHTH_CALLED_STITCH_EXE = Path.Combine(Application.StartupPath, "Plugins", "Stitch") + Path.DirectorySeparatorChar;
         /// <summary>
         /// 64 位图片编辑与视频拼接工具
         /// </summary>

@@ -38,7 +38,10 @@
 #   ?c=liveApi&a=register&user=&pass=[&confirm=1]
 #                                               -> the live check page; its link (confirm=1) opens
 #                                                  the account's live room, in memory
+#   any request to the camera's address 192.168.16.1 (its MAC pages) -> passed on to the camera
+#                                                  stand-in at --camera HOST:PORT (502 without one)
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
+#   POST /__test/camera   JSON {"address": "HOST:PORT"}  (tests only: sets --camera)
 #   GET /iclient/ptsName.txt                    -> data/ptsName.txt: stitch template names, ';'
 #   ?c=V2Template&a=template&mac=&ext=pts|mp4|zip
 #                                               -> the camera's template: data/templatesV2/<mac>.<ext>,
@@ -50,6 +53,7 @@
 
 import argparse
 import hashlib
+import http.client
 import io
 import json
 import os
@@ -221,6 +225,34 @@ def api_live_register(data, params):
     return text("<html><body><p>直播认证：%s</p><a href=\"%s\">确认认证</a></body></html>" % (escape(name), escape(link)))
 
 
+# ---- the camera (stubs/camera), reached at its own address through this proxy ----
+
+CAMERA_HOST = "192.168.16.1"
+
+
+def forward_camera(data, method, parts, body):
+    if not data.camera:
+        return 502, "text/plain; charset=utf-8", b"502 no camera\n"
+    host, _, port = data.camera.partition(":")
+    conn = http.client.HTTPConnection(host, int(port), timeout=5)
+    try:
+        conn.request(method, (parts.path or "/") + ("?" + parts.query if parts.query else ""), body or None)
+        reply = conn.getresponse()
+        return reply.status, reply.getheader("Content-Type", "text/plain"), reply.read()
+    except OSError as e:
+        return 502, "text/plain; charset=utf-8", ("502 camera: %s\n" % e).encode("utf-8")
+    finally:
+        conn.close()
+
+
+def page_test_camera(data, method, body):
+    """Tests only: where the camera stand-in listens."""
+    if method != "POST":
+        return not_found(method + " /__test/camera")
+    data.camera = json.loads(body.decode("utf-8")).get("address")
+    return as_json({"camera": data.camera})
+
+
 API = {
     ("PcClientApi", "getMD5"): api_get_md5,
     ("clientApi", "getlogininfo"): api_getlogininfo,
@@ -293,6 +325,7 @@ PAGES = {
     "/iclient/ptsName.txt": page_pts_names,
     "/upload/TopLogo/logo.jpg": page_logo,
     "/__test/account": page_test_account,
+    "/__test/camera": page_test_camera,
 }
 API_PATHS = ("/", "/index.php")
 
@@ -326,7 +359,10 @@ class Handler(BaseHTTPRequestHandler):
         self.full_url = self.path if parts.netloc else "http://%s%s" % (host, self.path)
         body = self.read_body()
         try:
-            reply = self.route(self.command, parts.path or "/", parts.query, body)
+            if parts.hostname == CAMERA_HOST:
+                reply = forward_camera(self.server.data, self.command, parts, body)
+            else:
+                reply = self.route(self.command, parts.path or "/", parts.query, body)
         except Exception as e:  # keep serving; show what went wrong
             print("error: %r" % e, file=sys.stderr)
             reply = 500, "text/plain; charset=utf-8", b"500 stub error\n"
@@ -365,11 +401,13 @@ def main():
     ap = argparse.ArgumentParser(description="Stand-in for the vendor's web site (not the real service).")
     ap.add_argument("--port", type=int, default=8077)
     ap.add_argument("--data", default=os.path.join(here, "data"))
+    ap.add_argument("--camera", help="HOST:PORT of the camera stand-in (stubs/camera)")
     args = ap.parse_args()
 
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
     server.daemon_threads = True
     server.data = SiteData(args.data)
+    server.data.camera = args.camera
     print("site stub on http://127.0.0.1:%d (data %s, accounts: %s)"
           % (args.port, os.path.abspath(args.data), ", ".join(server.data.accounts)),
           file=sys.stderr, flush=True)

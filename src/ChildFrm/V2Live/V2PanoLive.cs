@@ -748,9 +748,9 @@ namespace calvaLio.ChildFrm.V2Live
             this.appContainerLiveWindow.Visible = false;
             ProcessStartInfo process = new ProcessStartInfo();
             process.FileName = CurrentPath + AppConfig.NAME_VIDEO_LIVE;
-            // The archive path is passed unquoted as the only argument. The working directory is
+            // The archive path is passed quoted as the only argument. The working directory is
             // the streamer folder so it finds config.dat and setting.ini there.
-            process.Arguments = filePath;
+            process.Arguments = "\"" + filePath + "\"";
             process.UseShellExecute = false;
             process.WorkingDirectory = CurrentPath;
             process.CreateNoWindow = true;
@@ -1257,7 +1257,7 @@ namespace calvaLio.ChildFrm.V2Live
             try
             {
                 ProcessStartInfo startinfo = new ProcessStartInfo("Explorer.exe");
-                startinfo.Arguments = "/e," + path;//打开指定路径  
+                startinfo.Arguments = "/e,\"" + path + "\"";//打开指定路径  
                 Process.Start(startinfo);
             }
             catch (System.Exception ex)
