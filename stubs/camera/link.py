@@ -62,7 +62,7 @@ class Camera:
 
     def page(self, path):
         if path == "/cgi-bin/GetMac.cgi":
-            return "200 OK", "text/plain", "AccessPoint %s\n" % self.mac
+            return "200 OK", "text/plain", "AccessPoint %s" % self.mac
         if path == "/goform/http_getwaninfo":
             return "200 OK", "application/json", json.dumps({"wan_mac": self.mac})
         return "404 Not Found", "text/plain", "not found\n"

@@ -511,6 +511,21 @@ void *FindWindowEx(void *parent, void *after, const char *cls, const char *title
  * holding "class\ntitle\npid\n"; hwnd is the loopback UDP port on which the
  * program takes posted messages as text "msg wparam lparam".  A file whose
  * process is gone is removed. */
+/* A process that has exited but is not yet reaped (a zombie). */
+static int exited(int pid)
+{
+    char path[64], state = 0;
+    FILE *f;
+
+    snprintf(path, sizeof path, "/proc/%d/stat", pid);
+    if ((f = fopen(path, "r"))) {
+        if (fscanf(f, "%*d (%*[^)]) %c", &state) != 1)
+            state = 0;
+        fclose(f);
+    }
+    return state == 'Z';
+}
+
 static int read_window(long hwnd, char *cls, char *title, size_t n)
 {
     char path[4096], pid[32];
@@ -526,7 +541,7 @@ static int read_window(long hwnd, char *cls, char *title, size_t n)
     if (!ok)
         return 0;
     cls[strcspn(cls, "\n")] = title[strcspn(title, "\n")] = '\0';
-    if (kill(atoi(pid), 0) != 0 && errno == ESRCH) {
+    if (kill(atoi(pid), 0) != 0 ? errno == ESRCH : exited(atoi(pid))) {
         unlink(path);
         return 0;
     }
