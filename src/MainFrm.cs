@@ -1,6 +1,11 @@
+using AspNetServer;
+using CSFunction;
 using CSFunction.UControl;
+using calvaLio.VR;
 using System;
 using System.Drawing;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 
 namespace calvaLio
@@ -17,6 +22,9 @@ namespace calvaLio
         private Label lbUser;
         private Panel plContent;
         private Form current;
+        private IndexFrm indexFrm;
+        private TempFrm tempFrm;
+        private WebServer server;
 
         public static MainFrm getInstance()
         {
@@ -40,7 +48,14 @@ namespace calvaLio
             Controls.Add(plContent);
             Controls.Add(plTop);
 
+            indexFrm = new IndexFrm(this);
+            tempFrm = new TempFrm();
+            addNav("本地全景", (s, e) => showOrHideCameraForm(false));
+            addNav("临时全景", (s, e) => { tempFrm.reLoadData(); showChild(tempFrm); });
             addNav("退出登录", (s, e) => logout());
+            Shown += (s, e) => showChild(indexFrm);
+            startServer();
+            FormClosed += (s, e) => server.Stop();
 
             if (Loginer.user != null) lbUser.Text = Loginer.user.username + "  ";
             Program.mainFrmResult = false;
@@ -80,6 +95,30 @@ namespace calvaLio
         {
             if (current == null || current.IsDisposed || WindowState == FormWindowState.Minimized) return;
             current.Bounds = plContent.RectangleToScreen(plContent.ClientRectangle);
+        }
+
+        /// <summary>
+        /// 相机窗体与本地全景（IndexFrm）之间切换
+        /// </summary>
+        public void showOrHideCameraForm(bool isOpen)
+        {
+            if (!isOpen) showChild(indexFrm);
+        }
+
+        /// <summary>
+        /// 本地服务：SysApi.docPath 下的文件经 AppConfig.LOCALHOST 提供（本地全景在 Data/SVRQJ/，同 APP.startServer）
+        /// </summary>
+        private void startServer()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            SimpleHost host = new SimpleHost();
+            host.Config("/", SysApi.docPath);
+            server = new WebServer(host, port, SysApi.docPath);
+            server.Start();
+            AppConfig.LOCALHOST = "http://127.0.0.1:" + port + "/";
         }
 
         /// <summary>

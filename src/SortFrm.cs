@@ -26,8 +26,8 @@ namespace calvaLio
             lbSort.DisplayMember = "s_name";
             lbSort.ValueMember = "s_id";
             lbSort.DataSource = new DAL.Sort().GetList("u_id=@p0 or u_id=''", Loginer.user.userid ?? "");
-            Button btnOK = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(92, 212) };
-            Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(173, 212) };
+            Button btnOK = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(92, 210), Size = new Size(75, 28) };
+            Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(173, 210), Size = new Size(75, 28) };
             Controls.AddRange(new Control[] { lbSort, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;

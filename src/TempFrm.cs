@@ -62,7 +62,7 @@ namespace calvaLio
                 //判断缩略图是否加载出来
                 if (!File.Exists(is_PngPath))
                 {
-                    item.ImageIndex = 2;
+                    item.ImageIndex = 0;
                     using (WebClient wc = new WebClient())
                     {
                         wc.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(wc_DownloadFileCompleted);

@@ -23,8 +23,8 @@ namespace calvaLio.AlertFrm
             ClientSize = new Size(320, 110);
             Label lbText = new Label { Text = text, Location = new Point(12, 12), AutoSize = true };
             txtName = new TextBox { Name = "txtName", Location = new Point(12, 38), Width = 296 };
-            Button btnOK = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(152, 72) };
-            Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(233, 72) };
+            Button btnOK = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(152, 72), Size = new Size(75, 28) };
+            Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(233, 72), Size = new Size(75, 28) };
             Controls.AddRange(new Control[] { lbText, txtName, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;

@@ -21,7 +21,7 @@ namespace Brasato.Tests
         {
             get
             {
-                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                string dir = Path.GetDirectoryName(typeof(Site).Assembly.Location);
                 while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
                 return dir;
             }
@@ -62,6 +62,60 @@ namespace Brasato.Tests
                 wc.Headers[HttpRequestHeader.ContentType] = "application/json";
                 return wc.UploadString("http://127.0.0.1:" + Port + path, json);
             }
+        }
+    }
+
+    /// <summary>
+    /// Test helpers for forms: private controls and handlers, pumping messages, answering modal boxes.
+    /// </summary>
+    public static class UI
+    {
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).Invoke(target, args);
+        }
+
+        /// <summary>
+        /// Pumps messages until the condition holds or the time is up; returns the condition.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return condition();
+        }
+
+        /// <summary>
+        /// Answers the next message box (from any thread) with the given result; the texts it
+        /// showed are collected in the returned list.
+        /// </summary>
+        public static System.Collections.Generic.List<string> Answer(System.Windows.Forms.DialogResult result)
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                {
+                    if (f.GetType().Name != "MessageBoxForm") continue;
+                    foreach (System.Windows.Forms.Control c in f.Controls) seen.Add(c.Text);
+                    seen.Add(f.Text);
+                    f.DialogResult = result;
+                    timer.Stop();
+                    return;
+                }
+            };
+            timer.Start();
+            return seen;
         }
     }
 }
