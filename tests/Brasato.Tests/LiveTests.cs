@@ -24,6 +24,7 @@ namespace Brasato.Tests
         private Process camera;
         private int cameraPort;
         private V2PanoLive live;
+        private readonly string appFile = AppConfig.PHTH_APP_FILE, stitchExe = AppConfig.PHTH_CALLED_STITCH_EXE, user = AppConfig.USER, pass = AppConfig.PASS;
 
         public LiveTests()
         {
@@ -42,6 +43,10 @@ namespace Brasato.Tests
                 live.Dispose();
             }
             if (camera != null) camera.Kill();
+            AppConfig.PHTH_APP_FILE = appFile;
+            AppConfig.PHTH_CALLED_STITCH_EXE = stitchExe;
+            AppConfig.USER = user;
+            AppConfig.PASS = pass;
         }
 
         private void Open(string user, string pwd, string cameraArgs = "")
