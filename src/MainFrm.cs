@@ -2,6 +2,7 @@ using CSFunction.UControl;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using calvaLio.VR;
 
 namespace calvaLio
 {
@@ -17,6 +18,7 @@ namespace calvaLio
         private Label lbUser;
         private Panel plContent;
         private Form current;
+        private FormMain formMain;
 
         public static MainFrm getInstance()
         {
@@ -80,6 +82,18 @@ namespace calvaLio
         {
             if (current == null || current.IsDisposed || WindowState == FormWindowState.Minimized) return;
             current.Bounds = plContent.RectangleToScreen(plContent.ClientRectangle);
+        }
+
+        /// <summary>
+        /// 相机窗体与本地全景（IndexFrm）之间切换
+        /// </summary>
+        public void showOrHideCameraForm(bool isOpen)
+        {
+            if (isOpen)
+            {
+                if (formMain == null) formMain = new FormMain(this);
+                showChild(formMain);
+            }
         }
 
         /// <summary>

@@ -66,6 +66,7 @@ namespace calvaLio
             this.Controls.Add(this.pnlLoading);
             this.Controls.Add(this.c_Panel1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.KeyPreview = true;
             this.Name = "WebBrowserFrm";
             this.Text = "WebBrowserFrm";
             this.Load += new System.EventHandler(this.WebBrowserFrm_Load);

@@ -1,7 +1,4 @@
 using CSFunction.UBrowser;
-using Client;
-using Client.PAG;
-using Client.UI;
 using System;
 using System.Windows.Forms;
 using calvaLio.VR;

@@ -1,5 +1,6 @@
 using CSFunction;
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Net;
@@ -68,6 +69,12 @@ namespace calvaLio.VR
         {
             PHTH_APP_DATA = SysApi.docPath + "\\";
             SYSTEM_INFO = PHTH_APP_DATA + "SystemInfo.txt";
+            PHTH_APP_PROJECT = PHTH_APP_DATA + "Project\\";
+            PHTH_APP_SCENE = PHTH_APP_DATA + "Scene\\";
+            PHTH_APP_TMP = PHTH_APP_DATA + "Tmp\\";
+            PATH_TEMPLATES = PHTH_APP_DATA + "Templates\\";
+            foreach (string path in new[] { PHTH_APP_PROJECT, PHTH_APP_SCENE, PHTH_APP_TMP, PATH_TEMPLATES })
+                Directory.CreateDirectory(path);
         }
         #endregion
 
@@ -174,6 +181,145 @@ namespace calvaLio.VR
         public static DateTime StampToDateTime(string stamp)
         {
             return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(long.Parse(stamp));
+        }
+        #endregion
+
+        #region VR 相机：项目、场景、导入与拼接
+        public static string PHTH_APP_PROJECT = "";
+        public static string PHTH_APP_SCENE = "";
+        public static string PHTH_APP_TMP = "";
+        /// <summary>
+        /// 本地拼接模板(*.pts)目录
+        /// </summary>
+        public static string PATH_TEMPLATES = "";
+
+        public static string CREAT_TIME = "CREAT_TIME";
+        public static string NAME_PROJECT = "NAME_PROJECT";
+        public static string HDR = "HDR";
+        public const string SCENE_IDINFO = "SCENE_IDINFO";
+        public const string IMAGE_INFO = "IMAGE_INFO";
+        public const string PIC = "PIC";
+        public const string PICTMP = "PICTMP";
+        /// <summary>
+        /// SCENE_IDINFO 每行：场景名 SPLIT 场景编号
+        /// </summary>
+        public const string SPLIT = "|#|";
+        public const string NoSQL_KEY_NAME_PROJECT_NUM = "project_num";
+        public const string NoSQL_KEY_NAME_SCENE_NUM = "scene_num";
+
+        /// <summary>
+        /// 相机存储卡（或 _bak 备份文件夹）根目录
+        /// </summary>
+        public static string PHTH_CAMERA_DISK { get; set; }
+        public const string PHTH_CAMERA_DCIM = "DCIM\\";
+        public const string PHTH_CAMERA_INFO = "LOG\\image.log";
+        /// <summary>
+        /// 相机 mac 文件（存储卡根目录）
+        /// </summary>
+        public static string MAC = "MAC";
+
+        public static bool is64Bit = Environment.Is64BitOperatingSystem;
+
+        /// <summary>
+        /// 拼接模板来源：WEB 站点与本地模板，FILE 插件模板目录，其它为 ScenceTemplate
+        /// </summary>
+        public const string PTS_READ_MODE = "WEB";
+        public static string[] ScenceTemplate = { "标准拼接", "标准拼接_HDR" };
+        /// <summary>
+        /// 已下载的模板，键为 mac/模板名
+        /// </summary>
+        public static Dictionary<string, string> PTS_OBJ_LIST = new Dictionary<string, string>();
+        public static string PTS_URL = "http://www.vendor.example/iclient/pts/";
+
+        /// <summary>
+        /// 相机日志，读不到为空
+        /// </summary>
+        public static string getCameraLog()
+        {
+            string log = FileHelper.fileGetContent(PHTH_CAMERA_DISK + PHTH_CAMERA_INFO);
+            return log.StartsWith("ERROR:") ? "" : log;
+        }
+
+        /// <summary>
+        /// 存储卡中相机的 mac，失败返回 ERROR:
+        /// </summary>
+        public static string getMacFromDisk(string disk)
+        {
+            string mac = FileHelper.fileGetContent(disk + ":\\" + MAC);
+            if (mac.StartsWith("ERROR:") || mac.Trim().Length == 0) return "ERROR:mac读取失败";
+            return mac.Trim();
+        }
+
+        /// <summary>
+        /// 按模板名、HDR 与相机 mac 从站点取拼接模板，没有返回 ERROR
+        /// </summary>
+        public static string getPtsStr(string template, string hdr, string mac)
+        {
+            string name = hdr == HDR ? template + "_HDR" : template;
+            string key = mac + "/" + name;
+            if (PTS_OBJ_LIST.ContainsKey(key)) return PTS_OBJ_LIST[key];
+            try
+            {
+                string str = HttpGet(PTS_URL + UrlEncode(name) + ".pts?mac=" + UrlEncode(mac));
+                PTS_OBJ_LIST[key] = str;
+                return str;
+            }
+            catch (WebException)
+            {
+                return "ERROR";
+            }
+        }
+
+        /// <summary>
+        /// 重力传感器读数（度）
+        /// </summary>
+        public static string printNum(short num)
+        {
+            return num.ToString();
+        }
+
+        /// <summary>
+        /// 显卡名称（dxdiag 报告中的 Card name）
+        /// </summary>
+        public static string getGPUinfo()
+        {
+            foreach (string line in File.ReadAllLines(SYSTEM_INFO))
+                if (line.Trim().StartsWith("Card name:")) return line.Substring(line.IndexOf(':') + 1).Trim();
+            return "";
+        }
+
+        /// <summary>
+        /// PTStitcherNG 的程序名后缀：GPU 加速为 _cuda
+        /// </summary>
+        public static string getGPUExe(bool useGPU)
+        {
+            return useGPU ? "_cuda" : "";
+        }
+
+        /// <summary>
+        /// 未安装 PTStitcherNG 时用 PTGui 拼接
+        /// </summary>
+        public static bool isUsePtgui()
+        {
+            return !File.Exists(PHTH_APP_FILE + "Plugins\\PTStitcherNG\\PTStitcherNG.exe");
+        }
+
+        /// <summary>
+        /// 拼接程序的进程名
+        /// </summary>
+        public static string getPTName()
+        {
+            return isUsePtgui() ? "ptguiSVR_MAIN" : "PTStitcherNG";
+        }
+
+        /// <summary>
+        /// 预览全景图
+        /// </summary>
+        public static void viewPanoV2(string path)
+        {
+            Form frm = new Form { Text = "预览 - " + Path.GetFileName(path), Size = new Size(1000, 560), StartPosition = FormStartPosition.CenterScreen };
+            frm.Controls.Add(new PictureBox { Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom, Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(path))) });
+            frm.Show();
         }
         #endregion
     }

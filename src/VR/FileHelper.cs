@@ -1,5 +1,9 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Text;
 
 namespace calvaLio.VR
 {
@@ -9,16 +13,18 @@ namespace calvaLio.VR
     public static class FileHelper
     {
         /// <summary>
-        /// 文件不存在或为空
+        /// 文件（或文件夹）不存在，或文件为空
         /// </summary>
         public static bool empty(string path)
         {
+            if (Directory.Exists(path)) return false;
             return !File.Exists(path) || new FileInfo(path).Length == 0;
         }
 
-        public static void creat(string dir)
+        public static bool creat(string dir)
         {
             Directory.CreateDirectory(dir);
+            return true;
         }
 
         /// <summary>
@@ -41,14 +47,36 @@ namespace calvaLio.VR
                 CopyFolder(d, Path.Combine(to, Path.GetFileName(d)));
         }
 
+        /// <summary>
+        /// 读取文件，失败返回 ERROR:读取失败
+        /// </summary>
         public static string fileGetContent(string path)
         {
-            return File.ReadAllText(path);
+            try
+            {
+                return File.ReadAllText(path);
+            }
+            catch
+            {
+                return "ERROR:读取失败";
+            }
         }
 
-        public static void filePutContet(string path, string text)
+        /// <summary>
+        /// 追加写入文件，失败返回 ERROR:原因
+        /// </summary>
+        public static string filePutContet(string path, string text)
         {
-            File.WriteAllText(path, text);
+            try
+            {
+                File.AppendAllText(path, text);
+                return "OK";
+            }
+            catch (Exception e)
+            {
+                logE(e.Message);
+                return "ERROR:" + e.Message;
+            }
         }
 
         /// <summary>
@@ -78,5 +106,57 @@ namespace calvaLio.VR
         {
             log4net.LogManager.GetLogger(typeof(FileHelper)).Error(msg);
         }
+
+        #region 文件与文件夹
+        public static string[] getDirList(string path)
+        {
+            return Directory.GetDirectories(path);
+        }
+
+        public static string getDirCreatTime(string path)
+        {
+            return Directory.GetCreationTime(path).ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        /// <summary>
+        /// 读取文本文件（系统默认编码），文件不存在时为 null
+        /// </summary>
+        public static string read(string path)
+        {
+            if (!File.Exists(path)) return null;
+            return File.ReadAllText(path, Encoding.Default);
+        }
+
+        public static string getFileLength(string path)
+        {
+            return new FileInfo(path).Length.ToString();
+        }
+
+        /// <summary>
+        /// 压缩图片：缩小到 maxWidth*maxHeight 以内，按 quality 存为 JPEG
+        /// </summary>
+        public static bool CompressImage(string source, string target, int maxHeight, int maxWidth, int quality)
+        {
+            try
+            {
+                using (Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(source))))
+                {
+                    double scale = Math.Min(1.0, Math.Min((double)maxWidth / img.Width, (double)maxHeight / img.Height));
+                    using (Bitmap bmp = new Bitmap(img, (int)(img.Width * scale), (int)(img.Height * scale)))
+                    {
+                        EncoderParameters ps = new EncoderParameters(1);
+                        ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)quality);
+                        bmp.Save(target, ImageCodecInfo.GetImageEncoders().First(c => c.MimeType == "image/jpeg"), ps);
+                    }
+                }
+                return true;
+            }
+            catch (Exception e)
+            {
+                logE(e.Message);
+                return false;
+            }
+        }
+        #endregion
     }
 }

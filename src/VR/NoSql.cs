@@ -13,5 +13,18 @@ namespace calvaLio.VR
             ASSQL.ExecuteSql("replace into nosql(k,v) values(@p0,@p1)", key, value);
         }
 
+        public static int getInt(string key, int def)
+        {
+            DataTable dt = ASSQL.Query("select v from nosql where k=@p0", key).Tables[0];
+            int v;
+            if (dt.Rows.Count > 0 && int.TryParse(dt.Rows[0][0].ToString(), out v)) return v;
+            return def;
+        }
+
+        public static void putInt(string key, int value)
+        {
+            put(key, value.ToString());
+        }
+
     }
 }

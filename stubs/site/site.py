@@ -33,15 +33,34 @@
 #   GET /upload/quanjing/<sid>.zip              -> zip of data/quanjing/<sid>/tour/
 #   GET /upload/quanjing/<sid>/thumb.png        -> data/quanjing/<sid>/thumb.png
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
+# Projects and panorama uploads (kept in memory; uploaded files go to a temp folder):
+#   c=clientApi&a=getpanolist&user=&pass=       -> {"result":"ok","data":[{id,title,addtime,cnt_scene}],"msg"}
+#   c=clientApi&a=creatpano&user=&pass=&title=  -> {"result":"ok"|"fail","msg"}
+#   c=clientApi&a=getosskey&quanjingid=&filename=&user=&pass=
+#                                               -> {accessid,policy,signature,dir,callback}: a signed
+#                                                  policy for one object key, dir = that key
+#   POST multipart/form-data to any path         -> the OSS PostObject stand-in: checks the
+#                  signature, policy and key, stores "file", runs the callback (adds the scene to
+#                  the project) and answers its JSON {"result":null,"message"} ("result" is set
+#                  only on failure)
+#   c=Index&a=jump&target=company&user=&pass=  -> page: the projects, with upload:// and design links,
+#                                                  and the tours, with downqj://<sid> links
+#   c=member&a=design&quanjingid=              -> page: the project and its uploaded scenes
 # Anything else: 404. One line per request goes to stderr: method, url, status.
 
 import argparse
+import base64
 import hashlib
+import hmac
+import html
 import io
 import json
 import os
+import re
 import sys
+import tempfile
 import threading
+import time
 import zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlsplit
@@ -75,6 +94,8 @@ class SiteData:
                     "groupid": DEFAULT_GROUPID,
                     "endtime": DEFAULT_ENDTIME,
                 }
+        self.projects = {}  # id -> {"id", "title", "addtime", "user", "scenes": [object keys]}
+        self.oss_dir = tempfile.mkdtemp(prefix="site-oss-")
         self.settings = {}
         path = os.path.join(folder, "settings.json")
         if os.path.exists(path):
@@ -144,6 +165,148 @@ API = {
     ("clientApi", "isSelectCpu"): api_is_select_cpu,
     ("app", "get_quanjing"): api_get_quanjing,
 }
+
+
+# ---- projects and panorama uploads ----
+
+OSS_ACCESS_ID = "stub-oss-access-id"
+OSS_SECRET = os.urandom(16)  # signs the upload policies this process hands out
+DESIGN_URL = "http://i.panotour.example/index.php?c=member&a=design&extend=show&quanjingid="
+
+
+def page(title, body):
+    return text("<html><head><title>%s</title></head><body><h3>%s</h3>%s</body></html>"
+                % (html.escape(title), html.escape(title), body))
+
+
+def account_of(data, params):
+    acct = data.accounts.get(params.get("user", ""))
+    if acct is not None and acct["password"] == params.get("pass", "").lower():
+        return acct
+    return None
+
+
+def user_projects(data, acct):
+    return [p for p in data.projects.values() if p["user"] == acct["username"]]
+
+
+def api_get_panolist(data, params):
+    with data.lock:
+        acct = account_of(data, params)
+        if acct is None:
+            return as_json({"result": "fail", "msg": "用户名或密码错误"})
+        rows = [{"id": p["id"], "title": p["title"], "addtime": p["addtime"],
+                 "cnt_scene": str(len(p["scenes"]))} for p in user_projects(data, acct)]
+        return as_json({"result": "ok", "data": rows, "msg": ""})
+
+
+def api_creat_pano(data, params):
+    title = params.get("title", "").strip()
+    with data.lock:
+        acct = account_of(data, params)
+        if acct is None:
+            return as_json({"result": "fail", "msg": "用户名或密码错误"})
+        if not title:
+            return as_json({"result": "fail", "msg": "项目名不能为空"})
+        pid = str(max([int(i) for i in data.projects] + [0]) + 1)
+        data.projects[pid] = {"id": pid, "title": title, "addtime": str(int(time.time())),
+                              "user": acct["username"], "scenes": []}
+        return as_json({"result": "ok", "msg": "", "id": pid})
+
+
+def oss_sign(policy):
+    return base64.b64encode(hmac.new(OSS_SECRET, policy.encode("ascii"), hashlib.sha1).digest()).decode("ascii")
+
+
+def api_get_oss_key(data, params):
+    name = os.path.basename(params.get("filename", "").replace("\\", "/"))
+    with data.lock:
+        acct = account_of(data, params)
+        project = data.projects.get(params.get("quanjingid", ""))
+        if acct is None or project is None or project["user"] != acct["username"] or not name:
+            return as_json({"result": "fail", "msg": "无权上传到该项目"})
+    key = "pano/%s/%s" % (project["id"], name)
+    expiration = time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime(time.time() + 1800))
+    policy = base64.b64encode(json.dumps({"expiration": expiration, "conditions": [["eq", "$key", key]]})
+                              .encode("ascii")).decode("ascii")
+    callback = base64.b64encode(json.dumps({"callbackBody": "quanjingid=%s&key=%s" % (project["id"], key)})
+                                .encode("ascii")).decode("ascii")
+    return as_json({"accessid": OSS_ACCESS_ID, "policy": policy, "signature": oss_sign(policy),
+                    "dir": key, "callback": callback})
+
+
+def parse_multipart(ctype, body):
+    boundary = ctype.split("boundary=", 1)[1].strip().strip('"').encode("ascii")
+    fields = {}
+    for part in body.split(b"--" + boundary):
+        head, sep, value = part.partition(b"\r\n\r\n")
+        m = re.search(rb'name="([^"]*)"', head)
+        if sep and m:
+            fields[m.group(1).decode("utf-8")] = value[:-2] if value.endswith(b"\r\n") else value
+    return fields
+
+
+def oss_post(data, fields):
+    """The OSS PostObject stand-in: stores the file under the signed key, then runs the callback."""
+    def fail(msg):
+        return as_json({"result": "error", "message": msg})
+    f = {k: v.decode("utf-8", "replace") for k, v in fields.items() if k != "file"}
+    policy = f.get("policy", "")
+    if f.get("OSSAccessKeyId") != OSS_ACCESS_ID or not hmac.compare_digest(f.get("signature", ""), oss_sign(policy)):
+        return fail("签名无效")
+    conditions = json.loads(base64.b64decode(policy))
+    if time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime()) > conditions["expiration"]:
+        return fail("上传凭证已过期")
+    if ["eq", "$key", f.get("key")] not in conditions["conditions"]:
+        return fail("key 与凭证不符")
+    if not fields.get("file"):
+        return fail("没有文件")
+    path = os.path.join(data.oss_dir, *f["key"].split("/"))
+    os.makedirs(os.path.dirname(path), exist_ok=True)
+    with open(path, "wb") as out:
+        out.write(fields["file"])
+    body = parse_qs(json.loads(base64.b64decode(f.get("callback", "")))["callbackBody"])
+    with data.lock:
+        project = data.projects.get(body["quanjingid"][0])
+        if project is None:
+            return fail("项目不存在")
+        if body["key"][0] not in project["scenes"]:
+            project["scenes"].append(body["key"][0])
+    return as_json({"result": None, "message": "上传成功", "key": f["key"]})
+
+
+def page_jump(data, params):
+    if params.get("target") != "company":
+        return not_found("target=%s" % params.get("target"))
+    with data.lock:
+        acct = account_of(data, params)
+        if acct is None:
+            return page("请登录", "<p>用户名或密码错误</p>")
+        items = "".join('<li>%s（%d 个场景） <a href="upload://%s">上传全景</a> <a href="%s%s" target="_blank">设计</a></li>'
+                        % (html.escape(p["title"]), len(p["scenes"]), p["id"], DESIGN_URL, p["id"])
+                        for p in user_projects(data, acct))
+    tours = "".join('<li>%s <a href="downqj://%s">下载全景</a></li>' % (html.escape(sid), sid)
+                    for sid in sorted(os.listdir(os.path.join(data.folder, "quanjing"))))
+    return page("%s 的项目" % acct["username"], "<ul>%s</ul><h3>全景</h3><ul>%s</ul>"
+                % (items or "<li>还没有项目</li>", tours))
+
+
+def page_design(data, params):
+    with data.lock:
+        project = data.projects.get(params.get("quanjingid", ""))
+        if project is None:
+            return page("设计", "<p>项目不存在</p>")
+        items = "".join("<li>%s</li>" % html.escape(k.rsplit("/", 1)[-1]) for k in project["scenes"])
+    return page("设计：%s" % project["title"], "<ul>%s</ul>" % (items or "<li>还没有场景</li>"))
+
+
+API.update({
+    ("clientApi", "getpanolist"): api_get_panolist,
+    ("clientApi", "creatpano"): api_creat_pano,
+    ("clientApi", "getosskey"): api_get_oss_key,
+    ("Index", "jump"): page_jump,
+    ("member", "design"): page_design,
+})
 
 
 # ---- plain paths ----
@@ -247,13 +410,15 @@ class Handler(BaseHTTPRequestHandler):
 
     def route(self, method, path, query, body):
         data = self.server.data
+        ctype = self.headers.get("Content-Type", "")
+        if method == "POST" and ctype.startswith("multipart/form-data"):
+            return oss_post(data, parse_multipart(ctype, body))
         if path in PAGES:
             return PAGES[path](data, method, body)
         if path.startswith("/upload/quanjing/") and method == "GET":
             return page_quanjing(data, method, path)
         if path in API_PATHS:
             params = {k: v[0] for k, v in parse_qs(query, keep_blank_values=True).items()}
-            ctype = self.headers.get("Content-Type", "")
             if method == "POST" and ctype.startswith("application/x-www-form-urlencoded"):
                 form = parse_qs(body.decode("utf-8"), keep_blank_values=True)
                 params.update({k: v[0] for k, v in form.items()})
