@@ -1,15 +1,19 @@
+using AspNetServer;
+using CSFunction;
 using CSFunction.UControl;
+using calvaLio.VR;
 using System;
 using System.Drawing;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
-using calvaLio.VR;
 
 namespace calvaLio
 {
     /// <summary>
     /// 主窗体：登录后打开，顶部为导航，下方显示各功能窗体
     /// </summary>
-    public class MainFrm : C_Form
+    public partial class MainFrm : C_Form
     {
         private static MainFrm instance;
 
@@ -19,6 +23,9 @@ namespace calvaLio
         private Panel plContent;
         private Form current;
         private FormMain formMain;
+        private IndexFrm indexFrm;
+        private TempFrm tempFrm;
+        private WebServer server;
 
         public static MainFrm getInstance()
         {
@@ -42,7 +49,15 @@ namespace calvaLio
             Controls.Add(plContent);
             Controls.Add(plTop);
 
+            indexFrm = new IndexFrm(this);
+            tempFrm = new TempFrm();
+            addNav("本地全景", (s, e) => showOrHideCameraForm(false));
+            addNav("临时全景", (s, e) => { tempFrm.reLoadData(); showChild(tempFrm); });
+            addV2Nav();
             addNav("退出登录", (s, e) => logout());
+            Shown += (s, e) => showChild(indexFrm);
+            startServer();
+            FormClosed += (s, e) => server.Stop();
 
             if (Loginer.user != null) lbUser.Text = Loginer.user.username + "  ";
             Program.mainFrmResult = false;
@@ -50,6 +65,11 @@ namespace calvaLio
             Resize += (s, e) => placeChild();
             FormClosed += (s, e) => instance = null;
         }
+
+        /// <summary>
+        /// V2相机的导航（MainFrm.V2.cs）
+        /// </summary>
+        partial void addV2Nav();
 
         private Button addNav(string text, EventHandler click)
         {
@@ -94,6 +114,23 @@ namespace calvaLio
                 if (formMain == null) formMain = new FormMain(this);
                 showChild(formMain);
             }
+            else showChild(indexFrm);
+        }
+
+        /// <summary>
+        /// 本地服务：SysApi.docPath 下的文件经 AppConfig.LOCALHOST 提供（本地全景在 Data/SVRQJ/，同 APP.startServer）
+        /// </summary>
+        private void startServer()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            SimpleHost host = new SimpleHost();
+            host.Config("/", SysApi.docPath);
+            server = new WebServer(host, port, SysApi.docPath);
+            server.Start();
+            AppConfig.LOCALHOST = "http://127.0.0.1:" + port + "/";
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -21,10 +22,57 @@ namespace calvaLio.VR
             return !File.Exists(path) || new FileInfo(path).Length == 0;
         }
 
+        /// <summary>
+        /// 读取文本文件（系统默认编码），文件不存在时为 null
+        /// </summary>
+        public static string read(string path)
+        {
+            if (!File.Exists(path)) return null;
+            return File.ReadAllText(path, Encoding.Default);
+        }
+
+        public static string readUtf8(string path)
+        {
+            if (!File.Exists(path)) return null;
+            return File.ReadAllText(path, Encoding.UTF8);
+        }
+
         public static bool creat(string dir)
         {
             Directory.CreateDirectory(dir);
             return true;
+        }
+
+        /// <summary>
+        /// 移动文件（目标已存在时覆盖）
+        /// </summary>
+        public static void cut(string src, string dest)
+        {
+            if (File.Exists(dest)) File.Delete(dest);
+            File.Move(src, dest);
+        }
+
+        /// <summary>
+        /// 启动 dir 目录中的程序 exe，参数以空格相连；hide 为 true 时不显示窗口
+        /// </summary>
+        public static Process CallProcessLocalEXE(string dir, string exe, string[] args, bool hide)
+        {
+            Process process = new Process();
+            process.StartInfo.FileName = dir + exe;
+            process.StartInfo.WorkingDirectory = dir;
+            process.StartInfo.Arguments = string.Join(" ", args);
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.CreateNoWindow = hide;
+            process.Start();
+            return process;
+        }
+
+        /// <summary>
+        /// 是否有名为 name（可带 .exe）的进程在运行
+        /// </summary>
+        public static bool checkProcess(string name)
+        {
+            return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(name)).Length > 0;
         }
 
         /// <summary>
@@ -116,15 +164,6 @@ namespace calvaLio.VR
         public static string getDirCreatTime(string path)
         {
             return Directory.GetCreationTime(path).ToString("yyyy-MM-dd HH:mm:ss");
-        }
-
-        /// <summary>
-        /// 读取文本文件（系统默认编码），文件不存在时为 null
-        /// </summary>
-        public static string read(string path)
-        {
-            if (!File.Exists(path)) return null;
-            return File.ReadAllText(path, Encoding.Default);
         }
 
         public static string getFileLength(string path)
