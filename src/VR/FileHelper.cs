@@ -156,9 +156,12 @@ namespace calvaLio.VR
         }
 
         #region 文件与文件夹
+        /// <summary>
+        /// 子文件夹，路径为 path 加文件夹名
+        /// </summary>
         public static string[] getDirList(string path)
         {
-            return Directory.GetDirectories(path);
+            return Directory.GetDirectories(path).Select(d => path + Path.GetFileName(d)).ToArray();
         }
 
         public static string getDirCreatTime(string path)

@@ -601,7 +601,7 @@ namespace calvaLio.VR
             if (form1.DialogResult == DialogResult.OK)
             {
                 // The chosen path is either a drive or a folder whose path contains "_bak". A
-                // backup path ending in DICM or LOG is cut back to the backup root, and any other
+                // backup path ending in DCIM or LOG is cut back to the backup root, and any other
                 // backup path gets a trailing backslash. A live card is reduced to its drive
                 // letter, so later code tells the two apart by foldPath.Length == 1.
                 foldPath = ChooseDiskFrm.ChoosePath;
@@ -609,9 +609,9 @@ namespace calvaLio.VR
                 SDcardDisk = foldPath.Substring(0,1);
                 if (foldPath.Contains("_bak"))
                 {
-                    if (foldPath.EndsWith("DICM"))
+                    if (foldPath.EndsWith("DCIM"))
                     {
-                        foldPath = foldPath.Replace("DICM", "");
+                        foldPath = foldPath.Replace("DCIM", "");
                     }
                     else if (foldPath.EndsWith("LOG"))
                     {
@@ -980,9 +980,9 @@ namespace calvaLio.VR
                                 {
                                     return;
                                 }
-                                // Only a line that is exactly "name SPLIT id" followed by a
-                                // newline is removed.
-                                projectId = projectId.Replace(dataGridViewScene.Rows[i].Cells[1].Value + AppConfig.SPLIT + dataGridViewScene.Rows[i].Cells["ScenceID"].Value + "\n", "");
+                                // The line ending in "SPLIT id" is removed, whatever name it
+                                // still holds after a rename.
+                                projectId = System.Text.RegularExpressions.Regex.Replace(projectId, "^.*" + System.Text.RegularExpressions.Regex.Escape(AppConfig.SPLIT + dataGridViewScene.Rows[i].Cells["ScenceID"].Value) + "\n", "", System.Text.RegularExpressions.RegexOptions.Multiline);
                                 // Deleting first means the write starts from an empty file,
                                 // whatever filePutContet does with existing content.
                                 FileHelper.del(projectIdPath);
@@ -1544,7 +1544,7 @@ namespace calvaLio.VR
 
             if (statusStr == "使用PTGUI打开")
             {
-                string vpath = pathScence + "TMP.pts";
+                string vpath = pathScence + AppConfig.PICTMP + ".pts";
                 if (FileHelper.empty(vpath))
                 {
                     int index = e.RowIndex;
@@ -2174,7 +2174,7 @@ creatCmd();
                                 FileHelper.filePutContet(AppConfig.PHTH_APP_PROJECT + nowProjectName + "\\" + AppConfig.SCENE_IDINFO, firestSceneName + AppConfig.SPLIT + HDRScence + "\n");
                                 FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + HDRScence + "\\" + AppConfig.NAME_PROJECT, firestSceneName);//场景名称
 
-                                NoSql.putInt(AppConfig.PHTH_APP_SCENE, HDRScence - 1);
+                                NoSql.putInt(AppConfig.NoSQL_KEY_NAME_SCENE_NUM, HDRScence - 1);
 
                                 //重组外部时间信息
                                 FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + HDRScence + "\\" + AppConfig.CREAT_TIME, listTime[viewIndex]);
@@ -2211,7 +2211,7 @@ creatCmd();
                             }
                             FileHelper.filePutContet(AppConfig.PHTH_APP_PROJECT + nowProjectName + "\\" + AppConfig.SCENE_IDINFO, firestSceneName + AppConfig.SPLIT + ScenceID + "\n");
                             FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + ScenceID + "\\" + AppConfig.NAME_PROJECT, firestSceneName);
-                            NoSql.putInt(AppConfig.PHTH_APP_SCENE, ScenceID - 1);
+                            NoSql.putInt(AppConfig.NoSQL_KEY_NAME_SCENE_NUM, ScenceID - 1);
                             //保存mac文件
                           
                                 if (SDcardDisk != null)

@@ -46,7 +46,9 @@
 #   c=Index&a=jump&target=company&user=&pass=  -> page: the projects, with upload:// and design links,
 #                                                  and the tours, with downqj://<sid> links
 #   c=member&a=design&quanjingid=              -> page: the project and its uploaded scenes
-#   GET /iclient/ptsName.txt                    -> data/ptsName.txt: stitch template names, ';'
+#   GET /iclient/ptsName.txt                    -> the names of data/templates/*.pts (not *_HDR), ';'
+#   GET /iclient/pts/<name>.pts?mac=             -> data/templates/<mac>/<name>.pts, else
+#                                                  data/templates/<name>.pts
 #   ?c=V2Template&a=template&mac=&ext=pts|mp4|zip
 #                                               -> the camera's template: data/templatesV2/<mac>.<ext>,
 #                                                  else data/templatesV2/default.<ext>
@@ -70,7 +72,7 @@ import threading
 import time
 import zipfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, urlsplit
+from urllib.parse import parse_qs, unquote, urlsplit
 
 DEFAULT_ENDTIME = 1483228800  # 2017-01-01 00:00:00 UTC: in the past, so "expired"
 DEFAULT_GROUPID = "1"         # the client treats groupid "6" specially (AppConfig.UnPay)
@@ -384,8 +386,22 @@ def page_test_account(data, method, body):
 
 
 def page_pts_names(data, method, body):
-    with open(os.path.join(data.folder, "ptsName.txt"), "rb") as f:
-        return 200, "text/plain; charset=utf-8", f.read()
+    names = sorted(n[:-4] for n in os.listdir(os.path.join(data.folder, "templates"))
+                   if n.endswith(".pts") and not n.endswith("_HDR.pts"))
+    return 200, "text/plain; charset=utf-8", ";".join(names).encode("utf-8")
+
+
+def page_pts(data, path, params):
+    """One stitch template by name; a camera's own (templates/<mac>/<name>.pts) comes first."""
+    name = os.path.basename(unquote(path[len("/iclient/pts/"):]))
+    folder = os.path.join(data.folder, "templates")
+    for f in (os.path.join(folder, os.path.basename(params.get("mac", "")), name), os.path.join(folder, name)):
+        if name.endswith(".pts") and os.path.isfile(f):
+            with open(f, "rb") as pts:
+                return 200, "text/plain; charset=utf-8", pts.read()
+    return not_found(path)
+
+
 def page_quanjing(data, method, path):
     """A tour's archive (its tour/ folder, zipped now) or its thumbnail."""
     name = path[len("/upload/quanjing/"):]
@@ -458,6 +474,8 @@ class Handler(BaseHTTPRequestHandler):
             return oss_post(data, parse_multipart(ctype, body))
         if path in PAGES:
             return PAGES[path](data, method, body)
+        if path.startswith("/iclient/pts/") and method == "GET":
+            return page_pts(data, path, {k: v[0] for k, v in parse_qs(query).items()})
         if path.startswith("/upload/quanjing/") and method == "GET":
             return page_quanjing(data, method, path)
         if path in API_PATHS:
