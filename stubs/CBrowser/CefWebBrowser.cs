@@ -31,8 +31,8 @@ namespace CBrowser
     public class CefWebBrowser : Control
     {
         private readonly TextBox address = new TextBox { Dock = DockStyle.Top, ReadOnly = true };
-        private readonly TextBox page = new TextBox { Dock = DockStyle.Fill, ReadOnly = true, Multiline = true, ScrollBars = ScrollBars.Vertical };
-        private readonly FlowLayoutPanel links = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
+        private readonly RichTextBox page = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true };
+        private readonly FlowLayoutPanel links = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 60, AutoScroll = true };
 
         public event EventHandler<CefLoadingStateEventArgs> LoadingStateChange;
         public event EventHandler<CefUrlEventArgs> BeforeBrowse;
