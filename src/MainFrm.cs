@@ -13,7 +13,7 @@ namespace calvaLio
     /// <summary>
     /// 主窗体：登录后打开，顶部为导航，下方显示各功能窗体
     /// </summary>
-    public class MainFrm : C_Form
+    public partial class MainFrm : C_Form
     {
         private static MainFrm instance;
 
@@ -52,6 +52,7 @@ namespace calvaLio
             tempFrm = new TempFrm();
             addNav("本地全景", (s, e) => showOrHideCameraForm(false));
             addNav("临时全景", (s, e) => { tempFrm.reLoadData(); showChild(tempFrm); });
+            addV2Nav();
             addNav("退出登录", (s, e) => logout());
             Shown += (s, e) => showChild(indexFrm);
             startServer();
@@ -63,6 +64,11 @@ namespace calvaLio
             Resize += (s, e) => placeChild();
             FormClosed += (s, e) => instance = null;
         }
+
+        /// <summary>
+        /// V2相机的导航（MainFrm.V2.cs）
+        /// </summary>
+        partial void addV2Nav();
 
         private Button addNav(string text, EventHandler click)
         {
