@@ -33,6 +33,11 @@ namespace calvaLio
             _pUIThread = SynchronizationContext.Current;
             DownQJ.DeleteQJHandler += Downloadlist_DownloadFileCompleted;
             Downloadlist.DownloadFileCompleted += Downloadlist_DownloadFileCompleted;
+            Disposed += delegate
+            {
+                DownQJ.DeleteQJHandler -= Downloadlist_DownloadFileCompleted;
+                Downloadlist.DownloadFileCompleted -= Downloadlist_DownloadFileCompleted;
+            };
             // The message numbers are sent to the list view's native handle, so the handle is
             // created here, before the first load.
             WinAPI.SendMessage(this.listView1.Handle, 4149, 0, 8585408);

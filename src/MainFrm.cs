@@ -56,7 +56,7 @@ namespace calvaLio
             addNav("退出登录", (s, e) => logout());
             Shown += (s, e) => showChild(indexFrm);
             startServer();
-            FormClosed += (s, e) => server.Stop();
+            FormClosed += (s, e) => { server.Stop(); indexFrm.Dispose(); tempFrm.Dispose(); };
 
             if (Loginer.user != null) lbUser.Text = Loginer.user.username + "  ";
             Program.mainFrmResult = false;

@@ -25,6 +25,11 @@ namespace calvaLio
             _pUIThread = SynchronizationContext.Current;
             DownQJ.DeleteQJHandler += Downloadlist_DownloadFileCompleted;
             Downloadlist.DownloadFileCompleted += Downloadlist_DownloadFileCompleted;
+            Disposed += delegate
+            {
+                DownQJ.DeleteQJHandler -= Downloadlist_DownloadFileCompleted;
+                Downloadlist.DownloadFileCompleted -= Downloadlist_DownloadFileCompleted;
+            };
         }
 
         private void Downloadlist_DownloadFileCompleted(object sender, EventArgs e)

@@ -20,9 +20,9 @@ namespace Brasato.Tests
     public class LibraryTests : IDisposable
     {
         private const string THUMB = "http://i.brasato.example/upload/quanjing/20001/thumb.png";
-        private readonly MainFrm main;
-        private readonly IndexFrm index;
-        private readonly ListView list;
+        private MainFrm main;
+        private IndexFrm index;
+        private ListView list;
 
         public LibraryTests()
         {
@@ -40,16 +40,12 @@ namespace Brasato.Tests
             ASSQL.ExecuteSql("delete from quanjing");
             Loginer.user = new calvaLio.Model.User { userid = "1001", username = "demo" };
             Loginer.isOnLine = true;
-            // as on the program's UI thread, events from other threads are posted back to this one
-            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            main = new MainFrm();
-            index = UI.Field<IndexFrm>(main, "indexFrm");
-            list = UI.Field<ListView>(index, "listView1");
         }
 
         public void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is NewBrowserFrm).ToList()) f.Close();
+            if (main == null) return;
             main.Close();
             main.Dispose();
         }
@@ -104,8 +100,16 @@ namespace Brasato.Tests
             answer<MenuFrm>(f => ((Button)f.Controls.Find(button, false)[0]).PerformClick());
         }
 
+        /// <summary>
+        /// MainFrm on this thread, as on the program's UI thread (events from other threads are
+        /// posted back to it), with IndexFrm shown.
+        /// </summary>
         private void showLibrary()
         {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            main = new MainFrm();
+            index = UI.Field<IndexFrm>(main, "indexFrm");
+            list = UI.Field<ListView>(index, "listView1");
             main.Show();
             Assert.True(UI.WaitFor(() => index.Visible && (list.Items.Count == 0 || list.Items[0].Text != "wqdwqdwq")));
         }
