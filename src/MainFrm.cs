@@ -22,6 +22,7 @@ namespace calvaLio
         private Label lbUser;
         private Panel plContent;
         private Form current;
+        private FormMain formMain;
         private IndexFrm indexFrm;
         private TempFrm tempFrm;
         private WebServer server;
@@ -56,7 +57,7 @@ namespace calvaLio
             addNav("退出登录", (s, e) => logout());
             Shown += (s, e) => showChild(indexFrm);
             startServer();
-            FormClosed += (s, e) => server.Stop();
+            FormClosed += (s, e) => { server.Stop(); indexFrm.Dispose(); tempFrm.Dispose(); };
 
             if (Loginer.user != null) lbUser.Text = Loginer.user.username + "  ";
             Program.mainFrmResult = false;
@@ -108,7 +109,12 @@ namespace calvaLio
         /// </summary>
         public void showOrHideCameraForm(bool isOpen)
         {
-            if (!isOpen) showChild(indexFrm);
+            if (isOpen)
+            {
+                if (formMain == null) formMain = new FormMain(this);
+                showChild(formMain);
+            }
+            else showChild(indexFrm);
         }
 
         /// <summary>

@@ -42,7 +42,22 @@
 #                                                  stand-in at --camera HOST:PORT (502 without one)
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
 #   POST /__test/camera   JSON {"address": "HOST:PORT"}  (tests only: sets --camera)
-#   GET /iclient/ptsName.txt                    -> data/ptsName.txt: stitch template names, ';'
+# Projects and panorama uploads (kept in memory; uploaded files go to a temp folder):
+#   c=clientApi&a=getpanolist&user=&pass=       -> {"result":"ok","data":[{id,title,addtime,cnt_scene}],"msg"}
+#   c=clientApi&a=creatpano&user=&pass=&title=  -> {"result":"ok"|"fail","msg"}
+#   c=clientApi&a=getosskey&quanjingid=&filename=&user=&pass=
+#                                               -> {accessid,policy,signature,dir,callback}: a signed
+#                                                  policy for one object key, dir = that key
+#   POST multipart/form-data to any path         -> the OSS PostObject stand-in: checks the
+#                  signature, policy and key, stores "file", runs the callback (adds the scene to
+#                  the project) and answers its JSON {"result":null,"message"} ("result" is set
+#                  only on failure)
+#   c=Index&a=jump&target=company&user=&pass=  -> page: the projects, with upload:// and design links,
+#                                                  and the tours, with downqj://<sid> links
+#   c=member&a=design&quanjingid=              -> page: the project and its uploaded scenes
+#   GET /iclient/ptsName.txt                    -> the names of data/templates/*.pts (not *_HDR), ';'
+#   GET /iclient/pts/<name>.pts?mac=             -> data/templates/<mac>/<name>.pts, else
+#                                                  data/templates/<name>.pts
 #   ?c=V2Template&a=template&mac=&ext=pts|mp4|zip
 #                                               -> the camera's template: data/templatesV2/<mac>.<ext>,
 #                                                  else data/templatesV2/default.<ext>
@@ -52,17 +67,23 @@
 # Anything else: 404. One line per request goes to stderr: method, url, status.
 
 import argparse
+import base64
 import hashlib
 import http.client
+import hmac
+import html
 import io
 import json
 import os
+import re
 import sys
+import tempfile
 import threading
+import time
 import zipfile
 from html import escape
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, urlencode, urlsplit
+from urllib.parse import parse_qs, unquote, urlencode, urlsplit
 
 DEFAULT_ENDTIME = 1483228800  # 2017-01-01 00:00:00 UTC: in the past, so "expired"
 DEFAULT_GROUPID = "1"         # the client treats groupid "6" specially (AppConfig.UnPay)
@@ -94,6 +115,8 @@ class SiteData:
                     "endtime": DEFAULT_ENDTIME,
                 }
         self.configs = {}  # V2Template token -> (mac, config text)
+        self.projects = {}  # id -> {"id", "title", "addtime", "user", "scenes": [object keys]}
+        self.oss_dir = tempfile.mkdtemp(prefix="site-oss-")
         self.settings = {}
         path = os.path.join(folder, "settings.json")
         if os.path.exists(path):
@@ -266,6 +289,148 @@ API = {
 }
 
 
+# ---- projects and panorama uploads ----
+
+OSS_ACCESS_ID = "stub-oss-access-id"
+OSS_SECRET = os.urandom(16)  # signs the upload policies this process hands out
+DESIGN_URL = "http://i.panotour.example/index.php?c=member&a=design&extend=show&quanjingid="
+
+
+def page(title, body):
+    return text("<html><head><title>%s</title></head><body><h3>%s</h3>%s</body></html>"
+                % (html.escape(title), html.escape(title), body))
+
+
+def account_of(data, params):
+    acct = data.accounts.get(params.get("user", ""))
+    if acct is not None and acct["password"] == params.get("pass", "").lower():
+        return acct
+    return None
+
+
+def user_projects(data, acct):
+    return [p for p in data.projects.values() if p["user"] == acct["username"]]
+
+
+def api_get_panolist(data, params):
+    with data.lock:
+        acct = account_of(data, params)
+        if acct is None:
+            return as_json({"result": "fail", "msg": "用户名或密码错误"})
+        rows = [{"id": p["id"], "title": p["title"], "addtime": p["addtime"],
+                 "cnt_scene": str(len(p["scenes"]))} for p in user_projects(data, acct)]
+        return as_json({"result": "ok", "data": rows, "msg": ""})
+
+
+def api_creat_pano(data, params):
+    title = params.get("title", "").strip()
+    with data.lock:
+        acct = account_of(data, params)
+        if acct is None:
+            return as_json({"result": "fail", "msg": "用户名或密码错误"})
+        if not title:
+            return as_json({"result": "fail", "msg": "项目名不能为空"})
+        pid = str(max([int(i) for i in data.projects] + [0]) + 1)
+        data.projects[pid] = {"id": pid, "title": title, "addtime": str(int(time.time())),
+                              "user": acct["username"], "scenes": []}
+        return as_json({"result": "ok", "msg": "", "id": pid})
+
+
+def oss_sign(policy):
+    return base64.b64encode(hmac.new(OSS_SECRET, policy.encode("ascii"), hashlib.sha1).digest()).decode("ascii")
+
+
+def api_get_oss_key(data, params):
+    name = os.path.basename(params.get("filename", "").replace("\\", "/"))
+    with data.lock:
+        acct = account_of(data, params)
+        project = data.projects.get(params.get("quanjingid", ""))
+        if acct is None or project is None or project["user"] != acct["username"] or not name:
+            return as_json({"result": "fail", "msg": "无权上传到该项目"})
+    key = "pano/%s/%s" % (project["id"], name)
+    expiration = time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime(time.time() + 1800))
+    policy = base64.b64encode(json.dumps({"expiration": expiration, "conditions": [["eq", "$key", key]]})
+                              .encode("ascii")).decode("ascii")
+    callback = base64.b64encode(json.dumps({"callbackBody": "quanjingid=%s&key=%s" % (project["id"], key)})
+                                .encode("ascii")).decode("ascii")
+    return as_json({"accessid": OSS_ACCESS_ID, "policy": policy, "signature": oss_sign(policy),
+                    "dir": key, "callback": callback})
+
+
+def parse_multipart(ctype, body):
+    boundary = ctype.split("boundary=", 1)[1].strip().strip('"').encode("ascii")
+    fields = {}
+    for part in body.split(b"--" + boundary):
+        head, sep, value = part.partition(b"\r\n\r\n")
+        m = re.search(rb'name="([^"]*)"', head)
+        if sep and m:
+            fields[m.group(1).decode("utf-8")] = value[:-2] if value.endswith(b"\r\n") else value
+    return fields
+
+
+def oss_post(data, fields):
+    """The OSS PostObject stand-in: stores the file under the signed key, then runs the callback."""
+    def fail(msg):
+        return as_json({"result": "error", "message": msg})
+    f = {k: v.decode("utf-8", "replace") for k, v in fields.items() if k != "file"}
+    policy = f.get("policy", "")
+    if f.get("OSSAccessKeyId") != OSS_ACCESS_ID or not hmac.compare_digest(f.get("signature", ""), oss_sign(policy)):
+        return fail("签名无效")
+    conditions = json.loads(base64.b64decode(policy))
+    if time.strftime("%Y-%m-%dT%H:%M:%SZ", time.gmtime()) > conditions["expiration"]:
+        return fail("上传凭证已过期")
+    if ["eq", "$key", f.get("key")] not in conditions["conditions"]:
+        return fail("key 与凭证不符")
+    if not fields.get("file"):
+        return fail("没有文件")
+    path = os.path.join(data.oss_dir, *f["key"].split("/"))
+    os.makedirs(os.path.dirname(path), exist_ok=True)
+    with open(path, "wb") as out:
+        out.write(fields["file"])
+    body = parse_qs(json.loads(base64.b64decode(f.get("callback", "")))["callbackBody"])
+    with data.lock:
+        project = data.projects.get(body["quanjingid"][0])
+        if project is None:
+            return fail("项目不存在")
+        if body["key"][0] not in project["scenes"]:
+            project["scenes"].append(body["key"][0])
+    return as_json({"result": None, "message": "上传成功", "key": f["key"]})
+
+
+def page_jump(data, params):
+    if params.get("target") != "company":
+        return not_found("target=%s" % params.get("target"))
+    with data.lock:
+        acct = account_of(data, params)
+        if acct is None:
+            return page("请登录", "<p>用户名或密码错误</p>")
+        items = "".join('<li>%s（%d 个场景） <a href="upload://%s">上传全景</a> <a href="%s%s" target="_blank">设计</a></li>'
+                        % (html.escape(p["title"]), len(p["scenes"]), p["id"], DESIGN_URL, p["id"])
+                        for p in user_projects(data, acct))
+    tours = "".join('<li>%s <a href="downqj://%s">下载全景</a></li>' % (html.escape(sid), sid)
+                    for sid in sorted(os.listdir(os.path.join(data.folder, "quanjing"))))
+    return page("%s 的项目" % acct["username"], "<ul>%s</ul><h3>全景</h3><ul>%s</ul>"
+                % (items or "<li>还没有项目</li>", tours))
+
+
+def page_design(data, params):
+    with data.lock:
+        project = data.projects.get(params.get("quanjingid", ""))
+        if project is None:
+            return page("设计", "<p>项目不存在</p>")
+        items = "".join("<li>%s</li>" % html.escape(k.rsplit("/", 1)[-1]) for k in project["scenes"])
+    return page("设计：%s" % project["title"], "<ul>%s</ul>" % (items or "<li>还没有场景</li>"))
+
+
+API.update({
+    ("clientApi", "getpanolist"): api_get_panolist,
+    ("clientApi", "creatpano"): api_creat_pano,
+    ("clientApi", "getosskey"): api_get_oss_key,
+    ("Index", "jump"): page_jump,
+    ("member", "design"): page_design,
+})
+
+
 # ---- plain paths ----
 
 def page_logo(data, method, body):
@@ -302,8 +467,22 @@ def page_test_account(data, method, body):
 
 
 def page_pts_names(data, method, body):
-    with open(os.path.join(data.folder, "ptsName.txt"), "rb") as f:
-        return 200, "text/plain; charset=utf-8", f.read()
+    names = sorted(n[:-4] for n in os.listdir(os.path.join(data.folder, "templates"))
+                   if n.endswith(".pts") and not n.endswith("_HDR.pts"))
+    return 200, "text/plain; charset=utf-8", ";".join(names).encode("utf-8")
+
+
+def page_pts(data, path, params):
+    """One stitch template by name; a camera's own (templates/<mac>/<name>.pts) comes first."""
+    name = os.path.basename(unquote(path[len("/iclient/pts/"):]))
+    folder = os.path.join(data.folder, "templates")
+    for f in (os.path.join(folder, os.path.basename(params.get("mac", "")), name), os.path.join(folder, name)):
+        if name.endswith(".pts") and os.path.isfile(f):
+            with open(f, "rb") as pts:
+                return 200, "text/plain; charset=utf-8", pts.read()
+    return not_found(path)
+
+
 def page_quanjing(data, method, path):
     """A tour's archive (its tour/ folder, zipped now) or its thumbnail."""
     name = path[len("/upload/quanjing/"):]
@@ -375,13 +554,17 @@ class Handler(BaseHTTPRequestHandler):
 
     def route(self, method, path, query, body):
         data = self.server.data
+        ctype = self.headers.get("Content-Type", "")
+        if method == "POST" and ctype.startswith("multipart/form-data"):
+            return oss_post(data, parse_multipart(ctype, body))
         if path in PAGES:
             return PAGES[path](data, method, body)
+        if path.startswith("/iclient/pts/") and method == "GET":
+            return page_pts(data, path, {k: v[0] for k, v in parse_qs(query).items()})
         if path.startswith("/upload/quanjing/") and method == "GET":
             return page_quanjing(data, method, path)
         if path in API_PATHS:
             params = {k: v[0] for k, v in parse_qs(query, keep_blank_values=True).items()}
-            ctype = self.headers.get("Content-Type", "")
             if method == "POST" and ctype.startswith("application/x-www-form-urlencoded"):
                 form = parse_qs(body.decode("utf-8"), keep_blank_values=True)
                 params.update({k: v[0] for k, v in form.items()})
