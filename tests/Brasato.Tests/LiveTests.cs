@@ -126,6 +126,25 @@ namespace Brasato.Tests
         private static Process[] Streamers() { return Process.GetProcessesByName("BRASATO_STREAMER"); }
 
         [Fact]
+        public void LiveButtonAsksFirstThenOpensTheLiveWindow()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int closed = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            File.WriteAllText(AppConfig.PHTH_APP_FILE + "Config.ini", "[Camera]\r\n7979=127.0.0.1:" + closed + "\r\n7878=127.0.0.1:" + closed + "\r\n");
+            var v2 = new calvaLio.ChildFrm.V2Frm();
+            bool opened = false;
+            Timer box = OnDialog<Form>(f => f.DialogResult = DialogResult.OK, "MessageBoxForm");
+            OnDialog<V2LiveMsg>(f => UI.Call(f, "buttonOK_Click", null, EventArgs.Empty));
+            OnDialog<V2PanoLive>(f => { opened = true; UI.Call(f, "kill"); f.Close(); });
+            UI.Call(v2, "v2Button_live_UserControlButtonClicked", null, EventArgs.Empty);
+            box.Stop();
+            Assert.True(opened);
+            Assert.Equal(calvaLio.ChildFrm.V2Frm.file_type.live, v2.input_file);
+        }
+
+        [Fact]
         public void OpenConnectsTheCameraWithDefaultSettings()
         {
             Open("demo", "demo123");
