@@ -292,6 +292,18 @@ namespace Brasato.Tests
             Assert.Equal(SysApi.qjDocPath + "\\" + other + "\\index.html", UI.Field<string>(browser(), "url"));
         }
 
+        /// <summary>
+        /// The company page's download message, as WebBrowserFrm gets it from its browser.
+        /// </summary>
+        private static void pageDownload(string msg)
+        {
+            using (var web = new WebBrowserFrm("http://i.brasato.example/index.php?c=Index&a=jump&target=company"))
+            {
+                UI.Call(web, "bs_OnDownQJ", msg, EventArgs.Empty);
+                Application.DoEvents();
+            }
+        }
+
         [Fact]
         public void DownloadFetchesTheRecordAndArchiveAndReloadsTheLibrary()
         {
@@ -303,7 +315,7 @@ namespace Brasato.Tests
             Downloadlist.DownloadFileCompleted += completed;
             try
             {
-                DownQJ.Down("downqj://20001");
+                pageDownload("downqj://20001");
                 Assert.True(UI.WaitFor(() => done, 30));
             }
             finally { Downloadlist.DownloadFileCompleted -= completed; }
@@ -312,6 +324,18 @@ namespace Brasato.Tests
             Assert.True(File.Exists(dir + "\\index.html"));
             Assert.False(File.Exists(dir + "\\20001.zip"));
             Assert.True(UI.WaitFor(() => list.Items["20001"] != null && list.Items["20001"].ImageKey == "20001"));
+        }
+
+        [Fact]
+        public void TestAccountsMayNotDownload()
+        {
+            Loginer.user = new calvaLio.Model.User { userid = "1002", username = "tester" };
+            showLibrary();
+            var seen = UI.Answer(DialogResult.OK);
+            pageDownload("downqj://20001");
+            Assert.True(UI.WaitFor(() => seen.Contains("OK")));
+            UI.WaitFor(() => false, 1);
+            Assert.Equal(0, rows("select * from quanjing").Rows.Count);
         }
 
         [Fact]
