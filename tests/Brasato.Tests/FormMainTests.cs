@@ -243,7 +243,7 @@ namespace Brasato.Tests
             Assert.Contains("n\"SV1.jpg\"", File.ReadAllText(SceneDir(Scene("书房")) + "PICTMP.pts"));
             using (Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(SceneDir(Scene("客厅")) + "PICTMP.jpg"))))
                 Assert.Equal(new Size(4000, 2000), img.Size);
-            Assert.True(UI.Field<Control>(fm, "btnStart").Visible);
+            Assert.True(UI.WaitFor(() => UI.Field<Control>(fm, "btnStart").Visible));
         }
 
         [Fact]
