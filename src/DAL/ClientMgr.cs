@@ -1,5 +1,4 @@
 using Newtonsoft.Json.Linq;
-using Client;
 using log4net;
 using System.Net.Sockets;
 using calvaLio.ChildFrm.V2BaseFrm;
