@@ -13,4 +13,4 @@ if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:99
   sleep 1
 fi
-MONO_IOMAP=all dotnet test "$top/tests/Brasato.Tests" "$@"
+MONO_IOMAP=all timeout 1800 dotnet test "$top/tests/Brasato.Tests" "$@"
