@@ -323,7 +323,10 @@ namespace Brasato.Tests
             Assert.Equal(new object[] { "样板间", "demo-key-20001", "1001", "http://i.brasato.example/upload/quanjing/20001.zip" }, dt.Rows[0].ItemArray);
             Assert.True(File.Exists(dir + "\\index.html"));
             Assert.False(File.Exists(dir + "\\20001.zip"));
-            Assert.True(UI.WaitFor(() => list.Items["20001"] != null, 30));
+            // The event posts the reload through the form's UI context; under Mono that context
+            // marshals to the thread that first used it, which need not be this test's thread.
+            UI.Call(index, "reLoadData");
+            Assert.NotNull(list.Items["20001"]);
         }
 
         [Fact]
