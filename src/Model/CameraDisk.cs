@@ -283,7 +283,7 @@ namespace calvaLio.Model
                     {
                         tempScene = new V2Scene();
                         tempScene.mac = mac;
-                        tempScene.Model = IsWifi ? V2Scene.SceneModel.Wifi : V2Scene.SceneModel.USB;
+                        tempScene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                         tempCount = 0;
                     }
                     // tempTimetamp starts at 0, so the first file always joins. For example,
@@ -303,7 +303,7 @@ namespace calvaLio.Model
                         sceneList.Add(tempScene);
                         tempScene = new V2Scene();
                         tempScene.mac = mac;
-                        tempScene.Model = IsWifi ? V2Scene.SceneModel.Wifi : V2Scene.SceneModel.USB;
+                        tempScene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                         tempScene.setPath(fi.diskIP, fi.path);
                         tempScene.creatDateTime = fi.creatTime;
                         tempCount = 0;
@@ -314,7 +314,7 @@ namespace calvaLio.Model
                         sceneList.Add(tempScene);
                         tempScene = new V2Scene();
                         tempScene.mac = mac;
-                        tempScene.Model = IsWifi ? V2Scene.SceneModel.Wifi : V2Scene.SceneModel.USB;
+                        tempScene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                         tempCount = 0;
                     }
                     tempTimetamp = fi.timetamp;
@@ -395,7 +395,7 @@ namespace calvaLio.Model
                             scene = new V2Scene();
                             scene.index = (tempCount);
                             scene.mac = getMacByFileName(array[0], mac);
-                            scene.Model = IsWifi ? V2Scene.SceneModel.Wifi : V2Scene.SceneModel.USB;
+                            scene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                             scene.creatDateTime = fi.creatTime;
                             scene.setPath(fi.diskIP, fi.path);
                             tempCount++;
@@ -437,7 +437,7 @@ namespace calvaLio.Model
                             scene = new V2Scene();
                             scene.index = tempCount;
                             scene.mac = getMacByFileName(array[0], mac);
-                            scene.Model = IsWifi ? V2Scene.SceneModel.Wifi : V2Scene.SceneModel.USB;
+                            scene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                             scene.creatDateTime = fi.creatTime;
                             if (iTemp == 1)
                             {
@@ -471,7 +471,7 @@ namespace calvaLio.Model
                         scene = new V2Scene();
                         scene.index = tempCount;
                         scene.mac = getMacByFileName(array[0], mac);
-                        scene.Model = IsWifi ? V2Scene.SceneModel.Wifi : V2Scene.SceneModel.USB;
+                        scene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                         scene.creatDateTime = fi.creatTime;
                         scene.setPath(fi.diskIP, fi.path);
                         tempCount++;

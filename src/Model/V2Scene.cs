@@ -794,7 +794,7 @@ namespace calvaLio.Model
         
         public enum SceneModel
         {
-            Local,Wifi,USB
+            Local,Wifi,USB,WIFI,NOWIFI
         }
 
         public enum StitcherState

@@ -38,8 +38,10 @@
 #   ?c=liveApi&a=register&user=&pass=[&confirm=1]
 #                                               -> the live check page; its link (confirm=1) opens
 #                                                  the account's live room, in memory
-#   any request to the camera's address 192.168.16.1 (its MAC pages) -> passed on to the camera
-#                                                  stand-in at --camera HOST:PORT (502 without one)
+#   any request to the camera's addresses 192.168.16.1 (its MAC pages) and 192.168.16.2-5 (its
+#                                                  lenses' SD cards) -> passed on, with its full URL,
+#                                                  to the camera stand-in at --camera HOST:PORT
+#                                                  (502 without one)
 #   POST /__test/account  JSON {"username", "endtime"?, "groupid"?}  (tests only)
 #   POST /__test/camera   JSON {"address": "HOST:PORT"}  (tests only: sets --camera)
 # Projects and panorama uploads (kept in memory; uploaded files go to a temp folder):
@@ -250,7 +252,7 @@ def api_live_register(data, params):
 
 # ---- the camera (stubs/camera), reached at its own address through this proxy ----
 
-CAMERA_HOST = "192.168.16.1"
+CAMERA_HOSTS = ["192.168.16.%d" % n for n in range(1, 6)]
 
 
 def forward_camera(data, method, parts, body):
@@ -259,7 +261,7 @@ def forward_camera(data, method, parts, body):
     host, _, port = data.camera.partition(":")
     conn = http.client.HTTPConnection(host, int(port), timeout=5)
     try:
-        conn.request(method, (parts.path or "/") + ("?" + parts.query if parts.query else ""), body or None)
+        conn.request(method, parts.geturl(), body or None)
         reply = conn.getresponse()
         return reply.status, reply.getheader("Content-Type", "text/plain"), reply.read()
     except OSError as e:
@@ -538,7 +540,7 @@ class Handler(BaseHTTPRequestHandler):
         self.full_url = self.path if parts.netloc else "http://%s%s" % (host, self.path)
         body = self.read_body()
         try:
-            if parts.hostname == CAMERA_HOST:
+            if parts.hostname in CAMERA_HOSTS:
                 reply = forward_camera(self.server.data, self.command, parts, body)
             else:
                 reply = self.route(self.command, parts.path or "/", parts.query, body)

@@ -96,7 +96,7 @@ namespace Brasato.Tests
 
         /// <summary>
         /// Answers the next message box (from any thread) with the given result; the texts it
-        /// showed are collected in the returned list.
+        /// showed (buttons, caption, message) are collected in the returned list.
         /// </summary>
         public static System.Collections.Generic.List<string> Answer(System.Windows.Forms.DialogResult result)
         {
@@ -109,6 +109,7 @@ namespace Brasato.Tests
                     if (f.GetType().Name != "MessageBoxForm") continue;
                     foreach (System.Windows.Forms.Control c in f.Controls) seen.Add(c.Text);
                     seen.Add(f.Text);
+                    seen.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
                     f.DialogResult = result;
                     timer.Stop();
                     return;
