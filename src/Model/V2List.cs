@@ -118,6 +118,7 @@ namespace calvaLio.Model
         /// </summary>
         public void updateName(V2Scene scene)
         {
+            FileHelper.del(scene.getPATH_LOCAL() + AppConfig.NAME_PROJECT);
             FileHelper.filePutContet(scene.getPATH_LOCAL() + AppConfig.NAME_PROJECT, scene.fileName);
         }
     }

@@ -105,11 +105,11 @@ namespace Brasato.Tests
 
         protected static bool Loaded(V2BaseManageFrm m)
         {
-            return UI.WaitFor(() =>
+            return UI.WaitFor(() => new[] { "threadShowData", "threadThumb" }.All(name =>
             {
-                var t = (System.Threading.Thread)m.GetType().GetProperty("threadShowData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m);
+                var t = (System.Threading.Thread)m.GetType().GetProperty(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m);
                 return t == null || !t.IsAlive;
-            }, 20);
+            }), 20);
         }
 
         /// <summary>
@@ -295,6 +295,124 @@ namespace Brasato.Tests
             UI.Call(m, "BtnReturnBack_Click", null, EventArgs.Empty);
             Open(m, "相机备份");
             Assert.EndsWith("/SD/BAK/2018_01_01/Brasato1A2B3C_0000_2.jpg", Tiles(m).Single().v2Scene.path[0]);
+        }
+    
+
+        [Fact]
+        public void ImportDownloadsTheTickedSceneIntoANumberedFolderAndRecordsIt()
+        {
+            Camera();
+            NoSql.putInt("PHTH_APP_SCENE_V2_INDEX", 1);
+            Directory.CreateDirectory(AppConfig.PHTH_APP_SCENE_V2 + "1");
+            V2BaseManageFrm m = Pictures();
+            Open(m, "相机");
+            Tiles(m).Single().IsChecked = true;
+            PickFolder("未分类");
+            UI.Call(m, "c_ButtonImport_Click", null, EventArgs.Empty);
+            Assert.True(Loaded(m));
+
+            string dir = AppConfig.PHTH_APP_SCENE_V2 + "2\\";
+            Assert.Equal(2, NoSql.getInt("PHTH_APP_SCENE_V2_INDEX", 0));
+            Assert.True(File.Exists(dir + "Brasato1A2B3C_0001_5_3.jpg"));
+            Assert.Equal("6008711a2b3c", File.ReadAllText(dir + AppConfig.MAC));
+            Assert.Equal("2018/01/02 23:58:00", File.ReadAllText(dir + AppConfig.CREAT_TIME));
+            Assert.Equal("2018/01/02 23:58:00", File.ReadAllText(dir + AppConfig.NAME_PROJECT));
+
+            UI.Call(m, "BtnReturnBack_Click", null, EventArgs.Empty);
+            Open(m, "未分类");
+            V2Scene scene = Tiles(m).Single().v2Scene;
+            Assert.Equal(dir, scene.getPATH_LOCAL());
+            Assert.EndsWith("/2/Brasato1A2B3C_0001_3_1.jpg", scene.path[1]);
+        }
+    
+
+        [Fact]
+        public void CancelStopsTheImportAndDropsTheSceneFolder()
+        {
+            Camera();
+            V2BaseManageFrm m = Pictures();
+            Open(m, "相机");
+            V2Scene scene = Tiles(m).Single().v2Scene;
+            scene.view.IsChecked = true;
+            // the camera stops answering: the download waits
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            Site.TestCall("/__test/camera", "{\"address\":\"127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "\"}");
+            string dir = null;
+            OnForm<calvaLio.AlertFrm.DialogImportProgress>(f =>
+            {
+                UI.WaitFor(() => Directory.Exists(dir = UI.Field<string>(f, "ScencePath")));
+                UI.Call(f, "c_Button7_Click", null, EventArgs.Empty);
+            });
+            PickFolder("未分类");
+            UI.Call(m, "c_ButtonImport_Click", null, EventArgs.Empty);
+            silent.Stop();
+            Assert.EndsWith("\\", dir);
+            Assert.False(Directory.Exists(dir));
+            Assert.StartsWith("http://192.168.16.2/", scene.path[0]);
+            Assert.Equal(0, V2List.getInstance().getV2SceneCount(V2List.DefaultPictureUnclassFolder.ID, "图片"));
+        }
+    
+
+        [Fact]
+        public void ScenesInAFolderAreRenamedSelectedMovedAndDeleted()
+        {
+            V2List.getInstance().addFolder("客厅", "图片");
+            V2Scene a = Scene(V2List.DefaultPictureUnclassFolder.ID, "甲");
+            V2Scene b = Scene(V2List.DefaultPictureUnclassFolder.ID, "乙");
+            V2Scene c = Scene(V2List.DefaultPictureUnclassFolder.ID, "丙");
+            V2BaseManageFrm m = Pictures();
+            Open(m, "未分类");
+            svUserControl tile = Tiles(m).First(t => t.ControlSceneName == "乙");
+            TextBox name = UI.Field<TextBox>(tile, "txtName");
+            name.Text = "乙二";
+            UI.Call(name, "OnLeave", EventArgs.Empty);
+            Assert.Equal("乙二", File.ReadAllText(b.getPATH_LOCAL() + AppConfig.NAME_PROJECT));
+
+            UI.Field<CheckBox>(m, "checkBoxCheckALL").Checked = true;
+            Assert.All(Tiles(m), t => Assert.True(t.IsChecked));
+            Tiles(m).First(t => t.ControlSceneName == "甲").IsChecked = false;
+            PickFolder("客厅");
+            m.c_Button2_Click(null, EventArgs.Empty);
+            Assert.True(Loaded(m));
+            Assert.Equal(new[] { "甲" }, Tiles(m).Select(t => t.ControlSceneName));
+            Assert.Equal(2, V2List.getInstance().getV2SceneCount(FolderId("客厅"), "图片"));
+
+            Tiles(m).Single().IsChecked = true;
+            UI.Answer(DialogResult.OK);
+            UI.Call(m, "btnDelMany_Click", null, EventArgs.Empty);
+            Assert.True(Loaded(m));
+            Assert.Empty(Tiles(m));
+            Assert.False(Directory.Exists(a.getPATH_LOCAL()));
+            Assert.Equal(0, V2List.getInstance().getV2SceneCount(V2List.DefaultPictureUnclassFolder.ID, "图片"));
+        }
+    
+
+        [Fact]
+        public void BetaImportAddsAChosenSceneFolder()
+        {
+            // Config.ini [Model] beta=1, as Program reads it at start
+            AppConfig.IsBeta = true;
+            try
+            {
+                V2List.getInstance().addFolder("客厅", "图片");
+                string dir = Scene(V2List.DefaultPictureUnclassFolder.ID, "外来").getPATH_LOCAL();
+                ASSQL.ExecuteSql("delete from v2scene");
+                V2BaseManageFrm m = Pictures();
+                Assert.True(UI.Field<Button>(m, "button1").Visible);
+                OnForm<Form>(f =>
+                {
+                    ((FolderBrowserDialog)UI.Field<CommonDialog>(f, "owner")).SelectedPath = dir.TrimEnd('\\');
+                    f.DialogResult = DialogResult.OK;
+                }, "DialogForm");
+                PickFolder("客厅");
+                UI.Call(m, "button1_Click", null, EventArgs.Empty);
+                Assert.Equal("外来", V2List.getInstance().getV2SceneList(FolderId("客厅"), "图片").Single().fileName);
+            }
+            finally
+            {
+                AppConfig.IsBeta = false;
+            }
         }
     }
 }
