@@ -143,7 +143,7 @@ namespace calvaLio.Contrals
 
         private static void saveThumb(string src, string file)
         {
-            using (Image img = load(src)) img.Save(file, ImageFormat.Jpeg);
+            using (Image img = load(src)) img.Save(file.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Jpeg);
         }
 
         public void delThumbnail()

@@ -20,16 +20,16 @@ using Xunit;
 namespace Brasato.Tests
 {
     /// <summary>
-    /// Issue [v2]: the V2 camera screen V2Frm and its picture and video managers, as MainFrm shows
-    /// them; the camera's SD cards come from the camera stand-in over its Wi-Fi addresses.
+    /// The V2 camera screen V2Frm and its picture and video managers, as MainFrm shows them; the
+    /// camera's SD cards come from the camera stand-in over its Wi-Fi addresses.
     /// </summary>
-    public class V2Tests : IDisposable
+    public abstract class V2Screen : IDisposable
     {
         protected readonly MainFrm main;
         protected readonly V2Frm v2;
         private Process camera;
 
-        public V2Tests()
+        protected V2Screen()
         {
             Site.Start();
             AppConfig.initializationPath();
@@ -181,6 +181,13 @@ namespace Brasato.Tests
             Assert.True(UI.WaitFor(() => { try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; } }));
         }
 
+    }
+
+    /// <summary>
+    /// Issue [v2]: home, folders, camera scan, import, scenes in a folder, beta import.
+    /// </summary>
+    public class V2Tests : V2Screen
+    {
         [Fact]
         public void HomeLoadsTheTemplatesChecksTheHardwareAndReturnsToTheButtons()
         {
