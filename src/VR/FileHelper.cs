@@ -59,7 +59,7 @@ namespace calvaLio.VR
         {
             Process process = new Process();
             process.StartInfo.FileName = dir + exe;
-            process.StartInfo.WorkingDirectory = dir;
+            process.StartInfo.WorkingDirectory = dir.TrimEnd('\\');
             process.StartInfo.Arguments = string.Join(" ", args);
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.CreateNoWindow = hide;

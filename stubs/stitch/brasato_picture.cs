@@ -1,10 +1,12 @@
 // Stand-in for the vendor's 64-bit picture tool / video editor BRASATO_PICTURE.exe (not the
 // real program). Modes, as the client starts it:
 //   0 "<picture>"                      edit a stitched picture: saved back unchanged
-//   1                                  video editor: reads port.txt beside itself, asks the
-//                                      client's scene server for the scene ({"num":10}), writes
-//                                      its output from lens 1's video (no video mixing here) and
-//                                      reports {"num":20,"data":<id>}
+//   1                                  video editor: connects to the port in port.txt beside
+//                                      itself (waiting for the client's scene server to write it),
+//                                      asks for the scene ({"num":10}), then the next ones (12)
+//                                      and the earlier ones (11) until the answer's "state" is
+//                                      false; writes each one's output from lens 1's video (no
+//                                      video mixing here) and reports {"num":20,"data":<id>}
 //   2 "<sv.swv>" "<template.mp4>" "<out.jpg>"
 //                                      optical-flow stitch of the ';'-separated pictures in the
 //                                      swv file; writes "<out.jpg>.end": "1", or the error text
@@ -21,6 +23,7 @@ static class BrasatoPictureStandIn
     static int Main(string[] args)
     {
         if (args.Length == 0) return Pano.Fail("usage: BRASATO_PICTURE.exe 0|1|2 ...");
+        Pano.Name("BRASATO_PICTURE");
         try
         {
             if (args[0] == "0" && args.Length > 1) return Edit(Pano.Fix(args[1]));
@@ -64,23 +67,44 @@ static class BrasatoPictureStandIn
 
     static int VideoEditor()
     {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        int port = int.Parse(File.ReadAllText(Path.Combine(dir, "port.txt")).Trim());
-        using (TcpClient client = new TcpClient("127.0.0.1", port))
+        string dir = Path.GetDirectoryName(Pano.Fix(typeof(BrasatoPictureStandIn).Assembly.Location));
+        TcpClient client = null;
+        for (int k = 0; client == null; k++)
+        {
+            try { client = new TcpClient("127.0.0.1", int.Parse(File.ReadAllText(Path.Combine(dir, "port.txt")).Trim())); }
+            catch (Exception) { if (k == 100) throw; System.Threading.Thread.Sleep(100); }
+        }
+        using (client)
         {
             NetworkStream stream = client.GetStream();
-            byte[] ask = Encoding.UTF8.GetBytes("{\"num\":10}");
-            stream.Write(ask, 0, ask.Length);
-            byte[] buf = new byte[65536];
-            int n = stream.Read(buf, 0, buf.Length);
-            string reply = Encoding.UTF8.GetString(buf, 0, n);
-            string id = Field(reply, "id"), input = Field(reply, "path1"), output = Field(reply, "output");
-            if (input == null || output == null) return Pano.Fail("no scene: " + reply);
-            File.Copy(Pano.Fix(input), Pano.Fix(output), true);
-            byte[] done = Encoding.UTF8.GetBytes("{\"num\":20,\"data\":\"" + id + "\"}");
-            stream.Write(done, 0, done.Length);
-            System.Threading.Thread.Sleep(500);
+            var done = new System.Collections.Generic.HashSet<string>();
+            foreach (int num in new[] { 10, 12, 11 })
+            {
+                while (true)
+                {
+                    string reply = Ask(stream, "{\"num\":" + num + "}");
+                    if (!Regex.IsMatch(reply, "\"state\"\\s*:\\s*true")) break;
+                    string id = Field(reply, "id"), input = Field(reply, "path1"), output = Field(reply, "output");
+                    if (done.Add(id))
+                    {
+                        File.Copy(Pano.Fix(input), Pano.Fix(output), true);
+                        byte[] ok = Encoding.UTF8.GetBytes("{\"num\":20,\"data\":\"" + id + "\"}");
+                        stream.Write(ok, 0, ok.Length);
+                        System.Threading.Thread.Sleep(500);
+                    }
+                    if (num == 10) break;
+                }
+            }
         }
         return 0;
+    }
+
+    static string Ask(NetworkStream stream, string json)
+    {
+        byte[] ask = Encoding.UTF8.GetBytes(json);
+        stream.Write(ask, 0, ask.Length);
+        byte[] buf = new byte[65536];
+        int n = stream.Read(buf, 0, buf.Length);
+        return Encoding.UTF8.GetString(buf, 0, n);
     }
 }

@@ -103,6 +103,16 @@ static class Pano
         File.Move(part, file);
     }
 
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int prctl(int option, string name, IntPtr a3, IntPtr a4, IntPtr a5);
+
+    /// Names the process as the real program is named (Mono names it "mono" otherwise), so the
+    /// client finds it by name.
+    public static void Name(string name)
+    {
+        prctl(15, name, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero); // PR_SET_NAME
+    }
+
     public static int Fail(string msg)
     {
         Console.Error.WriteLine(msg);
