@@ -6,7 +6,7 @@ namespace calvaLio.VR
     public static partial class V2Upload
     {
         /// <summary>
-        /// 上传已拼接的V2场景：拼接图交给上传窗口，作为新全景上传
+        /// 上传已拼接的V2场景：拼接图交给上传窗口，在其项目列表中选择上传到的项目
         /// </summary>
         public static void Upload(V2Scene[] scenes)
         {
@@ -17,7 +17,7 @@ namespace calvaLio.VR
             formUpload.Show();
             formUpload.nowIndex = 0;
             formUpload.refForm();
-            formUpload.uploadClick("0", "0", false);
+            formUpload.refList();
         }
     }
 }
