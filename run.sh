@@ -1,15 +1,15 @@
 #!/usr/bin/env bash
 # Builds and starts Brasato under Mono, with its stand-ins (see README): the site stand-in on
 # 127.0.0.1:8077, reached through http_proxy, the camera stand-in on 127.0.0.1:8078 (Config.ini
-# points the camera's control port at it; the site passes its pages on) and stubs/bin (cmd.exe,
-# dxdiag, ...) on PATH.
+# points the camera's control port at it; the site passes its pages and its lenses' SD cards, the
+# sample in stubs/camera/sd, on) and stubs/bin (cmd.exe, dxdiag, ...) on PATH.
 # Without a DISPLAY it starts Xvfb on :99. Arguments go on to Brasato.exe.
 set -e
 top=$(cd "$(dirname "$0")" && pwd)
 dotnet build "$top/src/Brasato.csproj" -nologo -v q
 python3 "$top/stubs/site/site.py" --port 8077 --data "$top/stubs/site/data" --camera 127.0.0.1:8078 &
 site=$!
-python3 "$top/stubs/camera/link.py" --port 8078 &
+python3 "$top/stubs/camera/link.py" --port 8078 --sd "$top/stubs/camera/sd" &
 camera=$!
 trap 'kill $site $camera ${xvfb:-} 2>/dev/null' EXIT
 if [ -z "${DISPLAY:-}" ]; then

@@ -65,7 +65,8 @@ namespace calvaLio.AlertFrm
         public void startThread()
         {
             importThread = new Thread(new ThreadStart(import));
-            importThread.Start();
+            // The worker updates and closes this dialog, so it starts once the dialog is shown.
+            Shown += (s, e) => importThread.Start();
         }
         FlowLayoutPanel view;
         string list_id;
