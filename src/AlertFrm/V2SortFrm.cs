@@ -29,8 +29,8 @@ namespace calvaLio.AlertFrm
                     || o.id == V2List.DefaultBackupCameraFolder.ID || o.id == V2List.DefaultVideoBackupCameraFolder.ID) continue;
                 listFolder.Items.Add(o);
             }
-            Button btnOK = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(132, 222) };
-            Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(213, 222) };
+            Button btnOK = new Button { Text = "确定", DialogResult = DialogResult.OK, Location = new Point(132, 222), Size = new Size(75, 28) };
+            Button btnCancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Location = new Point(213, 222), Size = new Size(75, 28) };
             Controls.AddRange(new Control[] { listFolder, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;

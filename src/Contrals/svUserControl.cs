@@ -47,6 +47,7 @@ namespace calvaLio.Contrals
             btnEdit.Text = "编辑";
             Controls.AddRange(new Control[] { chk, pic_box_combine, txtName, lbState, progress, v2Button_Combine, btnEdit });
             chk.BringToFront();
+            chk.CheckedChanged += (s, e) => { if (scene != null) scene.isChecked = chk.Checked; };
             v2Button_Combine.Click += (s, e) => { if (ButtonCombineClicked != null) ButtonCombineClicked(scene, e); };
             btnEdit.Click += (s, e) => { if (ButtonEditClicked != null) ButtonEditClicked(scene, e); };
             txtName.Leave += (s, e) =>
@@ -79,7 +80,7 @@ namespace calvaLio.Contrals
         public bool IsChecked
         {
             get { return chk.Checked; }
-            set { chk.Checked = value; if (scene != null) scene.isChecked = value; }
+            set { chk.Checked = value; }
         }
 
         public string ControlSceneName

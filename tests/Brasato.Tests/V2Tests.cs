@@ -313,7 +313,7 @@ namespace Brasato.Tests
             Directory.CreateDirectory(AppConfig.PHTH_APP_SCENE_V2 + "1");
             V2BaseManageFrm m = Pictures();
             Open(m, "相机");
-            Tiles(m).Single().IsChecked = true;
+            UI.Field<CheckBox>(Tiles(m).Single(), "chk").Checked = true;
             PickFolder("未分类");
             UI.Call(m, "c_ButtonImport_Click", null, EventArgs.Empty);
             Assert.True(Loaded(m));
