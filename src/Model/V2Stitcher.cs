@@ -721,8 +721,8 @@ namespace calvaLio.Model
             try
             {
                 // The scene is removed from the queue before the prompt. "Yes" opens the
-                // registration tool and "Cancel" stops, while "No" continues stitching with the
-                // already-dequeued scene, so it is not removed a second time at the end.
+                // registration tool and "Cancel" stops, while "No" puts it back and continues
+                // stitching it, so the removal at the end takes it and not the next one.
                 if (!CheckPTGuiRegistered())
                 {
                     v2Scene.view.setValue(100);
@@ -736,6 +736,7 @@ namespace calvaLio.Model
                     }
                     else if (result == MessageBoxResult.Cancel)
                         return;
+                    list.Insert(0, v2Scene);
                 }
 
                 v2Scene.view.setValue(5);

@@ -96,18 +96,32 @@ namespace Brasato.Tests
         }
 
         [Fact]
-        public void WithoutPtguiRegistrationNothingIsStitched()
+        public void WithoutPtguiRegistrationEachSceneAsksAndOnlyATriedOneIsStitched()
         {
             File.Delete(ptgui);
             Scene(V2List.DefaultPictureUnclassFolder.ID, "客厅");
+            Scene(V2List.DefaultPictureUnclassFolder.ID, "阳台");
             V2BaseManageFrm m = Pictures();
             Open(m, "未分类");
-            svUserControl tile = Tiles(m).Single();
-            var shown = UI.Answer(DialogResult.Cancel);
-            tile.v2Button_Combine.PerformClick();
-            Assert.True(UI.WaitFor(() => shown.Count > 0 && !V2Stitcher.getInstance().isRunning()));
-            Assert.Contains("检测到PTGui工具没有注册,请先注册\r\n点“是”前去注册，点“否”尝试拼接，点“取消”退出", shown);
-            Assert.False(tile.v2Scene.isStitched());
+            // "No" tries the first scene anyway, "Cancel" leaves the second
+            var answers = new System.Collections.Generic.Queue<DialogResult>(new[] { DialogResult.No, DialogResult.Cancel });
+            var asked = new System.Collections.Generic.List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None);
+                if (box == null || answers.Count == 0) return;
+                asked.Add(UI.Field<string>(box, "msgbox_text"));
+                box.DialogResult = answers.Dequeue();
+            };
+            timer.Start();
+            Tile(m, "阳台").IsChecked = Tile(m, "客厅").IsChecked = true;
+            UI.Call(m, "btnStitchMany_Click", null, EventArgs.Empty);
+            Assert.True(Stitched(Tile(m, "阳台")));
+            Assert.True(UI.WaitFor(() => !V2Stitcher.getInstance().isRunning()));
+            timer.Stop();
+            Assert.Equal(2, asked.Count(t => t == "检测到PTGui工具没有注册,请先注册\r\n点“是”前去注册，点“否”尝试拼接，点“取消”退出"));
+            Assert.False(Tile(m, "客厅").v2Scene.isStitched());
             Assert.Empty(V2Stitcher.getInstance().list);
         }
 
