@@ -88,10 +88,11 @@ namespace calvaLio.Contrals
             get { return txtName.Text; }
         }
 
-        private void ui(Action a)
+        private void ui(Action a, bool wait = false)
         {
             if (IsDisposed) return;
-            if (IsHandleCreated && InvokeRequired) BeginInvoke(a);
+            if (IsHandleCreated && InvokeRequired && wait) Invoke(a);
+            else if (IsHandleCreated && InvokeRequired) BeginInvoke(a);
             else a();
         }
 
@@ -117,7 +118,8 @@ namespace calvaLio.Contrals
         }
 
         /// <summary>
-        /// 已拼接的显示拼接结果的缩略图（sv.jpg.thumb，没有时生成），否则显示第一个镜头的图像
+        /// 已拼接的显示拼接结果的缩略图（sv.jpg.thumb，没有时生成），否则（不在拼接队列中时）显示第一个镜头的图像。
+        /// 返回时已换上，拼接程序随后释放的是这张图
         /// </summary>
         public void showThumb()
         {
@@ -129,11 +131,11 @@ namespace calvaLio.Contrals
                 if (FileHelper.empty(file)) saveThumb(scene.getStitcherName(), file);
                 thumb = load(file);
             }
-            else if (scene.type == "图片" && scene.path[0] != null && File.Exists(scene.path[0]))
+            else if (scene.type == "图片" && scene.StitcherStateFlag == V2Scene.StitcherState.None && scene.path[0] != null && File.Exists(scene.path[0]))
             {
                 thumb = load(File.Exists(scene.pathThumb[0]) ? scene.pathThumb[0] : scene.path[0]);
             }
-            ui(() => { Image old = pic_box_combine.Image; pic_box_combine.Image = thumb; if (old != null) old.Dispose(); });
+            ui(() => { Image old = pic_box_combine.Image; pic_box_combine.Image = thumb; if (old != null) old.Dispose(); }, true);
         }
 
         private static Image load(string file)
