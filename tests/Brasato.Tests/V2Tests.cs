@@ -354,6 +354,8 @@ namespace Brasato.Tests
             PickFolder("未分类");
             UI.Call(m, "c_ButtonImport_Click", null, EventArgs.Empty);
             silent.Stop();
+            // the connection of the abandoned download would answer the next request
+            ServicePointManager.FindServicePoint(new Uri("http://192.168.16.2/"), WebRequest.DefaultWebProxy).CloseConnectionGroup("");
             Assert.EndsWith("\\", dir);
             Assert.False(Directory.Exists(dir));
             Assert.StartsWith("http://192.168.16.2/", scene.path[0]);
