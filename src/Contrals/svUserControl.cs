@@ -47,6 +47,7 @@ namespace calvaLio.Contrals
             btnEdit.Text = "编辑";
             Controls.AddRange(new Control[] { chk, pic_box_combine, txtName, lbState, progress, v2Button_Combine, btnEdit });
             chk.BringToFront();
+            chk.CheckedChanged += (s, e) => { if (scene != null) scene.isChecked = chk.Checked; };
             v2Button_Combine.Click += (s, e) => { if (ButtonCombineClicked != null) ButtonCombineClicked(scene, e); };
             btnEdit.Click += (s, e) => { if (ButtonEditClicked != null) ButtonEditClicked(scene, e); };
             txtName.Leave += (s, e) =>
@@ -79,7 +80,7 @@ namespace calvaLio.Contrals
         public bool IsChecked
         {
             get { return chk.Checked; }
-            set { chk.Checked = value; if (scene != null) scene.isChecked = value; }
+            set { chk.Checked = value; }
         }
 
         public string ControlSceneName
@@ -87,10 +88,11 @@ namespace calvaLio.Contrals
             get { return txtName.Text; }
         }
 
-        private void ui(Action a)
+        private void ui(Action a, bool wait = false)
         {
             if (IsDisposed) return;
-            if (IsHandleCreated && InvokeRequired) BeginInvoke(a);
+            if (IsHandleCreated && InvokeRequired && wait) Invoke(a);
+            else if (IsHandleCreated && InvokeRequired) BeginInvoke(a);
             else a();
         }
 
@@ -116,7 +118,8 @@ namespace calvaLio.Contrals
         }
 
         /// <summary>
-        /// 已拼接的显示拼接结果的缩略图（sv.jpg.thumb，没有时生成），否则显示第一个镜头的图像
+        /// 已拼接的显示拼接结果的缩略图（sv.jpg.thumb，没有时生成），否则（不在拼接队列中时）显示第一个镜头的图像。
+        /// 返回时已换上，拼接程序随后释放的是这张图
         /// </summary>
         public void showThumb()
         {
@@ -128,11 +131,11 @@ namespace calvaLio.Contrals
                 if (FileHelper.empty(file)) saveThumb(scene.getStitcherName(), file);
                 thumb = load(file);
             }
-            else if (scene.type == "图片" && scene.path[0] != null && File.Exists(scene.path[0]))
+            else if (scene.type == "图片" && scene.StitcherStateFlag == V2Scene.StitcherState.None && scene.path[0] != null && File.Exists(scene.path[0]))
             {
                 thumb = load(File.Exists(scene.pathThumb[0]) ? scene.pathThumb[0] : scene.path[0]);
             }
-            ui(() => { Image old = pic_box_combine.Image; pic_box_combine.Image = thumb; if (old != null) old.Dispose(); });
+            ui(() => { Image old = pic_box_combine.Image; pic_box_combine.Image = thumb; if (old != null) old.Dispose(); }, true);
         }
 
         private static Image load(string file)
@@ -143,7 +146,7 @@ namespace calvaLio.Contrals
 
         private static void saveThumb(string src, string file)
         {
-            using (Image img = load(src)) img.Save(file, ImageFormat.Jpeg);
+            using (Image img = load(src)) img.Save(file.Replace('\\', Path.DirectorySeparatorChar), ImageFormat.Jpeg);
         }
 
         public void delThumbnail()
