@@ -32,6 +32,14 @@ namespace Brasato.Tests
         public static void Start()
         {
             if (process != null) return;
+            // Mono's X11 driver may paint a double-buffered control whose window has just gone
+            // (XplatUIX11.BlitFromOffscreen throws); without a handler Mono then ends every
+            // message loop and disposes all forms. Any other exception still reaches the test.
+            System.Windows.Forms.Application.ThreadException += (s, e) =>
+            {
+                if (!e.Exception.StackTrace.Contains("XplatUIX11.BlitFromOffscreen"))
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.Exception).Throw();
+            };
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
