@@ -132,6 +132,7 @@ namespace Brasato.Tests
         public void SigningOutReturnsToTheLoginWindow()
         {
             Program.mainFrmResult = false;
+            Loginer.user = new calvaLio.Model.User { userid = "1001", username = "demo" };
             using (var main = new MainFrm())
             {
                 main.Show();
