@@ -309,6 +309,9 @@ namespace calvaLio.AlertFrm
             }
             //从view中把这个图标对象移除
             v2Scene.isChecked = false;
+            // The tile belongs to the UI thread: it is removed and disposed there.
+            Invoke(new InvokeHandler(delegate
+            {
             if (view != null)
             {
                 view.Controls.Remove(v2Scene.view);
@@ -319,6 +322,7 @@ namespace calvaLio.AlertFrm
                 v2Scene.view.Dispose();
                 v2Scene.view = null;
             }
+            }));
             FileHelper.filePutContet(ScencePath + AppConfig.CREAT_TIME, v2Scene.creatTime);
             FileHelper.filePutContet(ScencePath + AppConfig.NAME_PROJECT, v2Scene.fileName);
             FileHelper.filePutContet(ScencePath + AppConfig.MAC, v2Scene.mac);
