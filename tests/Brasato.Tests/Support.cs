@@ -94,12 +94,14 @@ namespace Brasato.Tests
         public static bool WaitFor(Func<bool> condition, int seconds = 10)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!condition() && DateTime.Now < end)
+            bool met;
+            // the last answer is returned: a condition may change what it checks (a camera session)
+            while (!(met = condition()) && DateTime.Now < end)
             {
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
-            return condition();
+            return met;
         }
 
         /// <summary>
