@@ -1,9 +1,10 @@
 // Stand-in for the CEF browser view (the engine control that CSFunction.UBrowser.BsCtl wraps).
 // The real engine renders pages with Chromium; this one fetches the page (http through the
-// default proxy, i.e. http_proxy under Mono; file paths from disk), shows its address, its text
-// and its links. Clicking a link navigates: BeforeBrowse sees every navigation (and may cancel
-// it, e.g. for a non-http link such as upload://), a target="_blank" link raises BeforePopup,
-// and a reply sent as an attachment (or not text) raises BeforeDownload instead of being shown.
+// default proxy, i.e. http_proxy under Mono; file paths and file: addresses from disk, without
+// their query), shows its address, its text and its links. Clicking a link navigates:
+// BeforeBrowse sees every navigation (and may cancel it, e.g. for a non-http link such as
+// upload://), a target="_blank" link raises BeforePopup, and an http reply sent as an
+// attachment (or not text) raises BeforeDownload instead of being shown.
 // Events are raised on a worker thread, as the engine does.
 using System;
 using System.IO;
@@ -71,19 +72,28 @@ namespace CBrowser
             string text, html = "";
             try
             {
-                WebRequest request = WebRequest.Create(url);
-                using (WebResponse response = request.GetResponse())
+                if (!url.Contains("://") || url.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
                 {
-                    string disposition = response.Headers["Content-Disposition"] ?? "";
-                    string type = response.ContentType ?? "";
-                    if (disposition.StartsWith("attachment") || (type.Length > 0 && !type.StartsWith("text/")))
+                    // a page on disk: its query (e.g. a tour's ?k=) is for the page, not the file name
+                    string file = url.Split('?')[0];
+                    html = File.ReadAllText(file.StartsWith("file:", StringComparison.OrdinalIgnoreCase) ? new Uri(file).LocalPath : file, Encoding.UTF8);
+                }
+                else
+                {
+                    WebRequest request = WebRequest.Create(url);
+                    using (WebResponse response = request.GetResponse())
                     {
-                        if (BeforeDownload != null) BeforeDownload(this, new CefUrlEventArgs(url));
-                        if (LoadingStateChange != null) LoadingStateChange(this, new CefLoadingStateEventArgs(false));
-                        return;
+                        string disposition = response.Headers["Content-Disposition"] ?? "";
+                        string type = response.ContentType ?? "";
+                        if (disposition.StartsWith("attachment") || (type.Length > 0 && !type.StartsWith("text/")))
+                        {
+                            if (BeforeDownload != null) BeforeDownload(this, new CefUrlEventArgs(url));
+                            if (LoadingStateChange != null) LoadingStateChange(this, new CefLoadingStateEventArgs(false));
+                            return;
+                        }
+                        using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                            html = reader.ReadToEnd();
                     }
-                    using (var reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                        html = reader.ReadToEnd();
                 }
                 text = Regex.Replace(html, "<(script|style)[^>]*>.*?</\\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
                 text = Regex.Replace(text, "<br\\s*/?>|</(p|div|li|tr|h\\d|title)>", "\r\n", RegexOptions.IgnoreCase);

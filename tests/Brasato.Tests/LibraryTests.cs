@@ -281,15 +281,24 @@ namespace Brasato.Tests
         {
             tour("我的全景");
             string other = tour("别人的全景", userid: "1002");
+            string locked = tour("加密全景", k: "secret", userid: "1002");
             showLibrary();
             ((Button)UI.Field<FlowLayoutPanel>(main, "plNav").Controls.Cast<Control>().First(c => c.Text == "临时全景")).PerformClick();
             TempFrm temp = UI.Field<TempFrm>(main, "tempFrm");
             ListView tl = UI.Field<ListView>(temp, "listView1");
             Assert.True(temp.Visible);
-            Assert.Equal(new[] { "别人的全景" }, tl.Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "别人的全景", "加密全景" }, tl.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
             menu("btnShow");
             doubleClick(tl, tl.Items[other]);
-            Assert.Equal(SysApi.qjDocPath + "\\" + other + "\\index.html", UI.Field<string>(browser(), "url"));
+            NewBrowserFrm shown = browser();
+            Assert.Equal(SysApi.qjDocPath + "\\" + other + "\\index.html", UI.Field<string>(shown, "url"));
+            Assert.True(UI.WaitFor(() => view(shown).PageText == "别人的全景"), view(shown).PageText);
+            shown.Dispose();
+            menu("btnShow");
+            doubleClick(tl, tl.Items[locked]);
+            shown = browser();
+            Assert.Equal(SysApi.qjDocPath + "\\" + locked + "\\index.html?k=" + Encrypt.Get32MD5("secret").Substring(4, 16), UI.Field<string>(shown, "url"));
+            Assert.True(UI.WaitFor(() => view(shown).PageText == "加密全景"), view(shown).PageText);
         }
 
         /// <summary>
