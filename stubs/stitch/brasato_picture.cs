@@ -23,7 +23,6 @@ static class BrasatoPictureStandIn
     static int Main(string[] args)
     {
         if (args.Length == 0) return Pano.Fail("usage: BRASATO_PICTURE.exe 0|1|2 ...");
-        Pano.Name("BRASATO_PICTURE");
         try
         {
             if (args[0] == "0" && args.Length > 1) return Edit(Pano.Fix(args[1]));

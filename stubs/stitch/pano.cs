@@ -2,6 +2,7 @@
 // PTStitcherNG.exe and the vendor's 64-bit picture tool BRASATO_PICTURE.exe). NOT the real
 // engines: shared code that reads the script the client writes and renders a plain
 // equirectangular picture from its input images, so the client finds the output it waits for.
+// Each is built as <engine>.dll and started by a launcher named as the engine (launch.c).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -101,16 +102,6 @@ static class Pano
         bmp.Save(part, ImageFormat.Jpeg);
         if (File.Exists(file)) File.Delete(file);
         File.Move(part, file);
-    }
-
-    [System.Runtime.InteropServices.DllImport("libc")]
-    static extern int prctl(int option, string name, IntPtr a3, IntPtr a4, IntPtr a5);
-
-    /// Names the process as the real program is named (Mono names it "mono" otherwise), so the
-    /// client finds it by name.
-    public static void Name(string name)
-    {
-        prctl(15, name, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero); // PR_SET_NAME
     }
 
     public static int Fail(string msg)

@@ -10,7 +10,6 @@ static class PtguiStandIn
     static int Main(string[] args)
     {
         if (args.Length == 0) return Pano.Fail("usage: ptguiSVR_MAIN.exe -batch -x <project.pts>");
-        Pano.Name("ptguiSVR_MAIN");
         try
         {
             string pts = args[args.Length - 1];

@@ -249,13 +249,24 @@ namespace Brasato.Tests
         [Fact]
         public void CancelStopsTheBatchAndMarksTheWaitingRows()
         {
+            // the engine waits on an input that comes only when the test writes it (a FIFO)
+            string hold = Path.Combine(Path.GetTempPath(), "hold" + Guid.NewGuid().ToString("N") + ".jpg");
+            System.Diagnostics.Process.Start("mkfifo", hold).WaitForExit();
+            File.WriteAllText(AppConfig.PATH_TEMPLATES + "我的模板.pts", "p w400 h200 f2 v360\r\ni w400 h300 f3 v120 y0 n\"" + hold + "\"\r\ni w400 h300 f3 v120 y0 n\"str_resplace_1.jpg\"\r\n");
             Open(Project("取消项目", "甲", "乙"));
             UI.Field<CheckBox>(fm, "checkBoxSelectAll").Checked = true;
             UI.Call(fm, "btnStart_Click", null, EventArgs.Empty);
             Assert.True(UI.Field<Control>(fm, "btnCancelCreatPic").Visible);
+            Assert.True(UI.WaitFor(() => System.Diagnostics.Process.GetProcessesByName(AppConfig.getPTName()).Length > 0));
             UI.Call(fm, "btnCancelCreatPic_Click", null, EventArgs.Empty);
             Assert.All(scenes.Rows.Cast<DataGridViewRow>(), r => Assert.Equal("已取消.", r.Cells["status"].Value));
             Assert.False(UI.Field<Control>(fm, "btnCancelCreatPic").Visible);
+            Assert.True(UI.WaitFor(() => System.Diagnostics.Process.GetProcessesByName(AppConfig.getPTName()).Length == 0));
+            // a running engine would now read the input and write the panorama
+            var feed = new System.Threading.Thread(() => { try { Jpeg(hold); } catch (Exception) { } }) { IsBackground = true };
+            feed.Start();
+            Assert.False(UI.WaitFor(() => File.Exists(SceneDir(Scene("甲")) + "PICTMP.jpg"), 3));
+            if (feed.IsAlive) File.OpenRead(hold).Dispose();
         }
 
         [Fact]
