@@ -71,6 +71,7 @@ namespace calvaLio.Contrals
         public void DrawControl(int count)
         {
             RecordCount = count;
+            PageIndex = Math.Max(1, Math.Min(PageCount, PageIndex));
             if (InvokeRequired) { BeginInvoke(new Action(() => DrawControl(count))); return; }
             lblTotalCount.Text = "共" + count + "条";
             lblPage.Text = PageIndex + "/" + PageCount;

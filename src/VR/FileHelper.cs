@@ -132,7 +132,7 @@ namespace calvaLio.VR
         /// </summary>
         public static void openFileInExplorer(string path)
         {
-            System.Diagnostics.Process.Start("explorer.exe", "/select," + path);
+            System.Diagnostics.Process.Start("explorer.exe", "/select,\"" + path + "\"");
         }
 
         public static void del(string path)

@@ -265,14 +265,26 @@ namespace Brasato.Tests
         [Fact]
         public void HistoryOpensTheRecordingFolder()
         {
-            Environment.SetEnvironmentVariable("PATH", Path.Combine(Site.Root, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
-            live = new V2PanoLive();
-            bool failed = false;
-            Timer box = OnDialog<Form>(f => { failed = true; f.Close(); }, "MessageBoxForm");
-            UI.Call(live, "linkLabelHistoryLive_LinkClicked", null, null);
-            box.Stop();
-            Assert.False(failed);
-            Assert.True(Directory.Exists(V2LiveParameters.GetLocalPathSave()));
+            // an Explorer that notes what it was asked to show
+            string bin = Path.Combine(Path.GetTempPath(), "explorer-asked"), asked = Path.Combine(bin, "asked.txt");
+            Directory.CreateDirectory(bin);
+            File.Delete(asked);
+            File.WriteAllText(Path.Combine(bin, "Explorer.exe"), "#!/bin/sh\nprintf '%s' \"$*\" > '" + asked + "'\n");
+            Process.Start("chmod", "+x " + Path.Combine(bin, "Explorer.exe")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                live = new V2PanoLive();
+                bool failed = false;
+                Timer box = OnDialog<Form>(f => { failed = true; f.Close(); }, "MessageBoxForm");
+                UI.Call(live, "linkLabelHistoryLive_LinkClicked", null, null);
+                box.Stop();
+                Assert.False(failed);
+                Assert.True(UI.WaitFor(() => File.Exists(asked) && File.ReadAllText(asked).Length > 0));
+                Assert.Equal("/e," + V2LiveParameters.GetLocalPathSave(), File.ReadAllText(asked));
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
         }
 
         [Fact]

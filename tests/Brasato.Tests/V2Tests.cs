@@ -334,6 +334,22 @@ namespace Brasato.Tests
     
 
         [Fact]
+        public void ImportFromTheBackupFolderFirstDownloadsItsLensFilesOverWifi()
+        {
+            Camera();
+            NoSql.putInt("PHTH_APP_SCENE_V2_INDEX", 1);
+            V2BaseManageFrm m = Pictures();
+            Open(m, "相机备份");
+            Tiles(m).Single().IsChecked = true;
+            PickFolder("未分类");
+            UI.Call(m, "c_ButtonImport_Click", null, EventArgs.Empty);
+            Assert.True(Loaded(m));
+            string dir = AppConfig.PHTH_APP_SCENE_V2 + "1\\";
+            Assert.All(new[] { 2, 3, 4, 5 }, lens => Assert.True(File.Exists(dir + "Brasato1A2B3C_0000_" + lens + "_" + (lens - 2) + ".jpg")));
+        }
+    
+
+        [Fact]
         public void CancelStopsTheImportAndDropsTheSceneFolder()
         {
             Camera();
@@ -394,6 +410,21 @@ namespace Brasato.Tests
             Assert.Empty(Tiles(m));
             Assert.False(Directory.Exists(a.getPATH_LOCAL()));
             Assert.Equal(0, V2List.getInstance().getV2SceneCount(V2List.DefaultPictureUnclassFolder.ID, "图片"));
+
+            // emptying the last page goes back to the page that is left
+            UI.Call(m, "BtnReturnBack_Click", null, EventArgs.Empty);
+            PagerControl pager = UI.Field<PagerControl>(m, "pagerControlMain");
+            pager.PageSize = 1;
+            Open(m, "客厅");
+            pager.PageIndex = 2;
+            UI.Call(m, "OnPageClick", null, EventArgs.Empty);
+            Assert.True(Loaded(m));
+            Tiles(m).Single().IsChecked = true;
+            UI.Answer(DialogResult.OK);
+            UI.Call(m, "btnDelMany_Click", null, EventArgs.Empty);
+            Assert.True(Loaded(m));
+            Assert.True(UI.WaitFor(() => UI.Field<Label>(pager, "lblPage").Text == "1/1"), UI.Field<Label>(pager, "lblPage").Text);
+            Assert.Single(Tiles(m));
         }
     
 

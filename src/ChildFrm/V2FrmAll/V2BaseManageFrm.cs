@@ -1145,7 +1145,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
         /// </summary>
         private void add2Progressbar(V2ListObj SelectItem, List<V2Scene> list)
         {
-            DialogImportProgress progressFrm = new DialogImportProgress(cam.IsWifi);
+            DialogImportProgress progressFrm = new DialogImportProgress((Current.Text == V2List.DefaultBackupCameraFolder.Name ? backupCameraFile : cam).IsWifi);
             if (Current.Name == V2List.DefaultBackupCameraFolder.ID)
             {
                 progressFrm.setViewAndID(SelectItem.id, null);
