@@ -267,6 +267,7 @@ namespace Brasato.Tests
             feed.Start();
             Assert.False(UI.WaitFor(() => File.Exists(SceneDir(Scene("甲")) + "PICTMP.jpg"), 3));
             if (feed.IsAlive) File.OpenRead(hold).Dispose();
+            File.Delete(hold);
         }
 
         [Fact]
