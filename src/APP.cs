@@ -123,12 +123,14 @@ namespace calvaLio
             do
             {
                 this.startServer(args);
+                // startServer has shown why it started no server
+                if (this.server == null) break;
                 // info.txt holds the start page path relative to the server root.
                 String index = this.LOCALHOST + FileHelper.fileGetContent(dir + "\\info.txt");
 
                 System.Windows.Forms.Application.Run(new NewBrowserFrm(index));
             } while (mainFrmResult);
-            server.Stop();
+            if (server != null) server.Stop();
             CefRuntime.Shutdown();
         }
         public bool mainFrmResult;

@@ -124,7 +124,7 @@ namespace calvaLio
                     {
                         try
                         {
-                            img = Image.FromStream(fs);
+                            using (Image file = Image.FromStream(fs)) img = new Bitmap(file);
                         }
                         catch
                         {
@@ -157,7 +157,7 @@ namespace calvaLio
                 {
                     try
                     {
-                        img = Image.FromStream(fs);
+                        using (Image file = Image.FromStream(fs)) img = new Bitmap(file);
                     }
                     catch
                     {
@@ -221,7 +221,14 @@ namespace calvaLio
                     Image img;
                     using (FileStream fs = File.OpenRead(imgUrl))
                     {
-                        img = Image.FromStream(fs);
+                        try
+                        {
+                            using (Image file = Image.FromStream(fs)) img = new Bitmap(file);
+                        }
+                        catch
+                        {
+                            img = AppConfig.IMG_HEADER;
+                        }
                     }
                     imageList1.Images.Add(lvName, img);
                     qjItem.ImageKey = lvName;
@@ -418,8 +425,8 @@ namespace calvaLio
                         dsp.shareZip = shareZip;
                         dsp.dr = dr;
                         dsp.name = fItem.Name;
-                        // The worker starts before ShowDialog because ShowDialog blocks until the
-                        // dialog closes.
+                        // The worker is set up before ShowDialog, which blocks until the dialog
+                        // closes; it starts once the dialog is shown.
                         dsp.startThread();
                         dsp.ShowDialog();
                     }

@@ -84,8 +84,9 @@ namespace calvaLio
 
                 using (System.IO.Stream _stream = _res.GetResponseStream())
                 {
-                    System.Drawing.Image _img = System.Drawing.Image.FromStream(_stream);
-                    VR.AppConfig.IMG_HEADER = _img;
+                    // A copy: an image read from a stream needs that stream for as long as it is drawn
+                    using (System.Drawing.Image _img = System.Drawing.Image.FromStream(_stream))
+                        VR.AppConfig.IMG_HEADER = new System.Drawing.Bitmap(_img);
                 }
             }
             catch { }
@@ -510,6 +511,7 @@ namespace calvaLio
 
         private void cbbUser_DrawItem(object sender, DrawItemEventArgs e)
         {
+            if (e.Index < 0) return; // no item to draw
             var combo = sender as ComboBox;
             if ((e.State & DrawItemState.Selected) != 0)
             {
@@ -719,6 +721,7 @@ namespace calvaLio
             this.txtPwd.Size = new System.Drawing.Size(221, 21);
             this.txtPwd.TabIndex = 27;
             this.txtPwd.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtPwd_KeyDown);
+            this.txtPwd.Enter += new System.EventHandler(this.txtPwd_Enter);
             this.txtPwd.Leave += new System.EventHandler(this.txtPwd_Leave);
             this.txtPwd.MouseDown += new System.Windows.Forms.MouseEventHandler(this.txtPwd_MouseDown);
             // 

@@ -53,6 +53,8 @@ namespace calvaLio
             {
                 return;
             }
+            // A new request object each time, so the handlers below fire once per request
+            post = new HttpPost();
             if (control != null)
             {
 
@@ -124,7 +126,7 @@ namespace calvaLio
         /// <param name="data"></param>
         public void updata(String data)
         {
-            String url = "c=app&a=get_quanjing&sid=" + data;
+            String url = "c=app&a=get_quanjing&sid=" + Uri.EscapeDataString(data ?? String.Empty);
             postData("index.php", url);
         }
 
@@ -134,7 +136,7 @@ namespace calvaLio
         /// <param name="data"></param>
         public void postClickInfo(String data)
         {
-            String url = "c=app&a=checkquanjinginfo&info=" + data;
+            String url = "c=app&a=checkquanjinginfo&info=" + Uri.EscapeDataString(data ?? String.Empty);
             postData("index.php", url);
         }
 

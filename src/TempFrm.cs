@@ -81,7 +81,7 @@ namespace calvaLio
                     Image im;
                     using (FileStream fs = File.OpenRead(is_PngPath))
                     {
-                        im = Image.FromStream(fs);
+                        using (Image file = Image.FromStream(fs)) im = new Bitmap(file);
                     }
 
                     imageList1.Images.Add(is_qjid, im);
@@ -105,12 +105,14 @@ namespace calvaLio
                 Image im;
                 using (FileStream fs = File.OpenRead(SysApi.qjDocPath + "\\" + is_qjid + "\\index.png"))
                 {
-                    im = Image.FromStream(fs);
+                    using (Image file = Image.FromStream(fs)) im = new Bitmap(file);
                 }
 
                 imageList1.Images.Add(is_qjid, im);
                 ListViewItem item = listView1.Items[is_qjid];
-                item.ImageKey = is_qjid;
+                // The list may have been reloaded since the download started.
+                if (item != null)
+                    item.ImageKey = is_qjid;
             }
         }
 

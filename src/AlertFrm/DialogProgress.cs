@@ -19,7 +19,8 @@ namespace calvaLio.AlertFrm
             InitializeComponent();
             try
             {
-                Invoke(new InvokeHandler(delegate { lbTitle.Text = title; lbTitle.Show(); }));
+                // The constructor runs on the thread that owns the label; there is no handle to invoke on yet
+                lbTitle.Text = title; lbTitle.Show();
             }
             catch
             { }

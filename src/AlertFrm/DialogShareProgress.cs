@@ -29,12 +29,13 @@ namespace calvaLio.AlertFrm
         public void startThread()
         {
             Thread thread = new Thread(new ThreadStart(chreatShare));
-            thread.Start();
+            // The worker updates and closes this dialog, so it starts once the dialog is shown.
+            Shown += (s, e) => thread.Start();
         }
         /// <summary>
-        /// Runs on a worker thread and builds the archive in this order: clear share\, unpack the
-        /// viewer template, copy the scene into share\data\, write the key link, rename the folder
-        /// to name, zip it, then delete the folder.
+        /// Runs on a worker thread (closing the dialog through Invoke) and builds the archive in this
+        /// order: clear share\, unpack the viewer template, copy the scene into share\data\, write the
+        /// key link, rename the folder to name, zip it, then delete the folder.
         /// </summary>
         public void chreatShare()
         {
@@ -46,7 +47,7 @@ namespace calvaLio.AlertFrm
             catch
             {
                 MessageBox.Show("清理缓存目录失败,请手动删除 "+ sharePath + "share\\ 文件夹");
-                this.Close();
+                Invoke(new InvokeHandler(Close));
                 return;
             }
             
@@ -72,7 +73,8 @@ namespace calvaLio.AlertFrm
                     FileHelper.filePutContet(sharePath + "share\\info.txt", key);
                     FileHelper.filePutContet(sharePath + "share\\请解压后运行浏览全景.txt", "请解压后运行浏览全景全景\r\n  http://www.brasato.com");
                     setValue(60);
-                    //重命名
+                    //重命名（先删去上次中断留下的同名文件夹）
+                    FileHelper.delectDir(sharePath + name + "\\");
                     System.IO.Directory.Move(sharePath + "share\\", sharePath + name);
 
                     setValue(70);
@@ -85,19 +87,18 @@ namespace calvaLio.AlertFrm
                     setValue(80);
                     FileHelper.openFileInExplorer(shareZip);
                     setValue(100);
-                    this.DialogResult = DialogResult.OK;
-                    this.Close();
+                    Invoke(new InvokeHandler(delegate { this.DialogResult = DialogResult.OK; this.Close(); }));
                 }
                 else
                 {
                     MessageBox.Show("创建失败.#未知秘钥");
-                    this.Close();
+                    Invoke(new InvokeHandler(Close));
                 }
             }
             catch (Exception e )
             {
                 MessageBox.Show("创建失败.#"+ e.Message);
-                this.Close();
+                Invoke(new InvokeHandler(Close));
             }
         }
 

@@ -34,7 +34,7 @@ namespace calvaLio.Tools
 		/// <param name="filePath">The file path.</param>
 		/// <returns></returns>
 		[DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-		private static extern Int64 WritePrivateProfileString(String section, String key, String val, String filePath);
+		private static extern Int32 WritePrivateProfileString(String section, String key, String val, String filePath);
 		#endregion
 
 		/// <summary>
@@ -88,7 +88,7 @@ namespace calvaLio.Tools
 				// to exist before any write.
 				if (File.Exists(iniFilePath))
 				{
-					Int64 a = WritePrivateProfileString(Section, Key, Value, iniFilePath);
+					Int32 a = WritePrivateProfileString(Section, Key, Value, iniFilePath);
 					// The Win32 call returns zero on failure.
 					if (a == 0)
 					{

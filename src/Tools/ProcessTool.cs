@@ -16,8 +16,9 @@ namespace calvaLio.Tools
 		{
 			try
 			{
-				// Any error while listing processes is reported as "not running".
-				return System.Diagnostics.Process.GetProcessesByName(name).Any(m => m.StartInfo.CreateNoWindow == NoWindow);
+				// Any error while listing processes is reported as "not running". Another program's
+				// start info is not readable, so a process counts as windowless when it has no main window.
+				return System.Diagnostics.Process.GetProcessesByName(name).Any(m => (m.MainWindowHandle == IntPtr.Zero) == NoWindow);
 			}
 			catch (Exception)
 			{

@@ -9,7 +9,7 @@ namespace calvaLio.VR
     public static class V2iniFileOperation
     {
         [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-        private static extern Int64 WritePrivateProfileString(String section, String key, String val, String filePath);
+        private static extern Int32 WritePrivateProfileString(String section, String key, String val, String filePath);
 
         public static bool INIWriteValue(string file, string section, string key, string val)
         {

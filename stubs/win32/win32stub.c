@@ -11,7 +11,7 @@
  * Strings: the C# declarations use no CharSet or CharSet.Ansi, and Mono on
  * Linux then passes string / StringBuilder as UTF-8 char *.  Sizes are
  * therefore byte counts.  Return types follow the C# declarations (for
- * example WritePrivateProfileString is declared as returning Int64).
+ * example GetWindowThreadProcessId is declared as returning Int64).
  */
 #include <arpa/inet.h>
 #include <dirent.h>
@@ -366,10 +366,10 @@ static void puts_(Out *o, const char *s)
     put(o, s, strlen(s));
 }
 
-/* C#: Int64 WritePrivateProfileString(String section, String key, String val, String filePath)
+/* C#: Int32 WritePrivateProfileString(String section, String key, String val, String filePath)
  * Creates the file if it is missing.  key == NULL deletes the section,
  * val == NULL deletes the key.  Returns nonzero on success. */
-int64_t WritePrivateProfileString(const char *section, const char *key, const char *val,
+int32_t WritePrivateProfileString(const char *section, const char *key, const char *val,
                                   const char *file)
 {
     char *path, *data;

@@ -146,6 +146,8 @@ namespace Brasato.Tests
             string f1 = folder("相册");
             string a = tour("客厅", thumb: false);
             string b = tour("卧室", sortid: f1);
+            // a broken thumbnail in the folder falls back as in the root view
+            File.WriteAllBytes(SysApi.qjDocPath + "\\" + b + "\\index.png", new byte[] { 1, 2, 3 });
             showLibrary();
             Assert.Equal(new[] { "相册", "客厅" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
             Assert.Equal(0, list.Items[f1].ImageIndex);

@@ -111,6 +111,24 @@ namespace Brasato.Tests
         }
 
         [Fact]
+        public void NewPasswordTypedOverASavedOneSignsInWithEnter()
+        {
+            Site.TestCall("/__test/account", "{\"username\":\"tester\",\"endtime\":1924992000,\"groupid\":\"1\"}");
+            new calvaLio.DAL.User().Add(new calvaLio.Model.User { userid = "1002", username = "tester", password = Encrypt.Get32MD5("old"), isSave = true });
+            using (var again = new LoginFrm())
+            {
+                again.Show();
+                TextBox pwd = UI.Field<TextBox>(again, "txtPwd");
+                Assert.Equal(Encrypt.Get32MD5("old"), pwd.Text);
+                pwd.Focus();
+                Assert.True(UI.WaitFor(() => pwd.Text == ""));
+                pwd.Text = "test456";
+                UI.Call(again, "txtPwd_KeyDown", pwd, new KeyEventArgs(Keys.Enter));
+                Assert.True(UI.WaitFor(() => again.DialogResult == DialogResult.OK), UI.Field<Label>(again, "lbMsg").Text);
+            }
+        }
+
+        [Fact]
         public void CloseIconDeletesTheSavedAccount()
         {
             new calvaLio.DAL.User().Add(new calvaLio.Model.User { userid = "9", username = "gone", password = "x", isSave = true });
