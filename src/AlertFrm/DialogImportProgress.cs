@@ -34,6 +34,11 @@ namespace calvaLio.AlertFrm
         private string[] nowPath;
         private string[] nowPathThumb;
         private string[] nowPathTxt;
+        /// <summary>
+        /// Set once the scene in progress is copied: from then on its originals may be in backup
+        /// and the copy is the scene's, so cancel no longer deletes it or restores the paths.
+        /// </summary>
+        private bool nowCopied;
 
         private string dir;
 
@@ -116,7 +121,9 @@ namespace calvaLio.AlertFrm
                 moveSingleFileToBak(str);
             }
 
-            // After the swap in optMulvideo, video_path_tmp holds the source video paths.
+            // After the swap in optMulvideo, video_path_tmp holds the source video paths (none for a
+            // scene without video lists).
+            if (nowV2Scene.video_path_tmp != null)
             foreach (List<string> list in nowV2Scene.video_path_tmp)
             {
                 if (list == null) continue;
@@ -154,6 +161,8 @@ namespace calvaLio.AlertFrm
             // Only used as the label in the progress title.
             int type = 4;
             int index = -1;
+            // A scene may have no video lists at all (see import)
+            if (srcPaths != null)
             foreach (List<string> list in srcPaths)
             {
                 index++;
@@ -163,7 +172,8 @@ namespace calvaLio.AlertFrm
                     FileInfo fi = new FileInfo(file);
                     string des = desPath + fi.Name;
                     CopyFile(type, file, des);
-                    nowV2Scene.addVideoToTemp(index, des);
+                    // A file that could not be copied keeps its source path, as the main files do.
+                    nowV2Scene.addVideoToTemp(index, File.Exists(des) ? des : file);
                 }
             }
             List<string>[] tt = nowV2Scene.video_path_tmp;
@@ -191,6 +201,8 @@ namespace calvaLio.AlertFrm
         {
             // Assumes path and pathThumb hold at least four entries.
             nowV2Scene = v2Scene;
+            nowCopied = false;
+            bool copyFailed = false;
             nowPath = new string[4];
             nowPathThumb = new string[4];
             nowPathTxt = new string[4];
@@ -292,16 +304,18 @@ namespace calvaLio.AlertFrm
                 catch (Exception ex)
                 {
                     // A failed file is logged and skipped, and its path entry keeps the source
-                    // value.
+                    // value; the scene's originals then stay where they are.
                     Console.WriteLine("import:" + ex);
+                    copyFailed = true;
                 }
             }
 
             // Videos are copied after the four main files, and before moveToBak, which needs the
             // swapped source list.
             optMulvideo(v2Scene.video_path, ScencePath);
+            nowCopied = true;
             //移动图像和视频到backup目录
-            if (!IsWifi) moveToBak();
+            if (!IsWifi && !copyFailed) moveToBak();
             //刷新一个图标
             if (v2Scene.view != null)
             {
@@ -309,7 +323,10 @@ namespace calvaLio.AlertFrm
             }
             //从view中把这个图标对象移除
             v2Scene.isChecked = false;
-            // The tile belongs to the UI thread: it is removed and disposed there.
+            // The tile belongs to the UI thread: it is removed and disposed there (not when the
+            // dialog has been closed, as setTitle).
+            try
+            {
             Invoke(new InvokeHandler(delegate
             {
             if (view != null)
@@ -323,6 +340,10 @@ namespace calvaLio.AlertFrm
                 v2Scene.view = null;
             }
             }));
+            }
+            catch
+            {
+            }
             FileHelper.filePutContet(ScencePath + AppConfig.CREAT_TIME, v2Scene.creatTime);
             FileHelper.filePutContet(ScencePath + AppConfig.NAME_PROJECT, v2Scene.fileName);
             FileHelper.filePutContet(ScencePath + AppConfig.MAC, v2Scene.mac);
@@ -401,8 +422,7 @@ namespace calvaLio.AlertFrm
             }
             if (count < 1)
             {
-                this.DialogResult = DialogResult.Cancel;
-                this.Close();
+                Invoke(new InvokeHandler(delegate { this.DialogResult = DialogResult.Cancel; this.Close(); }));
                 return;
             }
             // Integer division: 11 files give 100 / 11 = 9 per file. Over 100 files it gives 0, so
@@ -418,8 +438,14 @@ namespace calvaLio.AlertFrm
                 int v = (int)(nowCount * (100d / count));
                 setValue(v);
             }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            try
+            {
+                // On the UI thread; a dialog closed meanwhile is left as it is.
+                Invoke(new InvokeHandler(delegate { this.DialogResult = DialogResult.OK; this.Close(); }));
+            }
+            catch
+            {
+            }
         }
 
         //设置进度条标题
@@ -443,8 +469,14 @@ namespace calvaLio.AlertFrm
             }
             catch
             {
-                // Retries once; a second failure is not caught and reaches the worker thread.
-                Invoke(new InvokeHandler(delegate { progressBar1.Value = v; }));
+                // Retries once; a second failure, such as a closed form, is ignored.
+                try
+                {
+                    Invoke(new InvokeHandler(delegate { progressBar1.Value = v; }));
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -553,7 +585,8 @@ namespace calvaLio.AlertFrm
         /// <summary>
         /// Cancel aborts the worker and deletes the folder of the scene in progress. It also
         /// restores that scene's original paths, because copyToLocal overwrote them in place.
-        /// Scenes already finished stay imported.
+        /// Scenes already finished stay imported, and a scene whose files are all copied keeps its
+        /// folder.
         /// </summary>
         private void c_Button7_Click(object sender, EventArgs e)
         {
@@ -570,13 +603,16 @@ namespace calvaLio.AlertFrm
                     {
                         fsWrite.Close();
                     }
-                    FileHelper.delectDir(ScencePath);
-                    nowV2Scene.isChecked = false;
-                    nowV2Scene.path = nowPath;
-                    nowV2Scene.pathThumb = nowPathThumb;
-                    if (nowV2Scene.view != null)
+                    if (!nowCopied)
                     {
-                        nowV2Scene.view.reflable("");
+                        FileHelper.delectDir(ScencePath);
+                        nowV2Scene.isChecked = false;
+                        nowV2Scene.path = nowPath;
+                        nowV2Scene.pathThumb = nowPathThumb;
+                        if (nowV2Scene.view != null)
+                        {
+                            nowV2Scene.view.reflable("");
+                        }
                     }
                     this.Close();
                 }

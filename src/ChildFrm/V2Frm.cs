@@ -133,9 +133,12 @@ namespace calvaLio.ChildFrm
         /// <summary>
         /// Each view's image is released, then the view itself is disposed and the reference set to
         /// null, so a later pass skips it. listShowThumb is cleared even when sceneList is null.
+        /// The views and the scene list belong to the UI thread, so the work is done there.
         /// </summary>
         private void clean()
         {
+            this.Invoke(new InvokeHandler(delegate ()
+            {
             if (cam.sceneList != null)
             {
                 foreach (V2Scene v2Scene in cam.sceneList)
@@ -149,6 +152,7 @@ namespace calvaLio.ChildFrm
                 GC.Collect();
             }
             listShowThumb.Clear();
+            }));
         }
 
         /// <summary>

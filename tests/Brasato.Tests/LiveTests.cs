@@ -49,7 +49,7 @@ namespace Brasato.Tests
             AppConfig.PASS = pass;
         }
 
-        private void Open(string user, string pwd, string cameraArgs = "")
+        private void Open(string user, string pwd, string cameraArgs = "", int pages = 0)
         {
             AppConfig.USER = user;
             AppConfig.PASS = Encrypt.Get32MD5(pwd);
@@ -59,7 +59,7 @@ namespace Brasato.Tests
             listener.Stop();
             camera = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(Site.Root, "stubs", "camera", "link.py") + "\" --port " + cameraPort + " " + cameraArgs) { UseShellExecute = false, RedirectStandardOutput = true });
             File.WriteAllText(AppConfig.PHTH_APP_FILE + "Config.ini", "[Camera]\r\n7979=127.0.0.1:" + cameraPort + "\r\n7878=127.0.0.1:" + cameraPort + "\r\n");
-            Site.TestCall("/__test/camera", "{\"address\":\"127.0.0.1:" + cameraPort + "\"}");
+            Site.TestCall("/__test/camera", "{\"address\":\"127.0.0.1:" + (pages == 0 ? cameraPort : pages) + "\"}");
             Assert.True(UI.WaitFor(() => Session() != null));
             live = new V2PanoLive();
             live.Show();
@@ -169,6 +169,43 @@ namespace Brasato.Tests
             other.Close();
             view.buttonReinit.PerformClick();
             Assert.True(Streaming());
+        }
+
+        [Fact]
+        public void MacPageWithoutTheMacGivesAConfigError()
+        {
+            var pages = new TcpListener(IPAddress.Loopback, 0);
+            pages.Start();
+            new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (TcpClient c = pages.AcceptTcpClient())
+                        {
+                            c.GetStream().Read(new byte[4096], 0, 4096);
+                            byte[] reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 5\r\n\r\nerror");
+                            c.GetStream().Write(reply, 0, reply.Length);
+                        }
+                }
+                catch (SocketException) { }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                // the message boxes that follow are answered, their texts kept
+                var shown = new List<string>();
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.GetType().Name == "MessageBoxForm" && f.Visible) { shown.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f)); f.DialogResult = DialogResult.OK; return; }
+                };
+                timer.Start();
+                Open("demo", "demo123", "", ((IPEndPoint)pages.LocalEndpoint).Port);
+                Assert.True(UI.WaitFor(() => shown.Contains("载入配置文件出错."), 20), string.Join("|", shown));
+                timer.Stop();
+            }
+            finally { pages.Stop(); }
         }
 
         [Fact]

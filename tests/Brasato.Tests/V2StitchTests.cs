@@ -155,8 +155,32 @@ namespace Brasato.Tests
             Assert.True(UI.WaitFor(() => !File.Exists(scene.getStitcherNameThumb())));
             Assert.Equal(File.ReadAllBytes(scene.path[0]), File.ReadAllBytes(scene.getStitcherName()));
             Assert.True(File.Exists(AppConfig.BrasatoTool64_PATH + "port.txt"));
+            // a request that comes in two reads is answered once it is whole
+            using (var client = new System.Net.Sockets.TcpClient("127.0.0.1", int.Parse(File.ReadAllText(AppConfig.BrasatoTool64_PATH + "port.txt"))))
+            {
+                var stream = client.GetStream();
+                stream.Write(System.Text.Encoding.UTF8.GetBytes("{\"num\":"), 0, 7);
+                System.Threading.Thread.Sleep(300);
+                stream.Write(System.Text.Encoding.UTF8.GetBytes("10}"), 0, 3);
+                stream.ReadTimeout = 5000;
+                byte[] reply = new byte[4096];
+                Assert.Contains("\"GET_SCENE\"", System.Text.Encoding.UTF8.GetString(reply, 0, stream.Read(reply, 0, reply.Length)));
+            }
             // leaving the folder stops the scene server
             m.BtnReturnBack_Click(null, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void SceneRequestsForASceneOutsideTheListOrAnEmptyListAreAnswered()
+        {
+            var video = new calvaLio.ChildFrm.V2BaseFrm.V2CommParameter();
+            V2Scene scene = Scene(V2List.DefaultVideoUnclassFolder.ID, "视频", "12AA1", ".mp4");
+            video.InitData(new V2Scene(), new System.Collections.Generic.List<V2Scene> { scene }, "视频");
+            Assert.Contains("\"state\": false", video.ProcessString("{\"num\":10}", null));
+            var picture = new calvaLio.ChildFrm.V2BaseFrm.V2CommParameter();
+            picture.InitData(new V2Scene(), new System.Collections.Generic.List<V2Scene>(), "图片");
+            foreach (int num in new[] { 10, 11, 12 })
+                Assert.Contains("\"num\": " + num, picture.ProcessString("{\"num\":" + num + "}", null));
         }
 
         [Fact]

@@ -157,9 +157,9 @@ namespace Brasato.Tests
 
         /// <summary>
         /// The four lenses' SD cards served by the camera stand-in: one picture scene in AMBA and
-        /// one in BAK, each lens's file Brasato&lt;mac&gt;_&lt;key&gt;_&lt;lens 2..5&gt;.jpg.
+        /// one in BAK, each lens's file Brasato&lt;mac&gt;_&lt;key&gt;_&lt;lens 2..5&gt;.jpg. Returns its port.
         /// </summary>
-        protected void Camera()
+        protected int Camera()
         {
             string sd = Path.Combine(Path.GetTempPath(), "v2-sd");
             if (Directory.Exists(sd)) Directory.Delete(sd, true);
@@ -179,6 +179,7 @@ namespace Brasato.Tests
             camera = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(Site.Root, "stubs", "camera", "link.py") + "\" --port " + port + " --sd \"" + sd + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
             Site.TestCall("/__test/camera", "{\"address\":\"127.0.0.1:" + port + "\"}");
             Assert.True(UI.WaitFor(() => { try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; } }));
+            return port;
         }
 
     }
@@ -378,6 +379,35 @@ namespace Brasato.Tests
             Assert.Equal(0, V2List.getInstance().getV2SceneCount(V2List.DefaultPictureUnclassFolder.ID, "图片"));
         }
     
+
+        [Fact]
+        public void ImportGoesOnWhenItsDialogIsClosed()
+        {
+            int port = Camera();
+            V2BaseManageFrm m = Pictures();
+            Open(m, "相机");
+            Tiles(m).Single().IsChecked = true;
+            // the camera holds the first download until the dialog is closed
+            var slow = new TcpListener(IPAddress.Loopback, 0);
+            slow.Start();
+            Site.TestCall("/__test/camera", "{\"address\":\"127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port + "\"}");
+            OnForm<calvaLio.AlertFrm.DialogImportProgress>(f =>
+            {
+                f.Close();
+                Site.TestCall("/__test/camera", "{\"address\":\"127.0.0.1:" + port + "\"}");
+                using (TcpClient c = slow.AcceptTcpClient())
+                {
+                    NetworkStream s = c.GetStream();
+                    s.Read(new byte[4096], 0, 4096);
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: 3\r\n\r\njpg");
+                    s.Write(head, 0, head.Length);
+                }
+            });
+            PickFolder("未分类");
+            UI.Call(m, "c_ButtonImport_Click", null, EventArgs.Empty);
+            slow.Stop();
+            Assert.True(UI.WaitFor(() => V2List.getInstance().getV2SceneCount(V2List.DefaultPictureUnclassFolder.ID, "图片") == 1));
+        }
 
         [Fact]
         public void ScenesInAFolderAreRenamedSelectedMovedAndDeleted()

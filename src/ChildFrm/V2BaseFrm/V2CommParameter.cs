@@ -83,8 +83,8 @@ namespace calvaLio.ChildFrm.V2BaseFrm
 
         /// <summary>
         /// Image navigation wraps around. With 5 scenes, NEXT from index 4 gives index 0 and LAST
-        /// from 0 gives 4. Every returned list scene gets setSwvFile(true). Any other command
-        /// returns a new empty V2Scene.
+        /// from 0 gives 4. Every returned list scene gets setSwvFile(true). Any other command, and
+        /// any command when the list has no such scene, returns a new empty V2Scene.
         /// </summary>
         private V2Scene getV2Scene(MSG_ID cmd)
         {
@@ -92,10 +92,12 @@ namespace calvaLio.ChildFrm.V2BaseFrm
             switch(cmd)
             {
                 case MSG_ID.GET_SCENE: //获取当前场景
+                    if (Index < 0) break;
                     Scene = ListSence[Index];
                     Scene.setSwvFile(true);
                     break;
                 case MSG_ID.NEXT_SCENE: //获取下一个场景
+                    if (ListSence.Count == 0) break;
                     Index += 1;
                     if (Index > MaxIndex)
                     {
@@ -105,6 +107,7 @@ namespace calvaLio.ChildFrm.V2BaseFrm
                     Scene.setSwvFile(true);
                     break;
                 case MSG_ID.LAST_SCENE: //获取上一个场景
+                    if (ListSence.Count == 0) break;
                     Index -= 1;
                     if(Index < MinIndex)
                     {
@@ -127,7 +130,7 @@ namespace calvaLio.ChildFrm.V2BaseFrm
             switch (cmd)
             {
                 case MSG_ID.GET_SCENE: //获取当前场景
-                    return ListSence[Index];
+                    return Index < 0 ? null : ListSence[Index];
                 case MSG_ID.NEXT_SCENE: //获取下一个场景
                     if (Index + 1 > MaxIndex)
                     {
@@ -253,7 +256,7 @@ namespace calvaLio.ChildFrm.V2BaseFrm
                 case (int)MSG_ID.RETURN:
                     return "";
                 case (int)MSG_ID.JSON_ERR:
-                    return ParseStr(cmd, MSG_ID.GET_SCENE.ToString(), AddData(MSG_ID.JSON_ERR));
+                    return ParseStr(cmd, MSG_ID.JSON_ERR.ToString(), AddData(MSG_ID.JSON_ERR));
                 case (int)MSG_ID.GET_SCENE:
                    
                     return ParseStr(cmd, MSG_ID.GET_SCENE.ToString(), AddData(MSG_ID.GET_SCENE));

@@ -27,8 +27,8 @@ namespace calvaLio.ChildFrm.V2BaseFrm
         public delegate void SocketHandler(Object obj);
 
         /// <summary>
-        /// Holds a 4096-byte receive buffer per client. sb is cleared on every read, so no text
-        /// carries over between reads.
+        /// Holds a 4096-byte receive buffer per client. sb keeps the text of a message until it is
+        /// complete, so a message may come in several reads.
         /// </summary>
         public class StateObject
         {
@@ -71,21 +71,25 @@ namespace calvaLio.ChildFrm.V2BaseFrm
         /// </summary>
         public void Clear()
         {
-            if (ClientThread != null)
+            // AcceptCallback adds to both lists under the same lock
+            lock (Client)
             {
-                foreach (Thread t in ClientThread)
+                if (ClientThread != null)
                 {
-                    if (t != null && t.IsAlive)
+                    foreach (Thread t in ClientThread)
                     {
-                        t.Abort();
+                        if (t != null && t.IsAlive)
+                        {
+                            t.Abort();
+                        }
                     }
                 }
-            }
-            foreach (var s in Client)
-            {
-                if (s.workSocket != null)
+                foreach (var s in Client)
                 {
-                    s.workSocket.Close();
+                    if (s.workSocket != null)
+                    {
+                        s.workSocket.Close();
+                    }
                 }
             }
         }
@@ -176,9 +180,11 @@ namespace calvaLio.ChildFrm.V2BaseFrm
             }
             finally
             {
-                // Reached when the ports run out or Bind/Listen throws. isServerActive then
-                // reports false.
+                // Reached when the ports run out, Bind/Listen throws or the thread is aborted.
+                // isServerActive then reports false, and the receive threads end with the server.
                 serverObj.isActive = false;
+                if (serverObj.server != null) serverObj.server.Close();
+                serverObj.server = null;
             }
         }
 
@@ -212,8 +218,8 @@ namespace calvaLio.ChildFrm.V2BaseFrm
 
         /// <summary>
         /// Setting allDone first lets the accept loop post the next BeginAccept at once. Every
-        /// accepted connection starts its own thread, and each thread polls the whole shared Client
-        /// list, not only its own socket.
+        /// accepted connection starts its own thread, which polls only its own socket; Clear
+        /// stops these threads.
         /// </summary>
         private void AcceptCallback(IAsyncResult ar)
         {
@@ -222,16 +228,20 @@ namespace calvaLio.ChildFrm.V2BaseFrm
             Socket listener = (Socket)ar.AsyncState;
             stateobj.workSocket = listener.EndAccept(ar);
 
-            Client.Add(stateobj);
-
             Thread thread = new Thread(new ParameterizedThreadStart(OnRecive));
-            thread.Start(Client);
+            lock (Client)
+            {
+                Client.Add(stateobj);
+                ClientThread.Add(thread);
+            }
+            thread.Start(new List<StateObject> { stateobj });
 
         }
 
         /// <summary>
-        /// Polls every 10 ms. A snapshot copy is iterated so that the shared list can change during
-        /// the loop. BeginReceive is posted only when bytes are already available.
+        /// Polls every 10 ms. A snapshot copy is iterated so that the list can change during the
+        /// loop. BeginReceive is posted only when bytes are already available, and the next poll
+        /// waits until that receive has completed.
         /// </summary>
         private void OnRecive(object state)
         {
@@ -252,7 +262,7 @@ namespace calvaLio.ChildFrm.V2BaseFrm
                         {
                             if (s.workSocket.Available > 0)
                             {
-                                s.workSocket.BeginReceive(s.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), s);
+                                s.workSocket.BeginReceive(s.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), s).AsyncWaitHandle.WaitOne();
                             }
                         }
                         catch (Exception)
@@ -272,8 +282,8 @@ namespace calvaLio.ChildFrm.V2BaseFrm
         }
 
         /// <summary>
-        /// Each read is handled as one complete message. The text from the first '{' through the
-        /// first '}' is passed on, so 'x{"num":12}y' becomes '{"num":12}'.
+        /// Reads are gathered until they hold a complete JSON object. The text from the first '{'
+        /// through its matching '}' is passed on, so 'x{"num":12}y' becomes '{"num":12}'.
         /// </summary>
         private void ReadCallback(IAsyncResult ar)
         {
@@ -284,7 +294,6 @@ namespace calvaLio.ChildFrm.V2BaseFrm
             try
             {
                 int bytesRead = handler.EndReceive(ar);
-                state.sb.Clear();
                 if (bytesRead > 0)
                 {
                     state.sb.Append(Encoding.UTF8.GetString(state.buffer, 0, bytesRead));
@@ -292,8 +301,14 @@ namespace calvaLio.ChildFrm.V2BaseFrm
                     if (content.Length > 0)
                     {
                         Console.WriteLine("Read {0} bytes from socket. \n Data : {1}", content.Length, content);
-                        int start = content.IndexOf('{');
-                        content = content.Substring(start, content.IndexOf('}') - start + 1);
+                        int start = content.IndexOf('{'), end = -1;
+                        for (int i = start, depth = 0; start >= 0 && end < 0 && i < content.Length; i++)
+                            if (content[i] == '{') depth++;
+                            else if (content[i] == '}' && --depth == 0) end = i;
+                        // An incomplete message waits in sb for the next read
+                        if (end < 0) return;
+                        state.sb.Remove(0, end + 1);
+                        content = content.Substring(start, end - start + 1);
                         content = commPara.ProcessString(content, serverObj);
 
                         // An empty result from ProcessString means no reply is sent.

@@ -329,15 +329,18 @@ namespace calvaLio.ChildFrm.V2FrmAll
 
         /// <summary>
         /// Does nothing before the window handle exists. The loaders call this from their worker
-        /// threads.
+        /// threads, so the pager is changed on the UI thread.
         /// </summary>
         private void setRecordCount(int count)
         {
             if (IsHandleCreated)
             {
+                this.Invoke(new InvokeHandler(delegate ()
+                {
                 pagerControlMain.RecordCount = count;
                 pagerControlMain.lblTotalCount.TabIndex = count;
                 pagerControlMain.DrawControl(count);
+                }));
             }
         }
         #endregion
@@ -526,7 +529,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
             if (count > 0)
             {
                 DicSence = V2List.getInstance().getV2SceneList(id, getInputFileType(), this.getPageIndex(), getPageSize());
-                if (DicSence == null) return;
+                if (DicSence == null) { isShowDataing = false; return; }
                 //loading
                 foreach (V2Scene item in DicSence)
                 {
@@ -551,7 +554,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                         this.Invoke(new InvokeHandlerReflashUserUI(delegate ()
                         {
                             flowLayoutPanel_fileView.Controls.Add(tempSvUserCotrl);
-                            listShowThumb.Add(tempSvUserCotrl);
+                            lock (listShowThumb) listShowThumb.Add(tempSvUserCotrl);
                             tempSvUserCotrl.v2Scene = temp;
                             tempSvUserCotrl.v2Scene.ID = temp.ID;
                             tempSvUserCotrl.HideButtons(false);
@@ -844,7 +847,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                             {
                                 flowLayoutPanel_fileView.Controls.Add(temp);
                                 temp.Margin = new Padding(26, 6, 26, 6);
-                                listShowThumb.Add(temp);
+                                lock (listShowThumb) listShowThumb.Add(temp);
 
                                 if (temp2 == null || temp2.StitcherStateFlag == V2Scene.StitcherState.None)
                                     temp.reflable(String.Empty);
@@ -1308,7 +1311,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
         /// this loop takes them from the head, one at a time. It keeps running while isShowDataing
         /// is true or entries remain, and sleeps 100 ms when the queue is empty but loading is
         /// still going on. A failed showThumb is ignored. The entry is removed in finally so one
-        /// bad item can't stall the queue.
+        /// bad item can't stall the queue. Adding and removing lock the list.
         /// </summary>
         private void threadShowThumb()
         {
@@ -1331,7 +1334,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                     {
                         try
                         {
-                            listShowThumb.RemoveAt(0);
+                            lock (listShowThumb) listShowThumb.RemoveAt(0);
                         }
                         catch (Exception)
                         {
@@ -1342,7 +1345,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                 else
                     Thread.Sleep(100);
             }
-            listShowThumb.Clear();
+            lock (listShowThumb) listShowThumb.Clear();
         }
 
         private void V2BaseManageFrm_Click(object sender, EventArgs e)

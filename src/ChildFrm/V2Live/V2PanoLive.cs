@@ -395,13 +395,15 @@ namespace calvaLio.ChildFrm.V2Live
             int i = 0;
             // i is incremented before the test, so after the break it points one past the matching
             // token. The MAC is taken to be the word that follows the first word containing
-            // "Point". The reply must hold such a word with at least one word after it.
+            // "Point". A reply without such a word, or with nothing after it, gives no MAC (""),
+            // as a failed request does.
             foreach (string s in tmp_split)
             {
                 i++;
                 if (s.Contains("Point"))
                     break;
             }
+            if (i >= tmp_split.Length) return "";
             resString = tmp_split[i];
             System.Console.WriteLine("current mac is" + resString);
             resString = GetRealMac(resString);
@@ -584,8 +586,14 @@ namespace calvaLio.ChildFrm.V2Live
                 int times = 0;
                 while (flootr)
                 {
-                    this.pictureBoxWaitingFlag.Show();
-                    this.labelWaitingFlag.Text = "初始化相机...";
+                    if (this.IsHandleCreated)
+                    {
+                        this.Invoke(new InvokeHandler(() =>
+                        {
+                            this.pictureBoxWaitingFlag.Show();
+                            this.labelWaitingFlag.Text = "初始化相机...";
+                        }));
+                    }
                     switch (Camera.CheckConnect())//相机连接
                     {
                         case V2CameraInitialize.Result.CameraIsAllSuccessful:
