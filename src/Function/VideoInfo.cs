@@ -144,6 +144,7 @@ namespace calvaLio.Function
 			}
 			catch
 			{
+				if (video != null) video.Dispose();
 				return false;
 			}
 			return true;
@@ -163,10 +164,14 @@ namespace calvaLio.Function
 			{
 				for (int i = 0; i < 30; i++)
 				{
-					video.ReadVideoFrame().Dispose();
+					// Past the end of a short video no frame comes back
+					Bitmap skipped = video.ReadVideoFrame();
+					if (skipped != null) skipped.Dispose();
 				}
 			}
-			Bitmap img = KiResizeImage(video.ReadVideoFrame(), 180, 100);
+			Bitmap frame = video.ReadVideoFrame();
+			Bitmap img = KiResizeImage(frame, 180, 100);
+			if (frame != null) frame.Dispose();
 			video.Close();
 			video.Dispose();
 			GC.Collect();

@@ -38,8 +38,8 @@ namespace calvaLio.Model
         /// </summary>
         private string mac = "";
         /// <summary>
-        /// Set only by a successful GetWifiDisk. When true, the local folder walk is skipped
-        /// because fileList already holds the web files.
+        /// Set true only by a successful GetWifiDisk and cleared at the start of each scan. When
+        /// true, the local folder walk is skipped because fileList already holds the web files.
         /// </summary>
         public bool IsWifi = false;
 
@@ -52,6 +52,7 @@ namespace calvaLio.Model
         {
 
             diskList.Clear();
+            diskIP.Clear();
             pathList.Clear();
             fileList.Clear();
             sceneList.Clear();
@@ -138,6 +139,7 @@ namespace calvaLio.Model
 
             // Resets the lists so that repeated scans do not pile up results.
             clean();
+            IsWifi = false;
 
 
             // 循环检查各个磁盘获取所有4目录完整的磁盘，得到到磁盘列表
@@ -188,6 +190,7 @@ namespace calvaLio.Model
                     "系统将取磁盘(" + String.Join(",", diskList.Skip(diskList.Count() - 4).Take(4)) + ")作为相机.\r\n是否打开?",
                     "错误", System.Windows.MessageBoxButton.YesNo) == System.Windows.MessageBoxResult.Yes)
                 {
+                    diskIP = diskIP.Skip(diskIP.Count() - 4).Take(4).ToList();
                     diskList = diskList.Skip(diskList.Count() - 4).Take(4).ToList();
                 }
                 else
@@ -298,15 +301,18 @@ namespace calvaLio.Model
                     else
                     {
                         // index is 1-based and equals the scene's position in sceneList when it is
-                        // added.
-                        tempScene.index = (sceneList.Count+1);
-                        sceneList.Add(tempScene);
+                        // added. A scene left empty by the close at four below is not added.
+                        if (tempCount > 0)
+                        {
+                            tempScene.index = (sceneList.Count+1);
+                            sceneList.Add(tempScene);
+                        }
                         tempScene = new V2Scene();
                         tempScene.mac = mac;
                         tempScene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                         tempScene.setPath(fi.diskIP, fi.path);
                         tempScene.creatDateTime = fi.creatTime;
-                        tempCount = 0;
+                        tempCount = 1;
                     }
                     if (tempCount == 4)
                     {
@@ -323,6 +329,13 @@ namespace calvaLio.Model
                 {
                     FileHelper.logE("scanResult2 : " + path + " : " + fi.fileName + "\r\n" + e.Message + "\r\n\r\n");
                 }
+            }
+
+            // The last scene is still open after the loop.
+            if (tempCount > 0)
+            {
+                tempScene.index = (sceneList.Count + 1);
+                sceneList.Add(tempScene);
             }
 
             // Puts the newest scene first across both name-grouped and time-grouped scenes.

@@ -358,7 +358,7 @@ namespace calvaLio.Model
             key = key.Substring(0, key.Length - 1)+")";
             value = value.Substring(0, value.Length - 1) + ")";
             lastSql = "INSERT INTO `" + table + "` "+key+" VALUES " + value;
-            
+            clean();
              return CSFunction.ASSQL.Exists(lastSql);
         }
 
@@ -409,11 +409,12 @@ namespace calvaLio.Model
 
             string where = creatWhere();
 
-            lastSql = "select * from "+table+" "+ where;
+            // page counts from 0, as the scene lists' pages do
+            lastSql = "select * from "+table+" "+ where + " limit @p0 offset @p1";
 
             try
             {
-                return getDataTable();
+                return getDataTable(count, page * count);
             }
             catch (Exception e)
             {
@@ -429,10 +430,10 @@ namespace calvaLio.Model
         /// Conditions are cleared before the query runs. Every cell in every column is
         /// Base64-decoded in place.
         /// </summary>
-        private DataTable getDataTable()
+        private DataTable getDataTable(params object[] values)
         {
             clean();
-            DataSet ds = CSFunction.ASSQL.Query(lastSql);
+            DataSet ds = CSFunction.ASSQL.Query(lastSql, values);
 
             DataTable dt = ds.Tables[0];
 
@@ -460,6 +461,7 @@ namespace calvaLio.Model
             lastSql = "DELETE FROM `" + table + "`";
 
             string where = creatWhere();
+            clean();
 
             if( where.Length == 0)
             {

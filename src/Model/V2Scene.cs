@@ -513,10 +513,10 @@ namespace calvaLio.Model
             {
                 if (useNewVersionStitch)
                 {
-                    // With the new stitcher, done means the process has exited or output exists,
-                    // or a ".end" marker file sits beside the output. An output file alone does
-                    // not count as finished while the process still runs.
-                    return !(!pro.HasExited && FileHelper.empty(getStitcherName())) || !FileHelper.empty(getStitcherName() + ".end");
+                    // With the new stitcher, done means the process has exited or a ".end" marker
+                    // file sits beside the output. An output file alone does not count as finished
+                    // while the process still runs.
+                    return pro.HasExited || !FileHelper.empty(getStitcherName() + ".end");
                 }
                 else
                 {
@@ -824,7 +824,7 @@ namespace calvaLio.Model
         public void setVideoOutputSize(int width, int height)
         {
             //为了防止输出出现错误，设置输出大小的时候，如果输出比例不是2:1，那么自动调整为2：1
-            if (width / height != 2)
+            if (width != height * 2)
             {
                 width = height * 2;
             }
@@ -961,7 +961,7 @@ namespace calvaLio.Model
                     
                     V2Template.getInstance().download_encry(txt, mac, res);
                     FileInfo fileInfo = new FileInfo(AppConfig.PHTH_CALLED_STITCH_EXE + @"config.dat");
-                    if (fileInfo.Length < 100)
+                    if (!fileInfo.Exists || fileInfo.Length < 100)
                     {
                         continue;
                     }

@@ -65,6 +65,9 @@ namespace calvaLio.Model
             }
             else
             {
+                // The worker changes the queue too: both hold monitor while they use it.
+                lock (monitor)
+                {
                 // Re-adding the same object is a no-op. Another object with the same ID just gets
                 // its view handed to the queued entry, so no duplicate work is queued.
                 if (list.Contains(v2Scene))
@@ -93,15 +96,17 @@ namespace calvaLio.Model
                         runTask.Start();
                     }
                 }
+                }
             }
         }
         private void run()
         {
             // Each stitch method must remove list[0] on every path (done, failed or timed out).
             // Any path that returns without removing it makes this loop retry the same scene
-            // forever.
-            while (list.Count > 0)
+            // forever. The loop ends, and a later add starts a new one, under monitor.
+            while (true)
             {
+                lock (monitor) { if (list.Count == 0) { runTask = null; return; } }
                 // The current scene is stored in a field, because the pts/swv writers and kill
                 // handling all read this.v2Scene rather than a parameter.
                 v2Scene = list[0];
@@ -111,7 +116,7 @@ namespace calvaLio.Model
                 {
                     v2Scene.StitcherStateFlag = V2Scene.StitcherState.None;
                     v2Scene.view.reflable("光流拼接暂不支持HDR");
-                    list.RemoveAt(0);
+                    lock (monitor) list.RemoveAt(0);
                 }
                 else
                 {
@@ -144,7 +149,7 @@ namespace calvaLio.Model
                         {
                             v2Scene.StitcherStateFlag = V2Scene.StitcherState.None;
                             v2Scene.view.reflable("32位系统暂不支持光流拼接");
-                            list.RemoveAt(0);
+                            lock (monitor) list.RemoveAt(0);
                         }
                     }
                     else
@@ -297,7 +302,7 @@ namespace calvaLio.Model
                     v2Scene.StitcherStateFlag = V2Scene.StitcherState.None;
                     v2Scene.view.reflable("模板加载失败");
                     v2Scene.view.setValue(100);
-                    list.RemoveAt(0);
+                    lock (monitor) list.RemoveAt(0);
                     return false;
                 }
                 else
@@ -354,7 +359,7 @@ namespace calvaLio.Model
                             v2Scene.StitcherStateFlag = V2Scene.StitcherState.None;
                             v2Scene.view.reflable("场景不完整");
                             v2Scene.view.setValue(100);
-                            list.RemoveAt(0);
+                            lock (monitor) list.RemoveAt(0);
                             return false;
                         }
                         // The extension is lowercased first, so the "SVn.jpg" placeholder
@@ -404,6 +409,8 @@ namespace calvaLio.Model
             }
             catch (Exception ex)
             {
+                // The scene is still first in the queue on every path that throws
+                lock (monitor) list.RemoveAt(0);
                 return false;
             }
         }
@@ -465,7 +472,7 @@ namespace calvaLio.Model
             if (FileHelper.empty(v2Scene.getPTS()))
             {
                 MessageBox.Show("模板加载失败.");
-                list.RemoveAt(0);
+                lock (monitor) list.RemoveAt(0);
             }
             else
             {
@@ -501,7 +508,7 @@ namespace calvaLio.Model
                 {
                     if (v2Scene.path[k] == null)
                     {
-                        list.RemoveAt(0);
+                        lock (monitor) list.RemoveAt(0);
                         MessageBox.Show("场景不完整.");
                         return;
                     }
@@ -512,7 +519,7 @@ namespace calvaLio.Model
                 {
                     if (v2Scene.path_2[l] == null)
                     {
-                        list.RemoveAt(0);
+                        lock (monitor) list.RemoveAt(0);
                         MessageBox.Show("场景不完整.");
                         return;
                     }
@@ -524,7 +531,7 @@ namespace calvaLio.Model
                 {
                     if (v2Scene.path_3[m] == null)
                     {
-                        list.RemoveAt(0);
+                        lock (monitor) list.RemoveAt(0);
                         MessageBox.Show("场景不完整.");
                         return;
                     }
@@ -556,7 +563,7 @@ namespace calvaLio.Model
                     v2Scene.StitcherStateFlag = V2Scene.StitcherState.None;
                     v2Scene.view.reflable("场景不完整");
                     v2Scene.view.setValue(100);
-                    list.RemoveAt(0);
+                    lock (monitor) list.RemoveAt(0);
                     return false;
                 }
                 filePts.replace("SV" + (k + 1) + ".jpg", v2Scene.path[k]);
@@ -592,7 +599,7 @@ namespace calvaLio.Model
                         v2Scene.StitcherStateFlag = V2Scene.StitcherState.None;
                         v2Scene.view.reflable("场景不完整");
                         v2Scene.view.setValue(100);
-                        list.RemoveAt(0);
+                        lock (monitor) list.RemoveAt(0);
                         return;
                     }
                 }
@@ -617,7 +624,7 @@ namespace calvaLio.Model
                         {
                             v2Scene.view.reflable("光流拼接超时");
                             v2Scene.view.setValue(100);
-                            list.RemoveAt(0);
+                            lock (monitor) list.RemoveAt(0);
                             // The kill, and the removal of the scene from the queue, happen only
                             // when a view exists. Without a view the method returns with the scene
                             // still queued.
@@ -643,7 +650,7 @@ namespace calvaLio.Model
                 }
                 else
                     Task.Factory.StartNew(() => showThumbThread(v2Scene)).Wait(15000);
-                list.RemoveAt(0);
+                lock (monitor) list.RemoveAt(0);
             }
             catch (Exception ex)
             {
@@ -726,7 +733,7 @@ namespace calvaLio.Model
                 if (!CheckPTGuiRegistered())
                 {
                     v2Scene.view.setValue(100);
-                    list.RemoveAt(0);
+                    lock (monitor) list.RemoveAt(0);
                     v2Scene.view.reflable("");
                     MessageBoxResult result = MessageBox.Show("检测到PTGui工具没有注册,请先注册\r\n点“是”前去注册，点“否”尝试拼接，点“取消”退出", "提示", MessageBoxButton.YesNoCancel, MessageBoxImage.Asterisk);
                     if (result == MessageBoxResult.Yes)
@@ -736,7 +743,7 @@ namespace calvaLio.Model
                     }
                     else if (result == MessageBoxResult.Cancel)
                         return;
-                    list.Insert(0, v2Scene);
+                    lock (monitor) list.Insert(0, v2Scene);
                 }
 
                 v2Scene.view.setValue(5);
@@ -751,7 +758,7 @@ namespace calvaLio.Model
                             v2Scene.view.reflable("未能拼接，图片已经被旋转");
                             v2Scene.view.setValue(100);
                         }
-                        list.RemoveAt(0);
+                        lock (monitor) list.RemoveAt(0);
                         return;
                     }
                 }
@@ -764,7 +771,7 @@ namespace calvaLio.Model
                         v2Scene.view.reflable("未能拼接，模板加载失败");
                         v2Scene.view.setValue(100);
                     }
-                    list.RemoveAt(0);
+                    lock (monitor) list.RemoveAt(0);
                     return;
                 }
 
@@ -849,18 +856,20 @@ namespace calvaLio.Model
                                     v2Scene.view.reflable("超时,拼接失败");
                                     v2Scene.view.setValue(100);
                                 }
-                                list.RemoveAt(0);
+                                lock (monitor) list.RemoveAt(0);
                                 kill();
                                 return;
                             }
                         }
                         Task.Factory.StartNew(() => showThumbThread(v2Scene)).Wait(15000);
-                        list.RemoveAt(0);
+                        lock (monitor) list.RemoveAt(0);
                     }
                 }
             }
             catch (Exception)
             {
+                // A scene that failed is taken off the queue, unless a step had already done so
+                lock (monitor) if (list.Count > 0 && list[0] == v2Scene) list.RemoveAt(0);
             }
             finally
             {
@@ -1102,7 +1111,7 @@ namespace calvaLio.Model
                             v2Scene.view.reflable("超时,拼接失败");
                             v2Scene.view.setValue(100);
                         }
-                        list.RemoveAt(0);
+                        lock (monitor) list.RemoveAt(0);
                         kill();
                         return -1;
                     }

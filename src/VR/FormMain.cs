@@ -486,7 +486,7 @@ namespace calvaLio.VR
         void refCmbFromFile() 
         {
             DataGridViewComboBoxColumn dgvcbc = new DataGridViewComboBoxColumn();
-            dgvcbc.Name = "spaceType";
+            dgvcbc.Name = "template";
             dgvcbc.HeaderText = "拼接模板";
             dgvcbc.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             dgvcbc.Width = 100;
@@ -1242,7 +1242,7 @@ namespace calvaLio.VR
 
                                         if (cXangle < -180)
                                         {
-                                            cXangle = (180 - (cXangle - 180));
+                                            cXangle = cXangle + 360;
                                         }
                                         // A negative X moves up by 180 and any other X moves down
                                         // by 180, so -30 becomes 150 and 20 becomes -160. Inputs
@@ -2074,6 +2074,7 @@ creatCmd();
         /// </summary>
         void startImportScence()
         {
+            bool noneTicked = false;
             this.Invoke(new InvokeHandler(() =>
             {
                 int checkCount = 0;
@@ -2090,10 +2091,13 @@ creatCmd();
                 if (checkCount < 1)
                 {
                     MessageBox.Show("请选择需要导入的场景");
+                    noneTicked = true;
                     return;
                 }
                 hideBtnImport();
             }));
+            // The return above leaves only the delegate: nothing ticked, nothing to import
+            if (noneTicked) return;
 
             int ScenceID = 0;
             progressBar1.Value = 0;
@@ -2383,6 +2387,12 @@ creatCmd();
         {
             if (creatPicThread == null || (!creatPicThread.IsAlive)) { return; }
             creatPicThread.Abort();
+            // The batch no longer reaches its own end, where hidePtgui is stopped
+            if (threadHidePtgui != null)
+            {
+                threadHidePtgui.Abort();
+                threadHidePtgui = null;
+            }
 
 
 

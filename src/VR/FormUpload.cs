@@ -481,6 +481,7 @@ namespace calvaLio.VR
             }
             catch
             {
+                isHadError = true;
                 listForPath = null;
                 listForName = null;
                 isUploading = false;
@@ -807,7 +808,7 @@ namespace calvaLio.VR
         {
             if (newBrowserFrm != null)
             {
-                newBrowserFrm.reLoadUrl();
+                newBrowserFrm.LoadNewUrl(url);
             }
             else if (mainfrm != null)
             {

@@ -255,10 +255,20 @@ namespace Brasato.Tests
             File.WriteAllText(AppConfig.PATH_TEMPLATES + "我的模板.pts", "p w400 h200 f2 v360\r\ni w400 h300 f3 v120 y0 n\"" + hold + "\"\r\ni w400 h300 f3 v120 y0 n\"str_resplace_1.jpg\"\r\n");
             Open(Project("取消项目", "甲", "乙"));
             UI.Field<CheckBox>(fm, "checkBoxSelectAll").Checked = true;
-            UI.Call(fm, "btnStart_Click", null, EventArgs.Empty);
+            // on a 32-bit system the batch also runs the thread that hides PTGui's windows
+            AppConfig.is64Bit = false;
+            try
+            {
+                UI.Call(fm, "btnStart_Click", null, EventArgs.Empty);
+            }
+            finally { AppConfig.is64Bit = Environment.Is64BitOperatingSystem; }
+            var hide = UI.Field<System.Threading.Thread>(fm, "threadHidePtgui");
             Assert.True(UI.Field<Control>(fm, "btnCancelCreatPic").Visible);
             Assert.True(UI.WaitFor(() => System.Diagnostics.Process.GetProcessesByName(AppConfig.getPTName()).Length > 0));
             UI.Call(fm, "btnCancelCreatPic_Click", null, EventArgs.Empty);
+            bool hiding = hide.IsAlive;
+            hide.Abort();
+            Assert.False(hiding);
             Assert.All(scenes.Rows.Cast<DataGridViewRow>(), r => Assert.Equal("已取消.", r.Cells["status"].Value));
             Assert.False(UI.Field<Control>(fm, "btnCancelCreatPic").Visible);
             Assert.True(UI.WaitFor(() => System.Diagnostics.Process.GetProcessesByName(AppConfig.getPTName()).Length == 0));

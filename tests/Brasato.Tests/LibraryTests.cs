@@ -162,6 +162,20 @@ namespace Brasato.Tests
         }
 
         [Fact]
+        public void DataModelClearsItsColumnsAndConditionsAndPages()
+        {
+            ASSQL.ExecuteSql("drop table if exists dm");
+            ASSQL.ExecuteSql("create table dm (a text, b text, c text)");
+            calvaLio.Model.DataModel dm = calvaLio.Model.DataModel.newInstance("dm");
+            dm.insert("a", "1").insert("b", "x").insert();
+            dm.insert("a", "2").insert("c", "y").insert();
+            Assert.Equal("", dm.where("a", "2").find().Rows[0]["b"]);
+            Assert.Single(dm.find(0, 1).Rows);
+            dm.where("a", "1").del();
+            Assert.Single(dm.find().Rows);
+        }
+
+        [Fact]
         public void NewFolderIsSavedForTheUserAndListed()
         {
             tour("客厅");

@@ -203,6 +203,9 @@ namespace Brasato.Tests
                 timer.Start();
                 Open("demo", "demo123", "", ((IPEndPoint)pages.LocalEndpoint).Port);
                 Assert.True(UI.WaitFor(() => shown.Contains("载入配置文件出错."), 20), string.Join("|", shown));
+                // the start goes on, and may ask again, until its thread ends
+                var start = (System.Threading.Thread)live.GetType().GetProperty("ThreadStartLive", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(live);
+                Assert.True(UI.WaitFor(() => !start.IsAlive, 20), string.Join("|", shown));
                 timer.Stop();
             }
             finally { pages.Stop(); }

@@ -162,6 +162,18 @@ namespace Brasato.Tests
         }
 
         [Fact]
+        public void UploadThatStopsOnAFileItCannotOpenKeepsTheWindow()
+        {
+            var up = new FormUpload(main, "0");
+            string id = CreateProject(up, "缺文件项目");
+            up.listForPath = new[] { Path.Combine(Path.GetTempPath(), "no-such-scene.jpg") };
+            up.listForName = new[] { "no-such-scene.jpg" };
+            up.refForm();
+            up.uploadClick(id, "0", false);
+            Assert.True(up.Visible);
+        }
+
+        [Fact]
         public void UploadWindowCreatesAndListsProjectsWithTheirButtons()
         {
             var up = new FormUpload(main);

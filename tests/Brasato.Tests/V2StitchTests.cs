@@ -96,6 +96,34 @@ namespace Brasato.Tests
         }
 
         [Fact]
+        public void AStitchThatFailsLeavesTheQueue()
+        {
+            // a scene without a tile fails at its first progress report
+            V2Stitcher.getInstance().add(null, Scene(V2List.DefaultPictureUnclassFolder.ID, "客厅"));
+            Assert.True(UI.WaitFor(() => !V2Stitcher.getInstance().isRunning(), 20));
+            // an HDR scene whose camera template holds three lenses
+            string hdr = Scene(V2List.DefaultPictureUnclassFolder.ID, "阳台", "0005HDR1").getPATH_LOCAL();
+            for (int i = 0; i < 4; i++)
+            {
+                Jpeg(hdr + "Brasato1A2B3C_0005HDR2_" + (i + 2) + "_" + i + ".jpg");
+                Jpeg(hdr + "Brasato1A2B3C_0005HDR3_" + (i + 2) + "_" + i + ".jpg");
+            }
+            string pts = AppConfig.PATH_TEMPLATES_V2 + "6008711a2b3c\\6008711a2b3c.pts";
+            Directory.CreateDirectory(Path.GetDirectoryName(pts.Replace('\\', '/')));
+            File.WriteAllLines(pts, File.ReadAllLines(Path.Combine(Site.Root, "stubs", "site", "data", "templatesV2", "default.pts")).Take(17));
+            try
+            {
+                V2BaseManageFrm m = Pictures();
+                Open(m, "未分类");
+                Tile(m, "阳台").IsChecked = true;
+                UI.Call(m, "btnStitchMany_Click", null, EventArgs.Empty);
+                Assert.True(UI.WaitFor(() => !V2Stitcher.getInstance().isRunning(), 20));
+            }
+            finally { File.Delete(pts); }
+            Assert.Empty(V2Stitcher.getInstance().list);
+        }
+
+        [Fact]
         public void WithoutPtguiRegistrationEachSceneAsksAndOnlyATriedOneIsStitched()
         {
             File.Delete(ptgui);
@@ -138,6 +166,14 @@ namespace Brasato.Tests
             Assert.True(UI.WaitFor(() => UI.Field<Label>(tile, "lbState").Text == "拼接完毕"));
             Assert.Equal("1", File.ReadAllText(scene.getStitcherName() + ".end"));
             Assert.Equal(string.Join(";", scene.path), File.ReadAllText(scene.getSwvPath()));
+            // while the tool runs, its output without the end file is not done
+            scene.useNewVersionStitch = true;
+            File.Delete(scene.getStitcherName() + ".end");
+            using (var tool = System.Diagnostics.Process.Start("sleep", "30"))
+            {
+                Assert.False(scene.isStitched2(tool));
+                tool.Kill();
+            }
         }
 
         [Fact]
@@ -247,6 +283,9 @@ namespace Brasato.Tests
             Assert.Contains(";template=?" + scene.getPtsPath().Replace('\\', '/') + "?;output=?" + scene.getStitcherName().Replace('\\', '/') + "?;videowidth=3200;videoheight=1600;", config);
             scene.saveConfig();
             Assert.Contains(";template=?" + scene.getNewTemplateOfMP4().Replace('\\', '/') + "?;", File.ReadAllText(scene.getConfigPath()));
+            // a download that writes no file is tried again, not thrown
+            AppConfig.PHTH_CALLED_STITCH_EXE = bin + "no-such-folder\\";
+            scene.saveConfigV2();
         }
     }
 }

@@ -44,8 +44,8 @@ namespace calvaLio.ChildFrm.V2VideoEdit
             {
                 try
                 {
-                    WaveFileReader reader = new WaveFileReader(path);
-                    reader.Read(wavByteBuff, offset, length);
+                    using (WaveFileReader reader = new WaveFileReader(path))
+                        reader.Read(wavByteBuff, offset, length);
                     Console.WriteLine("readWavByte Success");
                     break;
                 }
@@ -57,6 +57,7 @@ namespace calvaLio.ChildFrm.V2VideoEdit
         }
         public void readWavByte(int offset, String path)
         {
+            if (waveSourceData != null) waveSourceData.Dispose();
             this.waveSourceData = new WaveFileReader(path);
             // Reads a full buffer from the start of the data; a shorter file leaves the tail of
             // wavByteBuff unchanged.
@@ -125,15 +126,15 @@ namespace calvaLio.ChildFrm.V2VideoEdit
             int StepLength = DrawFrequency;
             float tempData = 0;
             // Reads length * DrawFrequency bytes, so length must stay at or under 288000 to fit
-            // wavByteBuff.
+            // wavByteBuff; the averaging windows stop at the last byte read.
             readWavByte(offset, path, length * StepLength);
             for (int i = 0; i < length * StepLength; i = i + StepLength)
             {
-                for (int j = 0; j < (int)AverageCount * 2; j = j + 2)
+                for (int j = 0; j < (int)AverageCount * 2 && i + j < length * StepLength; j = j + 2)
                 {
                     // Each output sums AverageCount 16-bit samples, i.e. 10 bytes from i,
-                    // normalised by 32768. With StepLength 2 the windows overlap and reach 8 bytes
-                    // past the last read byte.
+                    // normalised by 32768. With StepLength 2 the windows overlap; the last four
+                    // are cut short at the last byte read.
                     tempData += (BitConverter.ToInt16(wavByteBuff, i + j) / MaxValue);
                 }
                 wavFloatBuff[(i / StepLength)] = tempData / AverageCount;
