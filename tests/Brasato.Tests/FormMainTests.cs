@@ -11,7 +11,7 @@ using Xunit;
 namespace Brasato.Tests
 {
     /// <summary>
-    /// Issue [vr]: the VR camera screen FormMain, as MainFrm shows it.
+    /// The VR camera screen FormMain, as MainFrm shows it.
     /// </summary>
     public class FormMainTests : IDisposable
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace Brasato.Tests
 {
     /// <summary>
-    /// Issue [upload]: the web page, browser windows and panorama upload.
+    /// The web page, browser windows and panorama upload.
     /// </summary>
     public class UploadTests : IDisposable
     {
