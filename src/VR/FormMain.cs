@@ -353,7 +353,6 @@ namespace calvaLio.VR
                 // both places must change together.
                 dataGridViewScene.Rows[index].Cells["action1"].Value = "预览";
 
-            DataGridViewCell aa = dataGridViewScene.Rows[index].Cells[1];
             DataGridViewButtonColumn dbc = dataGridViewScene.Columns["action2"] as DataGridViewButtonColumn;
             dbc.Width = 50;
 	        dataGridViewScene.Rows[index].Cells["action2"].Value = "删除";
@@ -596,9 +595,9 @@ namespace calvaLio.VR
 
         private void btnMoveFromCamera_Click(object sender, EventArgs e)
         {
-            ChooseDiskFrm form1=new ChooseDiskFrm();
-            form1.ShowDialog();
-            if (form1.DialogResult == DialogResult.OK)
+            ChooseDiskFrm chooseDiskFrm=new ChooseDiskFrm();
+            chooseDiskFrm.ShowDialog();
+            if (chooseDiskFrm.DialogResult == DialogResult.OK)
             {
                 // The chosen path is either a drive or a folder whose path contains "_bak". A
                 // backup path ending in DCIM or LOG is cut back to the backup root, and any other
@@ -825,7 +824,6 @@ namespace calvaLio.VR
                 for (int i = 0; i < list.Count; i++)
                 {
                     int index = dataGridViewImport.Rows.Add();
-                    string pathSceneId = AppConfig.PHTH_APP_SCENE + ScenceID + "\\";
                     dataGridViewImport.Rows[index].Cells[0].Value = true;
                     dataGridViewImport.Rows[index].Cells[1].Value = listName[i];
                     dataGridViewImport.Rows[index].Cells[2].Value = listTime[i];
@@ -1127,8 +1125,8 @@ namespace calvaLio.VR
                                     // name and key. The .pts file of the same name in
                                     // PATH_TEMPLATES is read instead.
                                     if (jsonPtsTmp.Equals("ERROR")) {
-                                        FilePts ff = new FilePts();
-                                       jsonPtsTmp= ff.Read(AppConfig.PATH_TEMPLATES + ptsObjPath+".pts");
+                                        FilePts templateFile = new FilePts();
+                                       jsonPtsTmp= templateFile.Read(AppConfig.PATH_TEMPLATES + ptsObjPath+".pts");
                                        dataGridViewScene.Rows[i].Cells["status"].Value = "等待拼接";
                                     }
                                 }
@@ -1189,29 +1187,29 @@ namespace calvaLio.VR
                             // not just its tilt pass.
                             if (!FileHelper.empty(pathScence + "img.log"))
                             {
-                                string logPath = FileHelper.fileGetContent(pathScence + "img.log");
+                                string imgLog = FileHelper.fileGetContent(pathScence + "img.log");
 
-                                string[] cvargLog = logPath.Split('\n');
+                                string[] imgLogLines = imgLog.Split('\n');
                                 
 
                                 float cRGYangle = 0, cYangle = 0, cXangle = 0;
-                                foreach (string aa in cvargLog)
+                                foreach (string logLine in imgLogLines)
                                 {
                                     // Lines starting with "111" are the scene separators of the
                                     // camera log. Only SW lines carry the sensor reading.
-                                    if (aa.StartsWith("111")) { continue; }
-                                    if (!aa.StartsWith("SW")) { continue; }
+                                    if (logLine.StartsWith("111")) { continue; }
+                                    if (!logLine.StartsWith("SW")) { continue; }
                                     // The tag is swapped for one character so the char overload of
-                                    // Split can cut the line in two. cc[1] is then the
+                                    // Split can cut the line in two. parts[1] is then the
                                     // space-separated list of hex bytes that follows the tag.
-                                    string bb = aa.Replace("GSENSOR:", "云");
-                                    string[] cc = bb.Split('云');
+                                    string markedLine = logLine.Replace("GSENSOR:", "云");
+                                    string[] parts = markedLine.Split('云');
                                     try
                                     {
                                         string str;
                                         short[] xyz = new short[3];
                                         short[] data = new short[8];
-                                        str = cc[1];
+                                        str = parts[1];
                                         string[] s_data = str.Split(' ');
                                         // Each token is parsed as hex into data. A ninth token, or
                                         // one longer than four hex digits, throws into the empty
@@ -1405,24 +1403,24 @@ namespace calvaLio.VR
         /// </summary>
         private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
-            bool flag=true;
+            bool isChecked=true;
             if(!checkBoxSelectAll.Checked)
             {
-                flag=false;
+                isChecked=false;
             }
 
             if (dataGridViewImport.Visible)
             {
                 foreach (DataGridViewRow s in dataGridViewImport.Rows)
                 {
-                    s.Cells[0].Value = flag;
+                    s.Cells[0].Value = isChecked;
                 }
 
             }
             else {
                 foreach (DataGridViewRow s in dataGridViewScene.Rows)
                 {
-                    s.Cells["checkBox"].Value = flag;
+                    s.Cells["checkBox"].Value = isChecked;
                 }
             }
 
@@ -1662,12 +1660,12 @@ creatCmd();
                 {
                     // Reading every line keeps the redirected output pipe drained while the engine
                     // runs inside the shell.
-                    int ii = 0;
+                    int lineCount = 0;
                     StreamReader reader = p.StandardOutput;
                     string line = reader.ReadLine();
                     while (!reader.EndOfStream)
                     {
-                        ii++;
+                        lineCount++;
                         line = reader.ReadLine();
 
                     }
@@ -1692,7 +1690,7 @@ creatCmd();
                 CpuWatch.InstanceName = "_Total";
                 
 
-                int nn = 0;
+                int idleCount = 0;
                 // When AppConfig.isUsePtgui() is false the engine ran inside the shell and has
                 // already finished here. Polling is skipped, and the output file alone decides the
                 // status.
@@ -1727,11 +1725,11 @@ creatCmd();
                         {
                             if (Math.Round(CpuWatch.NextValue(), 2) < 10)//由于当前机子还存在其他进程在运行，所以这个值设置为10，在硬件环境较好的机子上，该值应该设置为30。
                             {
-                                nn++;
+                                idleCount++;
                             }
                             else
                             {
-                                nn = 0;
+                                idleCount = 0;
                             }
                         }
                         catch (Exception ex)
@@ -1751,7 +1749,7 @@ creatCmd();
                         catch { }
 
                         //兼容小型图片拼接
-                        if (nn > 40)
+                        if (idleCount > 40)
                         {
                             PtguiProcessList = Process.GetProcessesByName("ptguiSVR_MAIN");
                             if (PtguiProcessList != null && PtguiProcessList.Length > 0)
@@ -1822,7 +1820,7 @@ creatCmd();
                 CpuWatch.CategoryName = "Processor";
                 CpuWatch.CounterName = "% Processor Time";
                 CpuWatch.InstanceName = "_Total";
-                nn = 0;
+                idleCount = 0;
 
                 if (!AppConfig.isUsePtgui())
                 {
@@ -1847,15 +1845,15 @@ creatCmd();
 
                     if (Math.Round(CpuWatch.NextValue(), 2) < 30)
                     {
-                        nn++;
+                        idleCount++;
                     }
                     else
                     {
-                        nn = 0;
+                        idleCount = 0;
                     }
 
                     System.Threading.Thread.Sleep(500);
-                    if (nn > 30)
+                    if (idleCount > 30)
                     {
                         PtguiProcessList = Process.GetProcessesByName("ptguiSVR_MAIN");
                         if (PtguiProcessList != null && PtguiProcessList.Length > 0)
@@ -2109,7 +2107,7 @@ creatCmd();
 
 
             bool isHDRScene = false;
-            bool flag=false;
+            bool isFirstBracket=false;
             int HDRNum = 0;
             int HDRScence = 0;
             for (int i = 0; i < progressBar1.Maximum; i++)
@@ -2132,23 +2130,23 @@ creatCmd();
                             if (firestSceneName.EndsWith("0_HDR"))
                             {
                                 HDRNum = 0;
-                                flag = true;
+                                isFirstBracket = true;
                             }
                             else if (firestSceneName.EndsWith("1_HDR"))
                             {
                                 HDRNum = 1;
-                                flag = false;
+                                isFirstBracket = false;
                             }
                             else if (firestSceneName.EndsWith("2_HDR"))
                             {
                                 HDRNum = 2;
-                                flag = false;
+                                isFirstBracket = false;
                             }
 
                         }
                         else
                         {
-                            flag=false;
+                            isFirstBracket=false;
                             isHDRScene = false;
                             HDRNum = 0;
                             HDRScence=0;
@@ -2195,7 +2193,7 @@ creatCmd();
                                     // coordinateTmp[0] is the file name on the card and [3] the
                                     // lens number. With HDRNum they give names such as
                                     // SV3_1_HDR.jpg, the pattern checkIsExits expects.
-                                    string log2 = MoveScenceToFile(coordinateTmp[0], firestSceneName, HDRScence, coordinateTmp[3],HDRNum);
+                                    MoveScenceToFile(coordinateTmp[0], firestSceneName, HDRScence, coordinateTmp[3],HDRNum);
                                 }
                             }
 
@@ -2242,7 +2240,7 @@ creatCmd();
                                 if (item.StartsWith("SW"))
                                 {
                                     string[] coordinate = item.Split(' ');
-                                    string log2 = MoveScenceToFile(coordinate[0], firestSceneName, ScenceID, coordinate[3]);
+                                    MoveScenceToFile(coordinate[0], firestSceneName, ScenceID, coordinate[3]);
                                 }
                             }
 
@@ -2535,8 +2533,8 @@ creatCmd();
             }
 
 
-            DataGridViewComboBoxColumn dgvTemRasss = dataGridViewScene.Columns[e.ColumnIndex] as DataGridViewComboBoxColumn;
-            if (dgvTemRasss != null)
+            DataGridViewComboBoxColumn dgvcbc = dataGridViewScene.Columns[e.ColumnIndex] as DataGridViewComboBoxColumn;
+            if (dgvcbc != null)
             {
                 dataGridViewScene.BeginEdit(false);
 
