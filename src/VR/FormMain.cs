@@ -57,7 +57,7 @@ namespace calvaLio.VR
         /// Per-scene log blocks from the camera log, kept parallel with listName, listTime and
         /// listInfo.
         /// </summary>
-        List<string> list = new List<string>();
+        List<string> listLog = new List<string>();
         List<string> listName = new List<string>();
         List<string> listTime = new List<string>();
         List<string> listInfo = new List<string>();
@@ -699,9 +699,9 @@ namespace calvaLio.VR
                 progressBar1.Minimum = 0;
                 progressBar1.Maximum = lengthTmpStr;
                 progressBar1.Show();
-                // list, listName, listTime and listInfo are parallel: index n in each belongs to
+                // listLog, listName, listTime and listInfo are parallel: index n in each belongs to
                 // the same scene. showImportList stores n in the hidden column 5.
-                list = new List<string>();
+                listLog = new List<string>();
                 listName = new List<string>();
                 listTime = new List<string>();
                 listInfo = new List<string>();
@@ -725,7 +725,7 @@ namespace calvaLio.VR
                             listTime.Add(tmpListTime);
 
                             tmpListInfo = "";
-                            list.Add(tmpListItem);
+                            listLog.Add(tmpListItem);
                         }
                     }
                     if (dataArray[i].Length < 1) { continue; }
@@ -753,7 +753,7 @@ namespace calvaLio.VR
                         {
                             if(tmpListItem.Length>1)
                             {
-                                list.Add(tmpListItem);
+                                listLog.Add(tmpListItem);
                             }
 
                             if (tmpListInfo.Length == 0) { tmpListInfo = "完整"; }
@@ -821,7 +821,7 @@ namespace calvaLio.VR
                 //指定下标列不显示，Visible=false
                 this.dataGridViewImport.Columns[5].Visible = false;
                 dataGridViewImport.Rows.Clear();
-                for (int i = 0; i < list.Count; i++)
+                for (int i = 0; i < listLog.Count; i++)
                 {
                     int index = dataGridViewImport.Rows.Add();
                     dataGridViewImport.Rows[index].Cells[0].Value = true;
@@ -1104,7 +1104,7 @@ namespace calvaLio.VR
                         if ((bool)dataGridViewScene.Rows[i].Cells[0].Value)
                         {
                             checkCount++;
-                            string jsonPtsTmp = null;
+                            string ptsStr = null;
                             try
                             {
                                 
@@ -1117,16 +1117,16 @@ namespace calvaLio.VR
                                     if (mac.StartsWith("ERROR")) { mac = "default"; }
 
 
-                                    string ptsObjPath = dataGridViewScene.Rows[i].Cells["template"].Value.ToString();
+                                    string templateName = dataGridViewScene.Rows[i].Cells["template"].Value.ToString();
 
                                     mac = mac.Replace("\n", "");
-                                    jsonPtsTmp = AppConfig.getPtsStr(ptsObjPath,isHDR, mac);
+                                    ptsStr = AppConfig.getPtsStr(templateName,isHDR, mac);
                                     // getPtsStr answers "ERROR" when it has no template for this
                                     // name and key. The .pts file of the same name in
                                     // PATH_TEMPLATES is read instead.
-                                    if (jsonPtsTmp.Equals("ERROR")) {
+                                    if (ptsStr.Equals("ERROR")) {
                                         FilePts templateFile = new FilePts();
-                                       jsonPtsTmp= templateFile.Read(AppConfig.PATH_TEMPLATES + ptsObjPath+".pts");
+                                       ptsStr= templateFile.Read(AppConfig.PATH_TEMPLATES + templateName+".pts");
                                        dataGridViewScene.Rows[i].Cells["status"].Value = "等待拼接";
                                     }
                                 }
@@ -1150,8 +1150,8 @@ namespace calvaLio.VR
                             // The template names its source images with a placeholder prefix.
                             // Turning that into "SV" matches the SV*.jpg files the import writes,
                             // and SAVE_FILE_NAME_STR becomes the scene name.
-                            jsonPtsTmp = jsonPtsTmp.Replace("str_resplace_", "SV");
-                            jsonPtsTmp = jsonPtsTmp.Replace("SAVE_FILE_NAME_STR", dataGridViewScene.Rows[i].Cells[1].Value + "");
+                            ptsStr = ptsStr.Replace("str_resplace_", "SV");
+                            ptsStr = ptsStr.Replace("SAVE_FILE_NAME_STR", dataGridViewScene.Rows[i].Cells[1].Value + "");
 
                             
                             
@@ -1163,7 +1163,7 @@ namespace calvaLio.VR
                                 FileHelper.del(pathScence + AppConfig.PIC+".pts");
                                 FileHelper.del(pathScence + AppConfig.PIC+".jpg");
                                 FileHelper.del(pathScence + AppConfig.PICTMP+ ".pts");
-                                pts.Write(pathScence + AppConfig.PICTMP+ ".pts", jsonPtsTmp);
+                                pts.Write(pathScence + AppConfig.PICTMP+ ".pts", ptsStr);
                             }
                             catch
                             {
@@ -1546,22 +1546,22 @@ namespace calvaLio.VR
                 if (FileHelper.empty(vpath))
                 {
                     int index = e.RowIndex;
-                    string jsonPtsTmp = "";
+                    string ptsStr = "";
                     string mac = FileHelper.fileGetContent(pathScence + "mac.txt");
                     string isHDR = dataGridViewScene.Rows[index].Cells["HDR"].Value.ToString();
                     if (mac.StartsWith("ERROR")) { mac = "default"; }
 
 
-                    string ptsObjPath = dataGridViewScene.Rows[index].Cells[4].Value.ToString();
+                    string templateName = dataGridViewScene.Rows[index].Cells[4].Value.ToString();
 
                     mac = mac.Replace("\n", "");
-                    jsonPtsTmp = AppConfig.getPtsStr(ptsObjPath,isHDR, mac);
-                    if (jsonPtsTmp.Equals("ERROR")) {
+                    ptsStr = AppConfig.getPtsStr(templateName,isHDR, mac);
+                    if (ptsStr.Equals("ERROR")) {
                         dataGridViewScene.Rows[index].Cells["status"].Value = dataGridViewScene.Rows[index].Cells[4].Value + "模板不存在";
                         return;
                     }
 
-                    pts.Write(pathScence + AppConfig.PICTMP+ ".pts", jsonPtsTmp);
+                    pts.Write(pathScence + AppConfig.PICTMP+ ".pts", ptsStr);
                 }
 
                 
@@ -2183,7 +2183,7 @@ creatCmd();
                                 FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + HDRScence + "\\" + AppConfig.HDR, "HDR");
                             }
 
-                            string logStrPath = list[viewIndex];
+                            string logStrPath = listLog[viewIndex];
                             string[] dataArrayPath = logStrPath.Split('\n');
                             foreach (string item in dataArrayPath)
                             {
@@ -2198,9 +2198,9 @@ creatCmd();
                             }
 
                             //写原始日志文件img.log
-                            FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + HDRScence + "\\img.log", list[viewIndex]);
+                            FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + HDRScence + "\\img.log", listLog[viewIndex]);
                             // The block leaves the card log right after its files were copied.
-                            delLogStr(list[viewIndex]);
+                            delLogStr(listLog[viewIndex]);
                         }
                         else
                         {
@@ -2232,7 +2232,7 @@ creatCmd();
                             //重组外部时间信息
                             FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + ScenceID + "\\" + AppConfig.CREAT_TIME, listTime[viewIndex]);
 
-                            string logStr = list[viewIndex];
+                            string logStr = listLog[viewIndex];
                             string[] dataArray = logStr.Split('\n');
 
                             foreach (string item in dataArray)
@@ -2245,8 +2245,8 @@ creatCmd();
                             }
 
                             //写原始日志文件img.log
-                            FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + ScenceID + "\\img.log", list[viewIndex]);
-                            delLogStr(list[viewIndex]);
+                            FileHelper.filePutContet(AppConfig.PHTH_APP_SCENE + ScenceID + "\\img.log", listLog[viewIndex]);
+                            delLogStr(listLog[viewIndex]);
 
                         }
                     }
@@ -2335,7 +2335,7 @@ creatCmd();
                     try
                     {
                         int viewIndex = int.Parse(dataGridViewImport.Rows[i].Cells[5].Value.ToString());
-                        delLogStr(list[viewIndex]);
+                        delLogStr(listLog[viewIndex]);
                         dataGridViewImport.Rows.RemoveAt(viewIndex-jian);
                         jian++;
                     }
