@@ -229,10 +229,6 @@ namespace calvaLio.VR
             dataGridViewList.Rows.Clear();
             try
             {
-                string url2 = AppConfig.API_URL + AppConfig.API_GET_PANOLIST
-                              + "&user=" + UrlEncode(AppConfig.USER)
-                              + "&pass=" + AppConfig.PASS;
-
                 string r = HttpGet(AppConfig.API_URL + AppConfig.API_GET_PANOLIST
                                    + "&user=" + UrlEncode(AppConfig.USER)
                                    + "&pass=" + AppConfig.PASS);
@@ -404,10 +400,10 @@ namespace calvaLio.VR
                     dataGridViewUploadList.Rows[i].Cells[1].Value = "压缩中.";
                     Control.CheckForIllegalCrossThreadCalls = false;
 
-                    string nowPath2 = listForPath[nowIndex];
+                    string nowPath = listForPath[nowIndex];
 
                     string checkErrorResult = null;
-                    if (!nowPath2.ToLower().EndsWith(".jpg") && !nowPath2.ToLower().EndsWith("jpeg"))
+                    if (!nowPath.ToLower().EndsWith(".jpg") && !nowPath.ToLower().EndsWith("jpeg"))
                     {
                         checkErrorResult = "只允许上传JPG或JPEG格式的全景图";
                     }
@@ -416,7 +412,7 @@ namespace calvaLio.VR
                         Image img = null;
                         try
                         {
-                            img = Image.FromFile(nowPath2);
+                            img = Image.FromFile(nowPath);
                             if (img.Height*2 != img.Width)
                             {
                                 checkErrorResult = "全景图的长宽比必须为2:1";
@@ -445,13 +441,11 @@ namespace calvaLio.VR
                     }
                     else
                     {
-                        string toPath2 = nowPath2;
-
                         dataGridViewUploadList.Rows[i].Cells[1].Value = "上传中.";
 
                         string toName = listForName[nowIndex];
 
-                        if (Upload_Request(uploadUrl, toPath2, toName) == 1)
+                        if (Upload_Request(uploadUrl, nowPath, toName) == 1)
                         {
                             isOpenUrlLocal = true;
                             dataGridViewUploadList.Rows[i].Cells[1].Value = "上传成功";
@@ -506,8 +500,8 @@ namespace calvaLio.VR
                 if(newBrowserFrm!=null)
                 {
 
-                    string dt = "http://i.panotour.example/customer.php?c=member&a=design&quanjingid=" + ScenceId + "&extend=show";
-                    newBrowserFrm.LoadNewUrl(dt);
+                    string designUrl = "http://i.panotour.example/customer.php?c=member&a=design&quanjingid=" + ScenceId + "&extend=show";
+                    newBrowserFrm.LoadNewUrl(designUrl);
                     return;
                 }
                 else{
@@ -547,11 +541,11 @@ namespace calvaLio.VR
                 if (sourcePath == null || targetPath == null) return;
 
                 double pictureZoom = Double.Parse("80")/100.0;
-                int pictureZoom2 = Int32.Parse("80");
+                int pictureQuality = Int32.Parse("80");
 
                 Image img = Image.FromFile(sourcePath);
                 Bitmap bitMap = new Bitmap(img, new Size((int) (img.Width*pictureZoom), (int) (img.Height*pictureZoom)));
-                SaveAsJPEG(bitMap, targetPath, pictureZoom2);
+                SaveAsJPEG(bitMap, targetPath, pictureQuality);
                 GC.Collect();
                 sourcePath = null;
                 targetPath = null;
