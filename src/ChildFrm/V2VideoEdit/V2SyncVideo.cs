@@ -94,7 +94,7 @@ namespace calvaLio.ChildFrm.V2VideoEdit
                 // Only the exact 16-bit extremes count as the marker, so a clipped peak that lands
                 // on 32766 is missed; the scan runs from the end, so the last full-scale sample
                 // wins.
-                if (wavIntBuff[i].Equals((Int16)32767) || wavIntBuff[i].Equals((Int16)(-32768)))
+                if (wavIntBuff[i].Equals(Int16.MaxValue) || wavIntBuff[i].Equals(Int16.MinValue))
                 {
                     result = i;
                     break;
@@ -106,19 +106,19 @@ namespace calvaLio.ChildFrm.V2VideoEdit
         public float getSyncFloatTime()
         {
             float result = 0;
-            int tempResult = 0;
+            int markerIndex = 0;
 
             for (int i = (wavIntBuff.Length - 1); i > 0; i--)
             {
-                if (wavIntBuff[i].Equals((Int16)32767) || wavIntBuff[i].Equals((Int16)(-32768)))
+                if (wavIntBuff[i].Equals(Int16.MaxValue) || wavIntBuff[i].Equals(Int16.MinValue))
                 {
-                    tempResult = i;
+                    markerIndex = i;
                     break;
                 }
             }
             // The index is divided by SampleRate * 6 and scaled by the file's total milliseconds,
             // so this needs readWavByte(offset, path) to have run first to set waveSourceData.
-            result = tempResult / (waveSourceData.WaveFormat.SampleRate * 6f) * (float)waveSourceData.TotalTime.TotalMilliseconds;
+            result = markerIndex / (waveSourceData.WaveFormat.SampleRate * 6f) * (float)waveSourceData.TotalTime.TotalMilliseconds;
             return result;
         }
         public void readWavFloat(int offset, String path, int length)

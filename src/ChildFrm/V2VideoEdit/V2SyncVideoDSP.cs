@@ -22,7 +22,7 @@ namespace calvaLio.ChildFrm.V2VideoEdit
             return Expectation;
         }
 
-        public static float getStandardDeviation(float Expectation, float[] tempData, int length)
+        public static float getVariance(float Expectation, float[] tempData, int length)
         {
             float Variance = 0;
             for (int i = 0; i < length; i++)
@@ -52,8 +52,8 @@ namespace calvaLio.ChildFrm.V2VideoEdit
                 multiplyComponent[i] = tempDataMain[i] * tempDataSub[i];
             }
             float conv = getExpectation(multiplyComponent, multiplyComponent.Length);
-            float mainVariance = getStandardDeviation(mainExpectation, tempDataMain, tempDataMain.Length);
-            float subVariance = getStandardDeviation(subExpectation, tempDataSub, tempDataSub.Length);
+            float mainVariance = getVariance(mainExpectation, tempDataMain, tempDataMain.Length);
+            float subVariance = getVariance(subExpectation, tempDataSub, tempDataSub.Length);
             // Pearson correlation, E[xy] - E[x]E[y] over sqrt(var x * var y); a constant series
             // gives a zero variance and a non-finite result.
             float Corrcoef = (conv - (mainExpectation * subExpectation)) / (float)Math.Sqrt(mainVariance * subVariance);
