@@ -694,10 +694,9 @@ namespace calvaLio.VR
                 int tmp_scene_num = 0;
                 string[] coordinate;
                 string strPath = "";
-                int lengthTmpStr = dataArray.Length;
                 progressBar1.Value = 0;
                 progressBar1.Minimum = 0;
-                progressBar1.Maximum = lengthTmpStr;
+                progressBar1.Maximum = dataArray.Length;
                 progressBar1.Show();
                 // listLog, listName, listTime and listInfo are parallel: index n in each belongs to
                 // the same scene. showImportList stores n in the hidden column 5.
