@@ -564,7 +564,7 @@ namespace calvaLio.ChildFrm.V2Live
             int port = V2CameraInitialize.GetRunningPort();
             // Port 7979 marks the newer hardware camera. IsNewPort then decides whether
             // GetTemplate reads the MAC over 8091 (GetCameraMacV2) or 8090 (GetCameraMac).
-            if (port == 7979)
+            if (port == V2CameraInitialize.NEW_PORT)
             {
                 //新硬件版的相机
                 this.IsNewPort = true;
@@ -1128,7 +1128,7 @@ namespace calvaLio.ChildFrm.V2Live
             store_HardDiskSpace = GetStoreSpace(AppConfig.PHTH_DISK.Substring(0, 1));
             store_HardDiskSpace /= 1024;
 
-            this.labelStoreSpace.Text = "录制空间剩余：" + Convert.ToDouble(store_HardDiskSpace).ToString("0.00") + "GB";
+            this.labelStoreSpace.Text = "录制空间剩余：" + store_HardDiskSpace.ToString("0.00") + "GB";
 
         }
         private void SetLossPacket()
