@@ -378,11 +378,11 @@ namespace calvaLio.AlertFrm
                 stream = Web_Response.GetResponseStream();
 
                 byte[] bArr = new byte[1024];
-                int size = stream.Read(bArr, 0, (int)bArr.Length);
+                int size = stream.Read(bArr, 0, bArr.Length);
                 while (size > 0)
                 {
                     fs.Write(bArr, 0, size);
-                    size = stream.Read(bArr, 0, (int)bArr.Length);
+                    size = stream.Read(bArr, 0, bArr.Length);
                 }
                 fs.Close();
                 stream.Close();
@@ -510,7 +510,7 @@ namespace calvaLio.AlertFrm
                     
                     long length =Web_Response.ContentLength;
                     long position = 0;
-                    int size = stream.Read(bArr, 0, (int)bArr.Length);
+                    int size = stream.Read(bArr, 0, bArr.Length);
                     while (size > 0)
                     {
                         fs.Write(bArr, 0, size);
@@ -521,7 +521,7 @@ namespace calvaLio.AlertFrm
                             setTitle(index + " (" + DoubleToString((System.Convert.ToDouble(position) / length) * 100) + "%)");
                             System.Windows.Forms.Application.DoEvents();
                         }
-                        size = stream.Read(bArr, 0, (int)bArr.Length);
+                        size = stream.Read(bArr, 0, bArr.Length);
                     }
                     fs.Close();
                     stream.Close();
