@@ -145,10 +145,10 @@ namespace calvaLio.AlertFrm
             {
                 // The backup stays on the drive of the source file. For example, "D:\cam\a.jpg"
                 // goes to "D:\BAK\<dir>\a.jpg".
-                string d = filePath.Substring(0, 1) + ":\\BAK\\" + dir + "\\";
+                string bakDir = filePath.Substring(0, 1) + ":\\BAK\\" + dir + "\\";
                 FileInfo fi = new FileInfo(filePath);
-                FileHelper.creat(d);
-                FileHelper.cut(filePath, d + fi.Name);
+                FileHelper.creat(bakDir);
+                FileHelper.cut(filePath, bakDir + fi.Name);
             }
         }
 
@@ -176,9 +176,9 @@ namespace calvaLio.AlertFrm
                     nowV2Scene.addVideoToTemp(index, File.Exists(des) ? des : file);
                 }
             }
-            List<string>[] tt = nowV2Scene.video_path_tmp;
+            List<string>[] copies = nowV2Scene.video_path_tmp;
             nowV2Scene.video_path_tmp = nowV2Scene.video_path;
-            nowV2Scene.video_path = tt;
+            nowV2Scene.video_path = copies;
         }
 
         void moveMuliVideo(V2Scene v2Scene)
@@ -378,11 +378,11 @@ namespace calvaLio.AlertFrm
                 stream = Web_Response.GetResponseStream();
 
                 byte[] bArr = new byte[1024];
-                int size = stream.Read(bArr, 0, bArr.Length);
-                while (size > 0)
+                int bytesRead = stream.Read(bArr, 0, bArr.Length);
+                while (bytesRead > 0)
                 {
-                    fs.Write(bArr, 0, size);
-                    size = stream.Read(bArr, 0, bArr.Length);
+                    fs.Write(bArr, 0, bytesRead);
+                    bytesRead = stream.Read(bArr, 0, bArr.Length);
                 }
                 fs.Close();
                 stream.Close();
@@ -510,10 +510,10 @@ namespace calvaLio.AlertFrm
                     
                     long length =Web_Response.ContentLength;
                     long position = 0;
-                    int size = stream.Read(bArr, 0, bArr.Length);
-                    while (size > 0)
+                    int bytesRead = stream.Read(bArr, 0, bArr.Length);
+                    while (bytesRead > 0)
                     {
-                        fs.Write(bArr, 0, size);
+                        fs.Write(bArr, 0, bytesRead);
                         position = fs.Position;
                         if (position > 0)
                         {
@@ -521,7 +521,7 @@ namespace calvaLio.AlertFrm
                             setTitle(index + " (" + DoubleToString((System.Convert.ToDouble(position) / length) * 100) + "%)");
                             System.Windows.Forms.Application.DoEvents();
                         }
-                        size = stream.Read(bArr, 0, bArr.Length);
+                        bytesRead = stream.Read(bArr, 0, bArr.Length);
                     }
                     fs.Close();
                     stream.Close();
