@@ -267,11 +267,11 @@ namespace calvaLio.ChildFrm.V2Live
             V2iniFileOperation.INIWriteValue(CurrentPath + SetttingFile, "audio", "bitrate", Parameters.aduio_bitrate);
 
             //设置生成的virtual 360 video 分辨率
-            string[] xx = Parameters.resolution.Split('*');
+            string[] resolution = Parameters.resolution.Split('*');
             // The resolution is stored as "width*height" and rewritten in the INI size form. For
-            // example, "3840*1920" becomes "@Size(3840 1920)". A value without '*' makes xx[1]
+            // example, "3840*1920" becomes "@Size(3840 1920)". A value without '*' makes resolution[1]
             // throw.
-            V2iniFileOperation.INIWriteValue(CurrentPath + SetttingFile, "encoder", "res", "@Size(" + xx[0] + " " + xx[1] + ")");
+            V2iniFileOperation.INIWriteValue(CurrentPath + SetttingFile, "encoder", "res", "@Size(" + resolution[0] + " " + resolution[1] + ")");
 
             //设置生成的virtual 360 video 帧率
             V2iniFileOperation.INIWriteValue(CurrentPath + SetttingFile, "encoder", "fps", Parameters.frame_rate);
@@ -389,9 +389,9 @@ namespace calvaLio.ChildFrm.V2Live
         private string GetCameraMacV2()
         {
             string resString = "";
-            string get_url = "";
-            get_url = this.HttpGet("http://192.168.16.1:8091/cgi-bin/GetMac.cgi");
-            string[] tmp_split = get_url.Split(' ');
+            string reply = "";
+            reply = this.HttpGet("http://192.168.16.1:8091/cgi-bin/GetMac.cgi");
+            string[] tmp_split = reply.Split(' ');
             int i = 0;
             // i is incremented before the test, so after the break it points one past the matching
             // token. The MAC is taken to be the word that follows the first word containing
@@ -414,14 +414,14 @@ namespace calvaLio.ChildFrm.V2Live
         private string GetCameraMac()
         {
             string resString = "";
-            string get_url = "";
-            get_url = this.HttpGet("http://192.168.16.1:8090/goform/http_getwaninfo");
-            if (get_url != "")
+            string reply = "";
+            reply = this.HttpGet("http://192.168.16.1:8090/goform/http_getwaninfo");
+            if (reply != "")
             {
                 JObject jsonResult;
                 try
                 {
-                    jsonResult = JObject.Parse(get_url);
+                    jsonResult = JObject.Parse(reply);
 
                 }
                 catch (Exception e)
@@ -451,7 +451,7 @@ namespace calvaLio.ChildFrm.V2Live
         /// </summary>
         private string GetTemplate()
         {
-            string str = "";
+            string templatePath = "";
             if (IsNewPort)
             {
                 this.mac = GetCameraMacV2();
@@ -462,10 +462,10 @@ namespace calvaLio.ChildFrm.V2Live
             }
             if (this.mac != null)
             {
-                str = V2Template.getInstance().getTemplatePath(mac);
+                templatePath = V2Template.getInstance().getTemplatePath(mac);
 
             }
-            return str;
+            return templatePath;
 
         }
         #region
@@ -560,7 +560,7 @@ namespace calvaLio.ChildFrm.V2Live
         #region 启动直播
         private void CameraOperationCallbcak()
         {
-            bool flootr = true;
+            bool connecting = true;
             int port = V2CameraInitialize.GetRunningPort();
             // Port 7979 marks the newer hardware camera. IsNewPort then decides whether
             // GetTemplate reads the MAC over 8091 (GetCameraMacV2) or 8090 (GetCameraMac).
@@ -584,7 +584,7 @@ namespace calvaLio.ChildFrm.V2Live
                 // CameraConnectFailed, see the latest instance.
                 this.Camera.RegistReceiveEvent();
                 int times = 0;
-                while (flootr)
+                while (connecting)
                 {
                     if (this.IsHandleCreated)
                     {
@@ -606,7 +606,7 @@ namespace calvaLio.ChildFrm.V2Live
                                     this.BeginInvoke(new Action(() => CameraInitSuccess()));
                                     StartLive();
                                 }
-                                flootr = false;
+                                connecting = false;
                                 break;
                             }
                         case V2CameraInitialize.Result.CameraIsInitializingFail:
@@ -621,7 +621,7 @@ namespace calvaLio.ChildFrm.V2Live
                                     {
                                         this.BeginInvoke(new Action(() => CameraInitFailed()));
                                     }
-                                    flootr = false;
+                                    connecting = false;
                                 }
                                 break;
                             }
@@ -633,7 +633,7 @@ namespace calvaLio.ChildFrm.V2Live
                                     {
                                         this.BeginInvoke(new Action(() => CameraConnectFailed()));
                                     }
-                                    flootr = false;
+                                    connecting = false;
                                 }
                                 break;
                             }
@@ -678,19 +678,19 @@ namespace calvaLio.ChildFrm.V2Live
             Thread.Sleep(500);
 
             this.presenter.setErrorTitle("相机连接失败");
-            string cam = "";
+            string offlineLenses = "";
             // Assumes exactly four camera entries. Disconnected ones are listed 1-based, so lenses
             // 0 and 2 down gives "1号 3号 ".
             for (int i = 0; i < 4; i++)
             {
                 this.presenter.setErrorCameraSx(i, !Camera.camera[i].TCP.connected);
                 if (!Camera.camera[i].TCP.connected)
-                    cam = cam + (i + 1).ToString() + "号 ";
+                    offlineLenses = offlineLenses + (i + 1).ToString() + "号 ";
             }
             this.pictureBoxWaitingFlag.Hide();
             this.labelWaitingFlag.Text = "";
             this.presenter.setConnectHint("");
-            this.presenter.setErrorInfo(cam + "相机无法成功连接，请确保网线或Wi-Fi正确连接(相机底部绿灯亮则表示网线正常连接)或者重启相机后重试(可长按开机键15秒或者按底部reset重启相机)");
+            this.presenter.setErrorInfo(offlineLenses + "相机无法成功连接，请确保网线或Wi-Fi正确连接(相机底部绿灯亮则表示网线正常连接)或者重启相机后重试(可长按开机键15秒或者按底部reset重启相机)");
         }
         private bool isRunning()
         {
@@ -754,16 +754,16 @@ namespace calvaLio.ChildFrm.V2Live
                 return;
             }
             this.appContainerLiveWindow.Visible = false;
-            ProcessStartInfo process = new ProcessStartInfo();
-            process.FileName = CurrentPath + AppConfig.NAME_VIDEO_LIVE;
+            ProcessStartInfo startInfo = new ProcessStartInfo();
+            startInfo.FileName = CurrentPath + AppConfig.NAME_VIDEO_LIVE;
             // The archive path is passed quoted as the only argument. The working directory is
             // the streamer folder so it finds config.dat and setting.ini there.
-            process.Arguments = "\"" + filePath + "\"";
-            process.UseShellExecute = false;
-            process.WorkingDirectory = CurrentPath;
-            process.CreateNoWindow = true;
+            startInfo.Arguments = "\"" + filePath + "\"";
+            startInfo.UseShellExecute = false;
+            startInfo.WorkingDirectory = CurrentPath;
+            startInfo.CreateNoWindow = true;
 
-            Process.Start(process);
+            Process.Start(startInfo);
         }
         /// <summary>
         /// 嵌入Window对象
