@@ -533,19 +533,17 @@ namespace calvaLio.ChildFrm.V2FrmAll
                 //loading
                 foreach (V2Scene item in DicSence)
                 {
-                    V2Scene temp = item;
-
                     svUserControl tempSvUserCotrl = new svUserControl(flowLayoutPanel_fileView, getInputFileType(), new EventHandler(OnSenceDelete));
 
 
 
                     // A scene already in the stitch queue is shown through the queued instance, so
                     // its waiting or stitching label matches the stitcher's state.
-                    V2Scene temp2 = V2Stitcher.getInstance().list.FirstOrDefault(m => m.ID == temp.ID);
-                    if (temp2 == null)
-                        tempSvUserCotrl.setV2Scene(temp);
+                    V2Scene queuedScene = V2Stitcher.getInstance().list.FirstOrDefault(m => m.ID == item.ID);
+                    if (queuedScene == null)
+                        tempSvUserCotrl.setV2Scene(item);
                     else
-                        tempSvUserCotrl.setV2Scene(temp2);
+                        tempSvUserCotrl.setV2Scene(queuedScene);
 
                     // Controls are built on this worker thread but added to the panel only through
                     // Invoke on the UI thread.
@@ -555,19 +553,19 @@ namespace calvaLio.ChildFrm.V2FrmAll
                         {
                             flowLayoutPanel_fileView.Controls.Add(tempSvUserCotrl);
                             lock (listShowThumb) listShowThumb.Add(tempSvUserCotrl);
-                            tempSvUserCotrl.v2Scene = temp;
-                            tempSvUserCotrl.v2Scene.ID = temp.ID;
+                            tempSvUserCotrl.v2Scene = item;
+                            tempSvUserCotrl.v2Scene.ID = item.ID;
                             tempSvUserCotrl.HideButtons(false);
                             tempSvUserCotrl.ButtonCombineClicked += new svUserControl.BtnClickHandle(OnCombineClick);
                             tempSvUserCotrl.SenceNameChanged += new svUserControl.BtnClickHandle(OnSenseNameChanged);
                             tempSvUserCotrl.ButtonEditClicked += new svUserControl.BtnClickHandle(OnEditClick);
                             tempSvUserCotrl.Margin = new Padding(26, 6, 26, 6);
 
-                            if (temp2 == null || temp2.StitcherStateFlag == V2Scene.StitcherState.None)
+                            if (queuedScene == null || queuedScene.StitcherStateFlag == V2Scene.StitcherState.None)
                                 tempSvUserCotrl.reflable(string.Empty);
-                            else if (temp2.StitcherStateFlag == V2Scene.StitcherState.Waiting)
+                            else if (queuedScene.StitcherStateFlag == V2Scene.StitcherState.Waiting)
                                 tempSvUserCotrl.reflable("等待");
-                            else if (temp2.StitcherStateFlag == V2Scene.StitcherState.Doing)
+                            else if (queuedScene.StitcherStateFlag == V2Scene.StitcherState.Doing)
                                 tempSvUserCotrl.reflable("正在拼接");
 
                             // Repainting and pumping messages after every add lets the page fill
@@ -827,15 +825,15 @@ namespace calvaLio.ChildFrm.V2FrmAll
             {
                 if (camList[i].type == type)
                 {
-                    svUserControl temp = new svUserControl(flowLayoutPanel_fileView, type, new EventHandler(OnSenceDelete));
-                    V2Scene temp2 = V2Stitcher.getInstance().list.FirstOrDefault(m => m.ID == camList[i].ID);
-                    if (temp2 == null)
-                        temp.setV2Scene(camList[i]);
+                    svUserControl sceneControl = new svUserControl(flowLayoutPanel_fileView, type, new EventHandler(OnSenceDelete));
+                    V2Scene queuedScene = V2Stitcher.getInstance().list.FirstOrDefault(m => m.ID == camList[i].ID);
+                    if (queuedScene == null)
+                        sceneControl.setV2Scene(camList[i]);
                     else
-                        temp.setV2Scene(temp2);
-                    temp.HideButtons(true);
-                    temp.ButtonCombineClicked += new svUserControl.BtnClickHandle(OnCombineClick);
-                    temp.ButtonEditClicked += new svUserControl.BtnClickHandle(OnEditClick);
+                        sceneControl.setV2Scene(queuedScene);
+                    sceneControl.HideButtons(true);
+                    sceneControl.ButtonCombineClicked += new svUserControl.BtnClickHandle(OnCombineClick);
+                    sceneControl.ButtonEditClicked += new svUserControl.BtnClickHandle(OnEditClick);
 
                     if (IsHandleCreated)
                     {
@@ -845,16 +843,16 @@ namespace calvaLio.ChildFrm.V2FrmAll
                             // panel while the control is added.
                             lock (flowLayoutPanel_fileView)
                             {
-                                flowLayoutPanel_fileView.Controls.Add(temp);
-                                temp.Margin = new Padding(26, 6, 26, 6);
-                                lock (listShowThumb) listShowThumb.Add(temp);
+                                flowLayoutPanel_fileView.Controls.Add(sceneControl);
+                                sceneControl.Margin = new Padding(26, 6, 26, 6);
+                                lock (listShowThumb) listShowThumb.Add(sceneControl);
 
-                                if (temp2 == null || temp2.StitcherStateFlag == V2Scene.StitcherState.None)
-                                    temp.reflable(String.Empty);
-                                else if (temp2.StitcherStateFlag == V2Scene.StitcherState.Waiting)
-                                    temp.reflable("等待");
-                                else if (temp2.StitcherStateFlag == V2Scene.StitcherState.Doing)
-                                    temp.reflable("正在拼接");
+                                if (queuedScene == null || queuedScene.StitcherStateFlag == V2Scene.StitcherState.None)
+                                    sceneControl.reflable(String.Empty);
+                                else if (queuedScene.StitcherStateFlag == V2Scene.StitcherState.Waiting)
+                                    sceneControl.reflable("等待");
+                                else if (queuedScene.StitcherStateFlag == V2Scene.StitcherState.Doing)
+                                    sceneControl.reflable("正在拼接");
 
                                 Refresh();
                                 Application.DoEvents();
