@@ -218,21 +218,21 @@ namespace calvaLio.ChildFrm.V2FrmAll
             // OK, and returns otherwise.
             if (isRoot)
             {
-                string str;
+                string folderName;
                 while (true)
                 {
-                    str = FolderFrm.show("请输入新建文件夹名称", "提示");
-                    if (str.Length == 0) return;
-                    if (str.Length > 50)
+                    folderName = FolderFrm.show("请输入新建文件夹名称", "提示");
+                    if (folderName.Length == 0) return;
+                    if (folderName.Length > 50)
                     {
                         if (DialogResult.OK == MessageBox.Show("名称长度请不要超过50个字符", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error)) continue;
 
                     }
-                    List<V2ListObj> dir1 = V2List.getInstance().getList(getInputFileType());
+                    List<V2ListObj> folders = V2List.getInstance().getList(getInputFileType());
                     bool exists = false;
-                    foreach (var item in dir1)
+                    foreach (var item in folders)
                     {
-                        if (item.name.Equals(str))
+                        if (item.name.Equals(folderName))
                         {
                             if (DialogResult.OK == MessageBox.Show("该文件夹已存在,请重新输入", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error))
                             {
@@ -245,7 +245,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                     if (exists) continue;
                     break;
                 }
-                V2List.getInstance().addFolder(str, getInputFileType());
+                V2List.getInstance().addFolder(folderName, getInputFileType());
             }
             loadData();
         }
@@ -410,9 +410,9 @@ namespace calvaLio.ChildFrm.V2FrmAll
                             // the list then shows whatever sceneList still holds.
                             cam.scan();
                         }
-                        catch (Exception ss)
+                        catch (Exception ex)
                         {
-                            FileHelper.logE("cam.scan : " + ss);
+                            FileHelper.logE("cam.scan : " + ex);
                         }
                         threadShowData = new Thread(new ParameterizedThreadStart(ThreadShow));
                         threadShowData.IsBackground = true;
@@ -618,14 +618,14 @@ namespace calvaLio.ChildFrm.V2FrmAll
             {
                 svUserControl[] objs = flowLayoutPanel_fileView.Controls.OfType<svUserControl>().ToArray();
                 // Uses Current.Name, so a folder must be open.
-                var dic = V2List.getInstance().getV2SceneList(this.Current.Name, getInputFileType());
+                var scenes = V2List.getInstance().getV2SceneList(this.Current.Name, getInputFileType());
                 if (checkBoxCheckALL.CheckState == CheckState.Checked)
                 {
                     foreach (var UC in objs)
                     {
                         UC.IsChecked = true;
                     }
-                    foreach (var item in dic)
+                    foreach (var item in scenes)
                     {
                         item.isChecked = true;
                     }
@@ -636,7 +636,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                     {
                         UC.IsChecked = false;
                     }
-                    foreach (var item in dic)
+                    foreach (var item in scenes)
                     {
                         item.isChecked = false;
                     }
@@ -689,14 +689,14 @@ namespace calvaLio.ChildFrm.V2FrmAll
                 MessageBox.Show("V2Scene view is null");
                 return;
             }
-            svUserControl tempobj = new svUserControl();
+            svUserControl savedView = new svUserControl();
             Console.WriteLine("old value is:" + v2Scene.fileName);
             v2Scene.fileName = v2Scene.view.ControlSceneName;
             Console.WriteLine("new value is:" + v2Scene.fileName);
-            tempobj = v2Scene.view;
+            savedView = v2Scene.view;
             v2Scene.view = null;
             V2List.getInstance().updateName(v2Scene);
-            v2Scene.view = tempobj;
+            v2Scene.view = savedView;
         }
 
         /// <summary>
@@ -774,17 +774,17 @@ namespace calvaLio.ChildFrm.V2FrmAll
         {
             isShowDataing = true;
             string type = str.ToString();
-            var back1 = backupCameraFile.sceneList
+            var scenes = backupCameraFile.sceneList
                     .Where(m => !m.isStitched()
                         && m.Model != V2Scene.SceneModel.Wifi
                         && m.type == type);
 
-            setRecordCount(back1.Count());
+            setRecordCount(scenes.Count());
 
             threadThumb = new Thread(new ThreadStart(threadShowThumb));
             threadThumb.Start();
 
-            reflashControlToPanel(back1.Skip(getPageIndex() * getPageSize()).Take(getPageSize()).ToList(), type);
+            reflashControlToPanel(scenes.Skip(getPageIndex() * getPageSize()).Take(getPageSize()).ToList(), type);
 
             isShowDataing = false;
         }
@@ -798,17 +798,17 @@ namespace calvaLio.ChildFrm.V2FrmAll
             isShowDataing = true;
             string type = str.ToString();
 
-            var pano1 = cam.sceneList
+            var scenes = cam.sceneList
                     .Where(m => !m.isStitched()
                         && m.Model != V2Scene.SceneModel.Wifi
                         && m.type == type);
 
-            setRecordCount(pano1.Count());
+            setRecordCount(scenes.Count());
 
             threadThumb = new Thread(new ThreadStart(threadShowThumb));
             threadThumb.Start();
 
-            reflashControlToPanel(pano1.Skip(getPageIndex() * getPageSize()).Take(getPageSize()).ToList(), type);
+            reflashControlToPanel(scenes.Skip(getPageIndex() * getPageSize()).Take(getPageSize()).ToList(), type);
 
             isShowDataing = false;
         }
@@ -977,7 +977,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
             {
                 ListViewItem selectedFile = listViewFile.FocusedItem;
                 if (selectedFile == null) return;
-                var dic = V2List.getInstance().getV2SceneList(selectedFile.Name, getInputFileType());
+                var scenes = V2List.getInstance().getV2SceneList(selectedFile.Name, getInputFileType());
                 if (listViewFile.SelectedItems.Count < 1 || selectedFile.ImageIndex == 1) return;
                 if (CheckIsDefaultFolder(selectedFile.Text))
                 {
@@ -987,7 +987,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                 if (selectedFile.ImageIndex == 0)
                 {
 
-                    if (dic.Count > 0)
+                    if (scenes.Count > 0)
                     {
                         MessageBox.Show("该目录包含全景，不能直接删除！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
@@ -1178,10 +1178,10 @@ namespace calvaLio.ChildFrm.V2FrmAll
             }
             else
             {
-                V2ListObj temp = new V2ListObj();
+                V2ListObj target = new V2ListObj();
                 List<V2ListObj> dic1 = V2List.getInstance().getList(getInputFileType());
-                temp.id = V2SortFrm.show(getInputFileType());
-                if (temp.id == null || temp.id == "")
+                target.id = V2SortFrm.show(getInputFileType());
+                if (target.id == null || target.id == "")
                 {
                     return;
                 }
@@ -1204,7 +1204,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                                     GlobalTempSvUserCtrl = u.v2Scene.view;
                                     u.v2Scene.view = null;
                                 }
-                                V2List.getInstance().moveV2Scene(u.v2Scene.ID, temp.id);
+                                V2List.getInstance().moveV2Scene(u.v2Scene.ID, target.id);
                                 flowLayoutPanel_fileView.Controls.Remove(u);
                                 u.v2Scene.view = GlobalTempSvUserCtrl;
                             }
@@ -1216,7 +1216,7 @@ namespace calvaLio.ChildFrm.V2FrmAll
                                     GlobalTempSvUserCtrl = u.v2Scene.view;
                                     u.v2Scene.view = null;
                                 }
-                                V2List.getInstance().addV2Scene(temp.id, u.v2Scene);
+                                V2List.getInstance().addV2Scene(target.id, u.v2Scene);
                                 u.v2Scene.view = GlobalTempSvUserCtrl;
                             }
                         }
@@ -1279,9 +1279,9 @@ namespace calvaLio.ChildFrm.V2FrmAll
             }
             else
             {
-                V2ListObj temp = new V2ListObj();
-                temp.id = V2SortFrm.show(getInputFileType());
-                if (temp.id == null || temp.id == "")
+                V2ListObj target = new V2ListObj();
+                target.id = V2SortFrm.show(getInputFileType());
+                if (target.id == null || target.id == "")
                 {
                     return;
                 }
@@ -1292,14 +1292,14 @@ namespace calvaLio.ChildFrm.V2FrmAll
                 }
                 else
                 {
-                    int i = getSelectSceneCount(list);
-                    if (i == 0)
+                    int selected = getSelectSceneCount(list);
+                    if (selected == 0)
                     {
                         MessageBox.Show("未选中任何场景");
                         return;
                     }
                 }
-                add2Progressbar(temp, list);
+                add2Progressbar(target, list);
             }
         }
         #endregion
@@ -1397,22 +1397,22 @@ namespace calvaLio.ChildFrm.V2FrmAll
 
             if (mFolderBrowserDialog.ShowDialog() == DialogResult.OK)//弹出并判断用户的输入是否为确认信息
             {
-                DirectoryInfo mlda = new DirectoryInfo(mFolderBrowserDialog.SelectedPath);
+                DirectoryInfo folder = new DirectoryInfo(mFolderBrowserDialog.SelectedPath);
                 try
                 {
-                    V2Scene temp = new V2Scene(mlda.FullName);
+                    V2Scene scene = new V2Scene(folder.FullName);
 
-                    if (temp.type == "图片" || temp.type == "视频")
+                    if (scene.type == "图片" || scene.type == "视频")
                     {
-                        V2List.getInstance().addV2Scene(V2SortFrm.show(getInputFileType()), temp);
+                        V2List.getInstance().addV2Scene(V2SortFrm.show(getInputFileType()), scene);
                     }
                     else
                         MessageBox.Show("无效文件数据");
 
                 }
-                catch (Exception xx)
+                catch (Exception ex)
                 {
-                    Console.WriteLine("导入工具：" + xx.ToString());
+                    Console.WriteLine("导入工具：" + ex.ToString());
                 }
 
             }
