@@ -22,7 +22,7 @@ namespace calvaLio.ChildFrm.V2BaseFrm
     /// </summary>
     public class V2DialogCommSocket
     {
-        private String path2 = AppConfig.BrasatoTool64_PATH + "port.txt";
+        private String portFile = AppConfig.BrasatoTool64_PATH + "port.txt";
 
         public delegate void SocketHandler(Object obj);
 
@@ -165,7 +165,7 @@ namespace calvaLio.ChildFrm.V2BaseFrm
                         allDone.Reset();
                         Console.WriteLine("Waiting for a connection...");
                         serverObj.server.BeginAccept(new AsyncCallback(AcceptCallback), serverObj.server);
-                        File.WriteAllText(path2, port.ToString());
+                        File.WriteAllText(portFile, port.ToString());
                         allDone.WaitOne();
                     }
                     catch (Exception ex)
@@ -246,14 +246,14 @@ namespace calvaLio.ChildFrm.V2BaseFrm
         private void OnRecive(object state)
         {
             List<StateObject> PreClients = (List<StateObject>)state;
-            var thisthread = (List<StateObject>)state;
+            var ownClients = (List<StateObject>)state;
             while (true)
             {
                 if (serverObj.server == null)
                 {
                     return;
                 }
-                PreClients = thisthread.ToList<StateObject>();
+                PreClients = ownClients.ToList<StateObject>();
                 foreach (StateObject s in PreClients)
                 {
                     if (s.workSocket != null && s.workSocket.Connected)
@@ -268,7 +268,7 @@ namespace calvaLio.ChildFrm.V2BaseFrm
                         catch (Exception)
                         {
                             s.workSocket.Close();
-                            thisthread.Remove(s);
+                            ownClients.Remove(s);
                         }
                     }
                     else
