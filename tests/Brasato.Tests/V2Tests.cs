@@ -185,7 +185,7 @@ namespace Brasato.Tests
     }
 
     /// <summary>
-    /// Issue [v2]: home, folders, camera scan, import, scenes in a folder, beta import.
+    /// Home, folders, camera scan, import, scenes in a folder, beta import.
     /// </summary>
     public class V2Tests : V2Screen
     {
