@@ -472,7 +472,7 @@ namespace calvaLio.ChildFrm.V2Live
         private void SetConfigFileV2()
         {
 
-            string tempPath = GetTemplate();
+            string templatePath = GetTemplate();
             string proFile = CurrentPath + ConfigFile;
             FileHelper.del(proFile);
             // Four path entries follow the four RTSP lens streams in order 1 to 4, and the
@@ -484,7 +484,7 @@ namespace calvaLio.ChildFrm.V2Live
                 "\"" + this.CameraRTSP2 + "\"",
                 "\"" + this.CameraRTSP3 + "\"",
                 "\"" + this.CameraRTSP4 + "\"",
-                "\"" + tempPath + "\"");
+                "\"" + templatePath + "\"");
         
             pro2 = string.Format(pro2,
                 "\"\"",
@@ -508,7 +508,7 @@ namespace calvaLio.ChildFrm.V2Live
         private void SetConfigFile()//产生配置文件
         {
 
-            string tempPath = GetTemplate();
+            string templatePath = GetTemplate();
             string proFile = CurrentPath + ConfigFile;
             FileHelper.del(proFile);//文件删除
             string pro4 = "path={0}\r\npath={1}\r\npath={2}\r\npath={3}\r\ntemplate={4}\r\n";
@@ -518,7 +518,7 @@ namespace calvaLio.ChildFrm.V2Live
                 "\"" + this.CameraRTSP2 + "\"",
                 "\"" + this.CameraRTSP3 + "\"",
                 "\"" + this.CameraRTSP4 + "\"",
-                "\"" + tempPath + "\"");
+                "\"" + templatePath + "\"");
             pro2 = string.Format(pro2,
                 "\"\"",
                 "",
