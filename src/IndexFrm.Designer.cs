@@ -120,7 +120,7 @@ namespace calvaLio
             this.listView1.Size = new System.Drawing.Size(1003, 539);
             this.listView1.TabIndex = 2;
             this.listView1.UseCompatibleStateImageBehavior = false;
-            this.listView1.DoubleClick += new System.EventHandler(this.listView1_SelectedIndexChanged);
+            this.listView1.DoubleClick += new System.EventHandler(this.listView1_DoubleClick);
             // 
             // panel5
             // 

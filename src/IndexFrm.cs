@@ -357,7 +357,7 @@ namespace calvaLio
         /// This is wired to DoubleClick. It dispatches on ImageIndex: 0 opens a folder, 1 returns
         /// to root, anything else is a tour.
         /// </summary>
-        private void listView1_SelectedIndexChanged(object sender, EventArgs e)
+        private void listView1_DoubleClick(object sender, EventArgs e)
         {
             var fItem = listView1.FocusedItem;
             if (fItem == null)

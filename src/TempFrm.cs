@@ -136,10 +136,7 @@ namespace calvaLio
         }
 
 
-        /// <summary>
-        /// Wired to DoubleClick in the designer, despite the name.
-        /// </summary>
-        private void listView1_Click(object sender, EventArgs e)
+        private void listView1_DoubleClick(object sender, EventArgs e)
         {
             ListViewItem cItem = listView1.FocusedItem;
             DataRow datarow = (DataRow)cItem.Tag;

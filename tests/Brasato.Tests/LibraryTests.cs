@@ -118,7 +118,7 @@ namespace Brasato.Tests
         {
             lv.FocusedItem = item;
             item.Selected = true;
-            UI.Call(lv.FindForm(), lv.FindForm() is TempFrm ? "listView1_Click" : "listView1_SelectedIndexChanged", lv, EventArgs.Empty);
+            UI.Call(lv.FindForm(), "listView1_DoubleClick", lv, EventArgs.Empty);
         }
 
         private void select(string name)
