@@ -178,24 +178,23 @@ namespace calvaLio
             isRoot = false;
             plBtn.Visible = false;
             var folderName = lvi.Name.ToString();
-            var txt = "返回根目录";
             listView1.Items.Clear();
             imageList1.Images.Clear();
             imageList1.Images.Add(Properties.Resources.Folder);
             imageList1.Images.Add(Properties.Resources.OpenFolder);
             imageList1.Images.Add(Properties.Resources.Load);
             var item = new ListViewItem();
-            item.Text = txt;
+            item.Text = "返回根目录";
             // The back entry carries the folder id in its Name, which reLoadData relies on.
             item.Name = folderName;
             item.ImageIndex = 1;
             listView1.Items.Add(item);
             var p = new Quanjing();
-            var items1 = p.GetListBySort(folderName);
+            var items = p.GetListBySort(folderName);
 
-            for (var k = 0; k < items1.Rows.Count; k++)
+            for (var k = 0; k < items.Rows.Count; k++)
             {
-                var dr = items1.Rows[k];
+                var dr = items.Rows[k];
                 // Rows from other folders are skipped even if the query returns them.
                 if (dr["s_id"].ToString() != folderName)
                 {
@@ -243,13 +242,13 @@ namespace calvaLio
         {
             if (isRoot)
             {
-                var txt = FolderFrm.show("请输入新建文件夹名称", "提示");
+                var folderName = FolderFrm.show("请输入新建文件夹名称", "提示");
                 // An empty result means the dialog was cancelled.
-                if (txt.Length == 0)
+                if (folderName.Length == 0)
                     return;
                 var sortD = new Sort();
                 var sortM = new Model.Sort();
-                sortM.sname = txt;
+                sortM.sname = folderName;
                 sortM.userid = Loginer.user.userid;
                 sortD.Add(sortM);
             }
@@ -264,8 +263,8 @@ namespace calvaLio
             // already loaded (-1) pass.
             if (listView1.SelectedItems.Count < 1 || (listView1.FocusedItem.ImageIndex < 2 && listView1.FocusedItem.ImageIndex != -1))
                 return;
-            var txt = SortFrm.show();
-            if (txt.Length == 0)
+            var sortid = SortFrm.show();
+            if (sortid.Length == 0)
                 return;
 
             // Every other column is copied from the row, so only the sort id differs from what was
@@ -280,7 +279,7 @@ namespace calvaLio
             qj.qrcode = dr["q_qrcode"].ToString();
             qj.sharetitle = dr["q_sharetitle"].ToString();
             qj.sid = dr["q_id"].ToString();
-            qj.sortid = txt;
+            qj.sortid = sortid;
             qj.thumbnail = dr["q_thumbnail"].ToString();
             qj.title = dr["q_title"].ToString();
             qj.userid = dr["u_id"].ToString();
