@@ -94,7 +94,7 @@ namespace calvaLio
         #region 变量
         private LoginFrm.NativeCombo nativeCombo = new LoginFrm.NativeCombo();
 
-        private System.Collections.Generic.Dictionary<int, System.Drawing.Rectangle> dict
+        private System.Collections.Generic.Dictionary<int, System.Drawing.Rectangle> closeIconRects
                                = new System.Collections.Generic.Dictionary<int, System.Drawing.Rectangle>();
         private SynchronizationContext _pUIThread;
         private DAL.User dal;
@@ -170,7 +170,7 @@ namespace calvaLio
             {
                 VR.FileHelper.del(VR.AppConfig.SYSTEM_INFO);
 
-                String ex = "Dxdiag /t " + VR.AppConfig.SYSTEM_INFO;
+                String cmd = "Dxdiag /t " + VR.AppConfig.SYSTEM_INFO;
 
                 //启动一个新的进程
                 System.Diagnostics.Process p = new System.Diagnostics.Process();
@@ -183,7 +183,7 @@ namespace calvaLio
                 p.Start();
 
                 //向cmd窗口发送输入信息
-                p.StandardInput.WriteLine(ex + "&exit");
+                p.StandardInput.WriteLine(cmd + "&exit");
 
                 p.StandardInput.AutoFlush = true;
                 p.StandardOutput.ReadToEnd();
@@ -494,7 +494,7 @@ namespace calvaLio
 
         void comboListMouseDown(object sender, MouseEventArgs e)
         {
-            foreach (var item in dict)
+            foreach (var item in closeIconRects)
             {
                 if (item.Value.Contains(e.Location))
                 {
@@ -526,7 +526,7 @@ namespace calvaLio
             }
             var close = Properties.Resources.close;
             var rec1 = new Rectangle(e.Bounds.Width - 14, e.Bounds.Y + 4, 10, 10);
-            dict[e.Index] = rec1;
+            closeIconRects[e.Index] = rec1;
             if (close != null && (e.State & DrawItemState.Selected) != 0)
             {
                 e.Graphics.DrawImage(close, rec1);
