@@ -24,7 +24,7 @@ namespace calvaLio
 
         CSFunction.NetConnect.HttpPost post;  //Http请求
         Control control;
-        Control p = new Control();
+        Control loadingBar = new Control();
         String Domain = "http://i.brasato.example/";
 
         public NetConnect()
@@ -58,22 +58,22 @@ namespace calvaLio
             if (control != null)
             {
 
-                p.Dock = DockStyle.Top;
-                p.Height = 25;
+                loadingBar.Dock = DockStyle.Top;
+                loadingBar.Height = 25;
                 Label lbl = new Label();
                 lbl.Text = "数据加载中...    ";
                 lbl.ForeColor = Color.DimGray;
                 lbl.Dock = DockStyle.Fill;
                 lbl.Font = new Font(lbl.Font, (lbl.Font.Style | FontStyle.Bold));
                 lbl.TextAlign = ContentAlignment.MiddleCenter;
-                p.Controls.Add(lbl);
-                p.BackColor = Color.WhiteSmoke;
-                control.Controls.Add(p);
+                loadingBar.Controls.Add(lbl);
+                loadingBar.BackColor = Color.WhiteSmoke;
+                control.Controls.Add(loadingBar);
                 control.Enabled = true;
             }
             //数据请求
             post.OnRequestData += (object s, EventArgs e) => {
-                if (control != null) _pUIThread.Post(c => control.Controls.Remove(p), null);
+                if (control != null) _pUIThread.Post(c => control.Controls.Remove(loadingBar), null);
                 String json = s.ToString();
                 JObject _json = (JObject)JsonConvert.DeserializeObject(json);
                 if (Convert.ToInt32(_json["status"]) == 1)
@@ -104,7 +104,7 @@ namespace calvaLio
             };
             //出现异常
             post.OnPostException += (object s, EventArgs e) => {
-                if (control != null) _pUIThread.Post(c => control.Controls.Remove(p), null);
+                if (control != null) _pUIThread.Post(c => control.Controls.Remove(loadingBar), null);
                 MessageBox.Show("网络连接失败！", "警告", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             };
             post.OnLoaded += (object s, EventArgs e) =>

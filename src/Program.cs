@@ -59,8 +59,8 @@ namespace calvaLio
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            String data = INITool.ReadIniData(Application.StartupPath + "\\Config.ini", "Model", "beta", "0");
-            if (data == "1") AppConfig.IsBeta = true;
+            String beta = INITool.ReadIniData(Application.StartupPath + "\\Config.ini", "Model", "beta", "0");
+            if (beta == "1") AppConfig.IsBeta = true;
             if (args.Length > 1 && args[1] == "logout" )  
             {
                 while (true)
