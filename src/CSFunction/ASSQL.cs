@@ -56,10 +56,10 @@ namespace CSFunction
             using (var conn = new SqliteConnection(connectionString))
             {
                 conn.Open();
-                object obj = command(conn, sql, values).ExecuteScalar();
-                if (obj == null || obj == DBNull.Value) return false;
+                object scalar = command(conn, sql, values).ExecuteScalar();
+                if (scalar == null || scalar == DBNull.Value) return false;
                 long n;
-                return !long.TryParse(obj.ToString(), out n) || n != 0;
+                return !long.TryParse(scalar.ToString(), out n) || n != 0;
             }
         }
 

@@ -55,9 +55,9 @@ namespace calvaLio.Tools
 				{
 					// Values longer than 1023 characters are cut off, since the 1024-character
 					// buffer includes the terminating null.
-					StringBuilder temp = new StringBuilder(1024);
-					GetPrivateProfileString(Section, Key, NoText, temp, 1024, iniFilePath);
-					return temp.ToString();
+					StringBuilder retVal = new StringBuilder(1024);
+					GetPrivateProfileString(Section, Key, NoText, retVal, 1024, iniFilePath);
+					return retVal.ToString();
 				}
 				else
 				{
@@ -88,9 +88,9 @@ namespace calvaLio.Tools
 				// to exist before any write.
 				if (File.Exists(iniFilePath))
 				{
-					Int32 a = WritePrivateProfileString(Section, Key, Value, iniFilePath);
+					Int32 result = WritePrivateProfileString(Section, Key, Value, iniFilePath);
 					// The Win32 call returns zero on failure.
-					if (a == 0)
+					if (result == 0)
 					{
 						return false;
 					}
