@@ -467,8 +467,8 @@ namespace calvaLio.Model
         [Obsolete]
         private void setHDRpts()
         {
-            string str = "";
-            string str2 = "";
+            string ptsStr_2 = "";
+            string ptsStr_3 = "";
             if (FileHelper.empty(v2Scene.getPTS()))
             {
                 MessageBox.Show("模板加载失败.");
@@ -478,31 +478,30 @@ namespace calvaLio.Model
             {
                 FilePts filePts = new FilePts();
                 filePts.Read(v2Scene.getPTS());
-                string[] array = filePts.ReadAllLines(v2Scene.getPTS());
-                int num = 0;
-                int num2 = 0;
-                int num3 = 0;
-                string[] array2 = array;
-                foreach (string text in array2)
+                string[] fileStrs = filePts.ReadAllLines(v2Scene.getPTS());
+                int line = 0;
+                int start_line = 0;
+                int end_line = 0;
+                foreach (string fileStr in fileStrs)
                 {
-                    num++;
-                    if (text.Contains("# 输入图像:"))
+                    line++;
+                    if (fileStr.Contains("# 输入图像:"))
                     {
-                        num2 = num;
-                        Console.WriteLine("start line is:" + num2);
+                        start_line = line;
+                        Console.WriteLine("start line is:" + start_line);
                         continue;
                     }
-                    if (text.Contains("# 控制点:"))
+                    if (fileStr.Contains("# 控制点:"))
                     {
-                        num3 = num;
-                        Console.WriteLine("end line is:" + num3);
+                        end_line = line;
+                        Console.WriteLine("end line is:" + end_line);
                         break;
                     }
                 }
-                for (int j = num2 + 3; j < num3 - 1; j++)
+                for (int j = start_line + 3; j < end_line - 1; j++)
                 {
-                    str += array[j] + "\r\n";
-                    str2 += array[j] + "\r\n";
+                    ptsStr_2 += fileStrs[j] + "\r\n";
+                    ptsStr_3 += fileStrs[j] + "\r\n";
                 }
                 for (int k = 0; k < 4; k++)
                 {
@@ -523,10 +522,10 @@ namespace calvaLio.Model
                         MessageBox.Show("场景不完整.");
                         return;
                     }
-                    str = str.Replace("SV" + (l + 1) + ".jpg", v2Scene.path_2[l]);
-                    str = str.Replace("SV" + (l + 1) + ".JPG", v2Scene.path_2[l]);
+                    ptsStr_2 = ptsStr_2.Replace("SV" + (l + 1) + ".jpg", v2Scene.path_2[l]);
+                    ptsStr_2 = ptsStr_2.Replace("SV" + (l + 1) + ".JPG", v2Scene.path_2[l]);
                 }
-                filePts.ptsStr += str;
+                filePts.ptsStr += ptsStr_2;
                 for (int m = 0; m < 4; m++)
                 {
                     if (v2Scene.path_3[m] == null)
@@ -535,10 +534,10 @@ namespace calvaLio.Model
                         MessageBox.Show("场景不完整.");
                         return;
                     }
-                    str2 = str2.Replace("SV" + (m + 1) + ".jpg", v2Scene.path_3[m]);
-                    str2 = str2.Replace("SV" + (m + 1) + ".JPG", v2Scene.path_3[m]);
+                    ptsStr_3 = ptsStr_3.Replace("SV" + (m + 1) + ".jpg", v2Scene.path_3[m]);
+                    ptsStr_3 = ptsStr_3.Replace("SV" + (m + 1) + ".JPG", v2Scene.path_3[m]);
                 }
-                filePts.ptsStr += str2;
+                filePts.ptsStr += ptsStr_3;
                 if (!v2Scene.useNewVersionStitch && v2Scene.useGyroscopeCorrect == true)
                     filePts.OutputName(v2Scene.getStitcherTempName());
                 else
