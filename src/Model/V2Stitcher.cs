@@ -74,10 +74,10 @@ namespace calvaLio.Model
                 {
                     return;
                 }
-                V2Scene temp = list.FirstOrDefault(m => m.ID == v2Scene.ID);
-                if (temp != null)
+                V2Scene queued = list.FirstOrDefault(m => m.ID == v2Scene.ID);
+                if (queued != null)
                 {
-                    temp.view = v2Scene.view;
+                    queued.view = v2Scene.view;
                 }
                 else
                 {
@@ -351,7 +351,7 @@ namespace calvaLio.Model
                     }
 
 
-                    string headString2 = null;
+                    string iso = null;
                     for (int i = 0; i < 4; i++)
                     {
                         if (v2Scene.path_3[i] == null || v2Scene.path_2[i] == null || v2Scene.path[i] == null)
@@ -380,13 +380,13 @@ namespace calvaLio.Model
                         // The ISO taken from the first camera's block, which must start with
                         // metadata "0.8", is copied into the remaining cameras so that all
                         // brackets share one value. The first camera itself is left unchanged.
-                        if (string.IsNullOrEmpty(headString2))
-                            headString2 = GetISO(tempStr);
+                        if (string.IsNullOrEmpty(iso))
+                            iso = GetISO(tempStr);
                         else
                         {
-                            tempStr = ReplaceISO(tempStr, headString2);
-                            tempStr_2 = ReplaceISO(tempStr_2, headString2);
-                            tempStr_3 = ReplaceISO(tempStr_3, headString2);
+                            tempStr = ReplaceISO(tempStr, iso);
+                            tempStr_2 = ReplaceISO(tempStr_2, iso);
+                            tempStr_3 = ReplaceISO(tempStr_3, iso);
                         }
 
                         ptsStrs[i] = tempStr + "\r\n" + tempStr_2 + "\r\n" + tempStr_3 + "\r\n";
@@ -668,7 +668,7 @@ namespace calvaLio.Model
         /// </summary>
         private bool isRotate(string path)
         {
-            bool flag = true;
+            bool rotated = true;
             try
             {
                 ExifReader exifReader = new ExifReader(path);
@@ -680,14 +680,14 @@ namespace calvaLio.Model
 
                 if (long.Parse(oriWidth.ToString()) > long.Parse(oriHeight.ToString()))
                 {
-                    flag = false;
+                    rotated = false;
                 }
             }
             catch
             {
                 return false;
             }
-            return flag;
+            return rotated;
         }
 
         /// <summary>
@@ -747,8 +747,7 @@ namespace calvaLio.Model
 
                 v2Scene.view.setValue(5);
 
-                string[] path = v2Scene.path;
-                foreach (string s in path)
+                foreach (string s in v2Scene.path)
                 {
                     if (isRotate(s))
                     {
@@ -775,7 +774,7 @@ namespace calvaLio.Model
                 }
 
                 v2Scene.view.setValue(15);
-                string headString = null;
+                string makerNote = null;
                 if (v2Scene.useGyroscopeCorrect)
                 {
                     // Gyro data is read from the first non-empty image path only. Its maker note
@@ -785,11 +784,11 @@ namespace calvaLio.Model
                     if (!string.IsNullOrWhiteSpace(tempPath))
                     {
                         calvaLio.Tools.ExifManager exif = new Tools.ExifManager(tempPath);
-                        headString = exif.GetPropertyString(37500);
-                        if (string.IsNullOrEmpty(headString) || headString.Split(',').Length != 8)
+                        makerNote = exif.GetPropertyString(37500);
+                        if (string.IsNullOrEmpty(makerNote) || makerNote.Split(',').Length != 8)
                         {
                             v2Scene.useGyroscopeCorrect = false;
-                            headString = null;
+                            makerNote = null;
                             if (v2Scene.view != null)
                             {
                                 v2Scene.view.reflable("正在拼接，陀螺仪参数缺失");
@@ -800,7 +799,7 @@ namespace calvaLio.Model
                     else
                     {
                         v2Scene.useGyroscopeCorrect = false;
-                        headString = null;
+                        makerNote = null;
                         if (v2Scene.view != null)
                         {
                             v2Scene.view.reflable("正在拼接，陀螺仪参数缺失");
@@ -813,7 +812,7 @@ namespace calvaLio.Model
                 if (!File.Exists(pathTemplate))
                 {
                     v2Scene.useGyroscopeCorrect = false;
-                    headString = null;
+                    makerNote = null;
                     if (v2Scene.view != null)
                     {
                         v2Scene.view.reflable("正在拼接，陀螺仪模板缺失");
@@ -822,20 +821,20 @@ namespace calvaLio.Model
 
                 // The wait loop polls once per second, so the limit is 180 s, or 540 s for HDR.
                 int ti = 180;//此函数仅针对非光流拼接的超时时间
-                bool re = false;
+                bool ptsWritten = false;
                 if (v2Scene.HDR == "开")
                 {
                     ti *= 3;//非光流HDR
-                    re = setHDRpts(true);
+                    ptsWritten = setHDRpts(true);
                 }
                 else
                 {
-                    re = setNoneHDRpts();
+                    ptsWritten = setNoneHDRpts();
                 }
-                if (re)
+                if (ptsWritten)
                 {
-                    int temp = picThread(headString);
-                    if (temp != -1)
+                    int processId = picThread(makerNote);
+                    if (processId != -1)
                     {
                         Task task = Task.Factory.StartNew(() => waitThread(v2Scene));
 
@@ -844,7 +843,7 @@ namespace calvaLio.Model
                         // stitcher is up and report it as already finished.
                         Thread.Sleep(1000);//补充这句延时要不然进程没开就会判断为进程ID没运行
 
-                        while (ProcessTool.Exist(temp))
+                        while (ProcessTool.Exist(processId))
                         {
                             Thread.Sleep(1000);
                             count++;
@@ -986,8 +985,8 @@ namespace calvaLio.Model
         {
             v2Scene.setSwvFile(true);
             FileHelper.del(v2Scene.getStitcherName() + ".end");
-            string[] sth = { "2", "\"" + v2Scene.getSwvPath() + "\"", "\"" + v2Scene.getNewTemplateOfMP4() + "\"", "\"" + v2Scene.getStitcherName() + "\"" };
-            return FileHelper.CallProcessLocalEXE(AppConfig.BrasatoTool64_PATH, AppConfig.NAME_PIC_MODIFY_EXE, sth, true);
+            string[] args = { "2", "\"" + v2Scene.getSwvPath() + "\"", "\"" + v2Scene.getNewTemplateOfMP4() + "\"", "\"" + v2Scene.getStitcherName() + "\"" };
+            return FileHelper.CallProcessLocalEXE(AppConfig.BrasatoTool64_PATH, AppConfig.NAME_PIC_MODIFY_EXE, args, true);
         }
         /// <summary>
         /// Writes the four camera paths, the output and the pts path as an INI file with forward
@@ -1288,8 +1287,8 @@ namespace calvaLio.Model
                     // the user is told to close the old window.
                     if (!FileHelper.checkProcess(AppConfig.NAME_PIC_MODIFY_EXE))
                     {
-                        string[] sth = { "1" };
-                        FileHelper.CallProcessLocalEXE(AppConfig.BrasatoTool64_PATH, AppConfig.NAME_PIC_MODIFY_EXE, sth, false);
+                        string[] args = { "1" };
+                        FileHelper.CallProcessLocalEXE(AppConfig.BrasatoTool64_PATH, AppConfig.NAME_PIC_MODIFY_EXE, args, false);
                     }
                     else
                         MessageBox.Show("图片编辑或视频拼接程序已经在运行，如有必要请先关闭旧的窗口");
