@@ -393,66 +393,66 @@ namespace calvaLio.Model
 
                         continue;
                     }
-                    String[] array = fi.fileName.Split('_');
+                    String[] nameParts = fi.fileName.Split('_');
 
                     V2Scene scene = null;
 
                     // The last character of an HDR key is dropped, so "HDR01" and "HDR02" share
                     // the key "HDR0" and one scene.
-                    if (array[1].Contains("HDR"))
+                    if (nameParts[1].Contains("HDR"))
                     {
-                        array[1] = array[1].Substring(0, array[1].Length - 1);
-                        if (!tempDic.ContainsKey(array[1]))
+                        nameParts[1] = nameParts[1].Substring(0, nameParts[1].Length - 1);
+                        if (!tempDic.ContainsKey(nameParts[1]))
                         {
 
                             scene = new V2Scene();
                             scene.index = (tempCount);
-                            scene.mac = getMacByFileName(array[0], mac);
+                            scene.mac = getMacByFileName(nameParts[0], mac);
                             scene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                             scene.creatDateTime = fi.creatTime;
                             scene.setPath(fi.diskIP, fi.path);
                             tempCount++;
 
-                            tempDic.Add(array[1], scene);
+                            tempDic.Add(nameParts[1], scene);
                         }
                         else
                         {
-                            tempDic[array[1]].setPath(fi.diskIP, fi.path);
+                            tempDic[nameParts[1]].setPath(fi.diskIP, fi.path);
                         }
                     }
-                    else if (array[1].Contains("AA"))
+                    else if (nameParts[1].Contains("AA"))
                     {
                         // The key is the text up to and including "AA", and the rest must parse as
                         // a number. For example, "12AA1" gives key "12AA" and number 1. A failed
                         // parse or 0 makes the whole part the key. Number 1 goes to setPath; any
                         // other number goes to addVideo.
-                        string key = array[1].Substring(0, (array[1].IndexOf("AA") + 2));
-                        string sTemp = "";
-                        int iTemp = 0;
+                        string key = nameParts[1].Substring(0, (nameParts[1].IndexOf("AA") + 2));
+                        string rest = "";
+                        int number = 0;
                         try
                         {
-                            sTemp = array[1].Replace(key, "");
-                            iTemp = Int32.Parse(sTemp);
+                            rest = nameParts[1].Replace(key, "");
+                            number = Int32.Parse(rest);
                         }
                         catch
                         {
-                            // A failed parse also leaves iTemp at 0, so the check below picks the
+                            // A failed parse also leaves number at 0, so the check below picks the
                             // whole part as the key as well.
-                            key = array[1];
+                            key = nameParts[1];
                         }
-                        if (iTemp == 0) key = array[1];
+                        if (number == 0) key = nameParts[1];
 
-                        array[1] = array[1].Substring(0, array[1].Length - 1);
+                        nameParts[1] = nameParts[1].Substring(0, nameParts[1].Length - 1);
 
                         if (!tempDic.ContainsKey(key))
                         {
 
                             scene = new V2Scene();
                             scene.index = tempCount;
-                            scene.mac = getMacByFileName(array[0], mac);
+                            scene.mac = getMacByFileName(nameParts[0], mac);
                             scene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                             scene.creatDateTime = fi.creatTime;
-                            if (iTemp == 1)
+                            if (number == 1)
                             {
                                 scene.setPath(fi.diskIP, fi.path);
                             }
@@ -467,7 +467,7 @@ namespace calvaLio.Model
                         }
                         else
                         {
-                            if (iTemp == 1)
+                            if (number == 1)
                             {
                                 tempDic[key].setPath(fi.diskIP, fi.path);
                             }
@@ -477,23 +477,23 @@ namespace calvaLio.Model
                             }
                         }
                     }
-                    else if (!tempDic.ContainsKey(array[1]))
+                    else if (!tempDic.ContainsKey(nameParts[1]))
                     {
 
 
                         scene = new V2Scene();
                         scene.index = tempCount;
-                        scene.mac = getMacByFileName(array[0], mac);
+                        scene.mac = getMacByFileName(nameParts[0], mac);
                         scene.Model = IsWifi ? V2Scene.SceneModel.WIFI : V2Scene.SceneModel.NOWIFI;
                         scene.creatDateTime = fi.creatTime;
                         scene.setPath(fi.diskIP, fi.path);
                         tempCount++;
 
-                        tempDic.Add(array[1], scene);
+                        tempDic.Add(nameParts[1], scene);
                     }
                     else
                     {
-                        tempDic[array[1]].setPath(fi.diskIP, fi.path);
+                        tempDic[nameParts[1]].setPath(fi.diskIP, fi.path);
                     }
                 }
                 catch (Exception e)
@@ -524,9 +524,8 @@ namespace calvaLio.Model
             // Adds one scene per subfolder of the local scene cache without clearing sceneList
             // first. A folder whose V2Scene constructor throws is skipped silently.
             DirectoryInfo dir = new DirectoryInfo(AppConfig.PHTH_APP_SCENE_V2);
-            DirectoryInfo[] di = dir.GetDirectories();
 
-            foreach (DirectoryInfo d in di)
+            foreach (DirectoryInfo d in dir.GetDirectories())
             {
                 try
                 {
@@ -670,18 +669,18 @@ namespace calvaLio.Model
                 diskList.Clear();
                 diskIP.Clear();
 
-                string[] array = new string[4];
-                array[0] = "http://192.168.16.2/SD/"+ MiddlePath + "/";
-                array[1] = "http://192.168.16.3/SD/" + MiddlePath + "/";
-                array[2] = "http://192.168.16.4/SD/" + MiddlePath + "/";
-                array[3] = "http://192.168.16.5/SD/" + MiddlePath + "/";
+                string[] urls = new string[4];
+                urls[0] = "http://192.168.16.2/SD/"+ MiddlePath + "/";
+                urls[1] = "http://192.168.16.3/SD/" + MiddlePath + "/";
+                urls[2] = "http://192.168.16.4/SD/" + MiddlePath + "/";
+                urls[3] = "http://192.168.16.5/SD/" + MiddlePath + "/";
 
-                string[] line = new string[4];
+                string[] listings = new string[4];
                 for (int i = 0; i < 4; i++)
                 {
-                    line[i] = getWebresourceFile(array[i]);
+                    listings[i] = getWebresourceFile(urls[i]);
 
-                    if (string.IsNullOrEmpty(line[i]))
+                    if (string.IsNullOrEmpty(listings[i]))
                     { 
                         return false; 
                     }
@@ -703,59 +702,59 @@ namespace calvaLio.Model
                     //<a href="http://192.168.16.2/SD/AMBA/180102/">180102</a>
                     string pattern = "(?<=href=\")[^?].+(?=\")";
 
-                    Regex re2 = new Regex(pattern);
-                    List<string> list = new List<string>();
-                    foreach (Match m in re2.Matches(line[i]))
+                    Regex hrefRegex = new Regex(pattern);
+                    List<string> folders = new List<string>();
+                    foreach (Match m in hrefRegex.Matches(listings[i]))
                     {
-                        list.Add(m.Value);
+                        folders.Add(m.Value);
                     }
 
-                    DateTime temp = DateTime.Now;
-                    foreach ( String sub in  list.OrderByDescending(m => m) )
+                    DateTime fileTime = DateTime.Now;
+                    foreach ( String sub in  folders.OrderByDescending(m => m) )
                     {
 
-                        String line1 = getWebresourceFile(array[i]+sub);
+                        String folderListing = getWebresourceFile(urls[i]+sub);
 
-                        List<string> list1 = new List<string>();
+                        List<string> fileNames = new List<string>();
 
                         try
                         {
                             // Reads the first six characters of the folder name as yymmdd at
                             // 23:59. For example, "180102" gives 2018-01-02 23:59. If parsing
                             // fails, the previous time carries on.
-                            temp = Convert.ToDateTime("20" + sub[0] + sub[1] + "-" + sub[2] + sub[3] + "-" + sub[4] + sub[5] + " 23:59");
+                            fileTime = Convert.ToDateTime("20" + sub[0] + sub[1] + "-" + sub[2] + sub[3] + "-" + sub[4] + sub[5] + " 23:59");
                         }
                         catch
                         { }
                         
-                        foreach (Match m in re2.Matches(line1))
+                        foreach (Match m in hrefRegex.Matches(folderListing))
                         {
-                            list1.Add(m.Value);
+                            fileNames.Add(m.Value);
                         }
 
-                        foreach (String sub1 in list1.OrderByDescending(m => m))
+                        foreach (String fileName in fileNames.OrderByDescending(m => m))
                         {
 
                             // Each file gets a made-up time one minute before the previous one, so
                             // the descending name order becomes a descending time order. For
                             // example, the first file under 180102 gets 23:58.
-                            temp = temp.AddMinutes( -1);
+                            fileTime = fileTime.AddMinutes( -1);
 
 
-                            string p = array[i] + sub + sub1;
+                            string p = urls[i] + sub + fileName;
                             if (p.EndsWith(".jpg", true, CultureInfo.CurrentCulture))
                             {
-                                fileList.Add(new V2FileInfo(diskIP[i], p, temp));
+                                fileList.Add(new V2FileInfo(diskIP[i], p, fileTime));
                             }
                             else if (p.EndsWith(".mp4", true, CultureInfo.CurrentCulture))
                             {
                                 // An .mp4 name without an underscore is dropped here, unlike in
                                 // the local scan.
-                                String[] arrayName = sub1.Split('_');
+                                String[] arrayName = fileName.Split('_');
                                 if (arrayName.Length > 1)
                                 {
                                     if (!arrayName[1].Contains("AB"))
-                                        fileList.Add(new V2FileInfo(diskIP[i], p, temp));
+                                        fileList.Add(new V2FileInfo(diskIP[i], p, fileTime));
                                 }
                             }
                         }
