@@ -247,20 +247,20 @@ namespace calvaLio.Model
                 // four-character extension is a one-based number offset by two, so "..._x_3.jpg"
                 // maps to slot 1; otherwise the last part is used as the slot directly. A slot
                 // outside 0..3 throws inside setPath and is only logged.
-                string[] temp = NextFile.Name.Split(new char[] { '_' });
+                string[] parts = NextFile.Name.Split(new char[] { '_' });
                 int index = 0;
-                if (temp.Length == 3)
+                if (parts.Length == 3)
                 {
                     // Substring(0, Length - 4) assumes a four-character extension such as ".jpg"
                     // or ".mp4", which the check above guarantees.
-                    temp[2] = temp[2].Substring(0, temp[2].Length - 4);
-                    index = int.Parse(temp[2]) - 2;
+                    parts[2] = parts[2].Substring(0, parts[2].Length - 4);
+                    index = int.Parse(parts[2]) - 2;
                 }
                 else
                 {
-                    int lastIndex = temp.Length - 1;
-                    temp[lastIndex] = temp[lastIndex].Substring(0, temp[lastIndex].Length - 4);
-                    index = int.Parse(temp[lastIndex]);
+                    int lastIndex = parts.Length - 1;
+                    parts[lastIndex] = parts[lastIndex].Substring(0, parts[lastIndex].Length - 4);
+                    index = int.Parse(parts[lastIndex]);
                 }
                 setPath(index, NextFile.FullName);
             }
@@ -406,10 +406,10 @@ namespace calvaLio.Model
                         FileInfo fi = new FileInfo(path[i]);
                         if (fi.Name.StartsWith("Brasato"))
                         {
-                            String[] temp = fi.Name.Split('_');
+                            String[] parts = fi.Name.Split('_');
                             // The ID is the second '_' field of the first name starting with
                             // "Brasato". "sv" is returned when there is none or on any error.
-                            return temp[1];
+                            return parts[1];
                         }
                     }
                 }
@@ -588,23 +588,23 @@ namespace calvaLio.Model
             // The thumbnail path is always derived, even for files not stored below.
             pathThumb[index] = filePath + ".thumb";
             String dir = Path.GetDirectoryName(filePath);
-            String fileName2 = Path.GetFileName(filePath);
+            String name = Path.GetFileName(filePath);
             
-            if (fileName2.StartsWith("Brasato"))
+            if (name.StartsWith("Brasato"))
             {
                 // For HDR names, only HDR1 goes into path. HDR2 and HDR3 go into the side arrays,
                 // so completeness depends only on HDR1 frames.
-                if (fileName2.Contains("HDR"))
+                if (name.Contains("HDR"))
                 {
-                    if(fileName2.Contains("HDR1"))
+                    if(name.Contains("HDR1"))
                     {                        
                         path[index] = filePath;
                     }                    
-                    else if (fileName2.Contains("HDR2"))
+                    else if (name.Contains("HDR2"))
                     {
                         path_2[index] = filePath;
                     }                    
-                    else if (fileName2.Contains("HDR3"))
+                    else if (name.Contains("HDR3"))
                     {
                         path_3[index] = filePath;
                     }
@@ -616,17 +616,17 @@ namespace calvaLio.Model
                     {
                         try
                         {
-                            string[] temp = fileName2.Split('_');
+                            string[] parts = name.Split('_');
                             //http以及相机本身的txt文件
                             if (dir.StartsWith("http"))
                             {
-                                string txt = dir + "/" + temp[1] + ".txt";
+                                string txt = dir + "/" + parts[1] + ".txt";
                                 string txtName = getWebresourceFile(txt);
                                 if (!string.IsNullOrEmpty(txtName)) fileName = txtName;
                             }
                             else
                             {
-                                string txt = dir + "\\" + temp[1] + ".txt";
+                                string txt = dir + "\\" + parts[1] + ".txt";
                                 //如果txt存在
                                 if (!FileHelper.empty(txt))
                                 {
@@ -647,17 +647,17 @@ namespace calvaLio.Model
                     {
                         try
                         {
-                            string[] temp = fileName2.Split('_');
+                            string[] parts = name.Split('_');
 
                             if (dir.StartsWith("http"))
                             {
-                                string txt = dir + "/" + temp[1] + ".txt";
+                                string txt = dir + "/" + parts[1] + ".txt";
                                 string txtName = getWebresourceFile(txt);
                                 if (!string.IsNullOrEmpty(txtName)) fileName = txtName;
                             }
                             else
                             {
-                                string txt = dir + "\\" + temp[1] + ".txt";
+                                string txt = dir + "\\" + parts[1] + ".txt";
                                 if (!FileHelper.empty(txt))
                                 {
                                     fileName = FileHelper.readUtf8(txt);
@@ -860,7 +860,7 @@ namespace calvaLio.Model
             string stitcherName = getStitcherName();
             string pathTamp;
             string outputtamp;
-            string tmp = null;
+            string content = null;
 
             try
             {
@@ -926,12 +926,12 @@ namespace calvaLio.Model
             outputtamp = String.Format(outputtamp, "?" + stitcherName + "?", GetWidth(), GetHeight());
 
             //内容组合
-            tmp = pathTamp.Replace("\\", "/") + outputtamp.Replace("\\", "/");
+            content = pathTamp.Replace("\\", "/") + outputtamp.Replace("\\", "/");
             //加密用
             string txt = "";
             // enCodeV2 returns null on failure or "noWeb" when the server is unreachable. Any
             // other value is sent on for download.
-            txt = V2Template.getInstance().enCodeV2(this.mac, tmp.Replace("\r\n", ";"));
+            txt = V2Template.getInstance().enCodeV2(this.mac, content.Replace("\r\n", ";"));
             if (txt == null)
             {
                 MessageBox.Show("载入配置文件出错.");
@@ -944,7 +944,7 @@ namespace calvaLio.Model
             else
             {
                 int i;
-                String res = AppConfig.PHTH_CALLED_STITCH_EXE + @"config.dat";
+                String configDat = AppConfig.PHTH_CALLED_STITCH_EXE + @"config.dat";
 
                 // 尝试5次删除和下载文件，如果下载成功，就推出，读取失败5次后，
                 // 客户端会显示网络问题，以通知用户检查网络和自动重启程序
@@ -954,12 +954,12 @@ namespace calvaLio.Model
                 {
                     // The old file is removed first so a stale config.dat cannot pass the size
                     // check.
-                    if (!FileHelper.empty(res))
+                    if (!FileHelper.empty(configDat))
                     {
-                        FileHelper.del(res);
+                        FileHelper.del(configDat);
                     }
                     
-                    V2Template.getInstance().download_encry(txt, mac, res);
+                    V2Template.getInstance().download_encry(txt, mac, configDat);
                     FileInfo fileInfo = new FileInfo(AppConfig.PHTH_CALLED_STITCH_EXE + @"config.dat");
                     if (!fileInfo.Exists || fileInfo.Length < 100)
                     {
@@ -1029,11 +1029,11 @@ namespace calvaLio.Model
                 fs.SetLength(0);
 
                 //内容组合
-                string tmp = ptsTamp.Replace("\\", "/") + outputtamp.Replace("\\", "/");
+                string content = ptsTamp.Replace("\\", "/") + outputtamp.Replace("\\", "/");
                 
                 string txt = "";
 
-                txt = V2Template.getInstance().enCode(this.mac, tmp.Replace("\r\n", ";"));
+                txt = V2Template.getInstance().enCode(this.mac, content.Replace("\r\n", ";"));
                 if (txt == null)
                 {
                     MessageBox.Show("载入配置文件出错.");
