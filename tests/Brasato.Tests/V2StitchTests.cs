@@ -12,7 +12,7 @@ using Xunit;
 namespace Brasato.Tests
 {
     /// <summary>
-    /// Issue [stitch]: stitching, editing and batch upload from the picture and video managers,
+    /// Stitching, editing and batch upload from the picture and video managers,
     /// with the stitcher stand-ins in the program's Plugins folder.
     /// </summary>
     public class V2StitchTests : V2Screen
